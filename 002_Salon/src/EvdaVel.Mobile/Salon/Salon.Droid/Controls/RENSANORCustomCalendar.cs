@@ -1,0 +1,11 @@
+using Telerik.XamarinForms.Input;
+
+namespace Salon.Controls
+{
+	public class RENSANORCustomCalendar : RadCalendar
+	{
+		public RENSANORCustomCalendar()
+		{
+		}
+	}
+}

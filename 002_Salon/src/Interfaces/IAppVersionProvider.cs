@@ -1,0 +1,7 @@
+namespace Salon.Interfaces
+{
+    internal interface IAppVersionProvider
+    {
+        string AppVersion { get; }
+    }
+}

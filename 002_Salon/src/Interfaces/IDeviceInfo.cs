@@ -1,0 +1,9 @@
+using Salon.Models;
+
+namespace Salon.Interfaces
+{
+    public interface IDeviceInfo
+    {
+        RENSANORCurrentDevice DeviceName();
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+
+using Xamarin.Forms;
+
+namespace Salon.Views
+{
+    public partial class GGGiftCardPage : ContentPage
+    {
+        public GGGiftCardPage()
+        {
+            InitializeComponent();
+            NavigationPage.SetHasNavigationBar(this, false);
+            MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
+            MainBG.Source = ImageSource.FromUri(new System.Uri(App.AppSettings.BackgroundImage));
+            Header.LogoURL = App.AppSettings.LogoImage;
+            Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page.SetUseSafeArea(On<Xamarin.Forms.PlatformConfiguration.iOS>(), true);
+        }
+
+        void Handle_Clicked(object sender, System.EventArgs eArgs)
+        {
+            Xamarin.Forms.Device.OpenUri(new System.Uri("https://vouchers.example/promotions/christmas-vouchers"));
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+namespace Salon.Interfaces
+{
+    public interface IKeyboardService
+    {
+        event EventHandler KeyboardIsShown;
+        event EventHandler KeyboardIsHidden;
+    }
+}

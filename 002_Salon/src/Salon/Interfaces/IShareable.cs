@@ -1,0 +1,7 @@
+namespace Salon.Interfaces
+{
+    interface IShareable
+    {
+        void OpenShareIntent(string textToShare);
+    }
+}

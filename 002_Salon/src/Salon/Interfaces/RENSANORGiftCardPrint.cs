@@ -1,0 +1,9 @@
+using Xamarin.Forms;
+
+namespace Salon.Interfaces
+{
+    public interface RENSANORGiftCardPrint
+    {
+        void Print(WebView viewToPrint);
+    }
+}

@@ -1,0 +1,8 @@
+namespace Salon.Views
+{
+    public class SocialMedia
+    {
+        public string Icon { get; set; }
+        public string Target { get; set; }
+    }
+}
