@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms.Color: an RGBA value, parsed from hex as Forms does.
+// Stand-in for Xamarin.Forms.Color: an RGBA value, parsed from hex as Forms does, and the named colors the app uses.
 using System;
 using System.Globalization;
 
@@ -41,6 +41,12 @@ namespace Xamarin.Forms
         }
 
         public static Color Default => new Color(-1, -1, -1, -1);
+        public static readonly Color Transparent = FromRgba(255, 255, 255, 0);
+        public static readonly Color Black = FromRgb(0, 0, 0);
+        public static readonly Color White = FromRgb(255, 255, 255);
+        public static readonly Color IndianRed = FromRgb(205, 92, 92);
+
+        public Color MultiplyAlpha(double alpha) => new Color(R, G, B, A * alpha);
 
         public string ToHex() => A < 0 ? "Default" : string.Format("#{0:X2}{1:X2}{2:X2}{3:X2}",
             (int)Math.Round(A * 255), (int)Math.Round(R * 255), (int)Math.Round(G * 255), (int)Math.Round(B * 255));
