@@ -46,7 +46,6 @@ namespace Xamarin.Forms
         public static readonly BindableProperty BorderWidthProperty = BindableProperty.Create(nameof(BorderWidth), typeof(double), typeof(Button), -1d);
         public static readonly BindableProperty CornerRadiusProperty = BindableProperty.Create(nameof(CornerRadius), typeof(int), typeof(Button), -1);
         public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(Button), null);
-        public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(Button), null);
         public static readonly BindableProperty ImageProperty = BindableProperty.Create(nameof(Image), typeof(FileImageSource), typeof(Button), null);
 
         public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
@@ -58,7 +57,6 @@ namespace Xamarin.Forms
         [Obsolete("BorderRadius is obsolete as of 2.5.0. Please use CornerRadius instead.")]
         public int BorderRadius { get => CornerRadius; set => CornerRadius = value; }
         public ICommand Command { get => (ICommand)GetValue(CommandProperty); set => SetValue(CommandProperty, value); }
-        public object CommandParameter { get => GetValue(CommandParameterProperty); set => SetValue(CommandParameterProperty, value); }
         public FileImageSource Image { get => (FileImageSource)GetValue(ImageProperty); set => SetValue(ImageProperty, value); }
 
         public event EventHandler Clicked;
@@ -68,7 +66,7 @@ namespace Xamarin.Forms
         {
             if (!IsEnabled) return;
             ICommand cmd = Command;
-            if (cmd != null && cmd.CanExecute(CommandParameter)) cmd.Execute(CommandParameter);
+            if (cmd != null && cmd.CanExecute(null)) cmd.Execute(null);
             Clicked?.Invoke(this, EventArgs.Empty);
         }
     }
@@ -85,7 +83,6 @@ namespace Xamarin.Forms
 
         public static implicit operator ImageSource(string source) =>
             Uri.TryCreate(source, UriKind.Absolute, out Uri uri) && uri.Scheme != "file" ? FromUri(uri) : FromFile(source);
-        public static implicit operator ImageSource(Uri uri) => FromUri(uri);
     }
 
     public sealed class FileImageSource : ImageSource
@@ -206,12 +203,10 @@ namespace Xamarin.Forms
         public static readonly BindableProperty SelectedIndexProperty = BindableProperty.Create(nameof(SelectedIndex), typeof(int), typeof(Picker), -1, BindingMode.TwoWay,
             coerceValue: (b, v) => Math.Max(-1, Math.Min((int)v, ((Picker)b).Items.Count - 1)),
             propertyChanged: (b, o, n) => ((Picker)b).SelectedIndexChanged?.Invoke(b, EventArgs.Empty));
-        public static readonly BindableProperty TitleProperty = BindableProperty.Create(nameof(Title), typeof(string), typeof(Picker), null);
 
         public IList<string> Items { get; } = new List<string>();
         // set by the user's choice as by code: either raises SelectedIndexChanged
         public int SelectedIndex { get => (int)GetValue(SelectedIndexProperty); set => SetValue(SelectedIndexProperty, value); }
-        public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
 
         public event EventHandler SelectedIndexChanged;
     }
@@ -255,7 +250,7 @@ namespace Xamarin.Forms
 
     public class ListView : ItemsView<Cell>
     {
-        public static readonly BindableProperty SelectedItemProperty = BindableProperty.Create(nameof(SelectedItem), typeof(object), typeof(ListView), null, BindingMode.OneWayToSource,
+        public static readonly BindableProperty SelectedItemProperty = BindableProperty.Create(nameof(SelectedItem), typeof(object), typeof(ListView), null, BindingMode.TwoWay,
             propertyChanged: (b, o, n) => ((ListView)b).OnSelected(n));
 
         // a row chosen by the user as by code: either raises ItemSelected
@@ -279,7 +274,6 @@ namespace Xamarin.Forms
     public abstract class WebViewSource : BindableObject
     {
         public static implicit operator WebViewSource(string url) => new UrlWebViewSource { Url = url };
-        public static implicit operator WebViewSource(Uri url) => new UrlWebViewSource { Url = url?.AbsoluteUri };
     }
 
     public sealed class UrlWebViewSource : WebViewSource
@@ -290,7 +284,6 @@ namespace Xamarin.Forms
     public sealed class HtmlWebViewSource : WebViewSource
     {
         public string Html { get; set; }
-        public string BaseUrl { get; set; }
     }
 
     public enum WebNavigationEvent { Back = 1, Forward = 2, NewPage = 3, Refresh = 4 }

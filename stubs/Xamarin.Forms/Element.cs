@@ -25,14 +25,11 @@ namespace Xamarin.Forms
             {
                 if (parent == value) return;
                 parent = value;
-                OnParentSet();
             }
         }
 
         public string AutomationId { get; set; }
         public string ClassId { get; set; }
-
-        protected virtual void OnParentSet() { }
 
         internal void AddLogicalChild(Element child)
         {
@@ -185,11 +182,9 @@ namespace Xamarin.Forms
     public sealed class TapGestureRecognizer : GestureRecognizer
     {
         public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(TapGestureRecognizer), null);
-        public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(TapGestureRecognizer), null);
         public static readonly BindableProperty NumberOfTapsRequiredProperty = BindableProperty.Create(nameof(NumberOfTapsRequired), typeof(int), typeof(TapGestureRecognizer), 1);
 
         public ICommand Command { get => (ICommand)GetValue(CommandProperty); set => SetValue(CommandProperty, value); }
-        public object CommandParameter { get => GetValue(CommandParameterProperty); set => SetValue(CommandParameterProperty, value); }
         public int NumberOfTapsRequired { get => (int)GetValue(NumberOfTapsRequiredProperty); set => SetValue(NumberOfTapsRequiredProperty, value); }
 
         public event EventHandler Tapped;
@@ -198,8 +193,8 @@ namespace Xamarin.Forms
         public void SendTapped(View sender)
         {
             ICommand cmd = Command;
-            if (cmd != null && cmd.CanExecute(CommandParameter)) cmd.Execute(CommandParameter);
-            Tapped?.Invoke(sender, new TappedEventArgs(CommandParameter));
+            if (cmd != null && cmd.CanExecute(null)) cmd.Execute(null);
+            Tapped?.Invoke(sender, new TappedEventArgs(null));
         }
     }
 
@@ -285,7 +280,6 @@ namespace Xamarin.Forms
         public Easing(Func<double, double> easingFunc) { function = easingFunc; }
         public double Ease(double v) => function(v);
 
-        public static readonly Easing Linear = new Easing(x => x);
         public static readonly Easing CubicInOut = new Easing(x => x < 0.5 ? Math.Pow(x * 2, 3) / 2 : (Math.Pow((x - 1) * 2, 3) + 2) / 2);
     }
 

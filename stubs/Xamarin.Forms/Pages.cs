@@ -107,7 +107,6 @@ namespace Xamarin.Forms
     public interface INavigation
     {
         IReadOnlyList<Page> NavigationStack { get; }
-        IReadOnlyList<Page> ModalStack { get; }
         Task PushAsync(Page page);
         Task PushAsync(Page page, bool animated);
         Task<Page> PopAsync();
@@ -137,7 +136,6 @@ namespace Xamarin.Forms
         static Application App() => Application.Current ?? throw new InvalidOperationException("There is no Application.");
 
         public IReadOnlyList<Page> NavigationStack => Stack()?.Pages.ToList() ?? new List<Page>();
-        public IReadOnlyList<Page> ModalStack => Application.Current?.ModalStack.ToList() ?? new List<Page>();
         public Task PushAsync(Page page) => PushAsync(page, true);
         public Task PushAsync(Page page, bool animated) => RequireStack().PushAsync(page, animated);
         public Task<Page> PopAsync() => PopAsync(true);
@@ -159,24 +157,12 @@ namespace Xamarin.Forms
 
         public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
 
-        public event EventHandler Appearing;
-        public event EventHandler Disappearing;
-
         protected virtual void OnAppearing() { }
         protected virtual void OnDisappearing() { }
 
         // what the platform calls when the page comes into view and when it leaves it
-        public void SendAppearing()
-        {
-            OnAppearing();
-            Appearing?.Invoke(this, EventArgs.Empty);
-        }
-
-        public void SendDisappearing()
-        {
-            OnDisappearing();
-            Disappearing?.Invoke(this, EventArgs.Empty);
-        }
+        public void SendAppearing() => OnAppearing();
+        public void SendDisappearing() => OnDisappearing();
 
         public Task DisplayAlert(string title, string message, string cancel) =>
             Host.Alert(title, message, null, cancel);
