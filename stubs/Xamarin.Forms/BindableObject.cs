@@ -5,7 +5,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -24,14 +23,11 @@ namespace Xamarin.Forms
         public delegate object CoerceValueDelegate(BindableObject bindable, object value);
         public delegate object CreateDefaultValueDelegate(BindableObject bindable);
 
-        public static readonly object UnsetValue = new object();
-
         public string PropertyName { get; }
         public Type ReturnType { get; }
         public Type DeclaringType { get; }
         public object DefaultValue { get; }
         public BindingMode DefaultBindingMode { get; }
-        public bool IsReadOnly => false;
         internal ValidateValueDelegate ValidateValue;
         internal BindingPropertyChangedDelegate PropertyChanged;
         internal BindingPropertyChangingDelegate PropertyChanging;
@@ -120,7 +116,7 @@ namespace Xamarin.Forms
         public object GetValue(BindableProperty property)
         {
             if (property == null) throw new ArgumentNullException(nameof(property));
-            return slots.TryGetValue(property, out Slot s) ? s.Value : SlotOf(property).Value;
+            return SlotOf(property).Value;
         }
 
         public void SetValue(BindableProperty property, object value)
@@ -138,7 +134,7 @@ namespace Xamarin.Forms
         internal void SetValueCore(BindableProperty property, object value)
         {
             if (property == null) throw new ArgumentNullException(nameof(property));
-            if (value != BindableProperty.UnsetValue && !property.TryConvert(ref value))
+            if (!property.TryConvert(ref value))
                 throw new ArgumentException($"Value is an invalid value for {property.PropertyName}", nameof(value));
             Slot s = SlotOf(property);
             if (property.CoerceValue != null) value = property.CoerceValue(this, value);

@@ -12,11 +12,19 @@ using System.Windows.Input;
 
 namespace Xamarin.Forms
 {
-    public abstract class Element : BindableObject
+    // how a platform walks the element tree (the Android stand-in makes a page's renderers from it)
+    public interface IElementController
+    {
+        IReadOnlyList<Element> LogicalChildren { get; }
+    }
+
+    public abstract class Element : BindableObject, IElementController
     {
         Element parent;
         internal readonly List<Element> LogicalChildren = new List<Element>();
         internal Dictionary<string, object> NameScope;   // set on the root of a loaded XAML file
+
+        IReadOnlyList<Element> IElementController.LogicalChildren => LogicalChildren;
 
         public Element Parent
         {

@@ -14,8 +14,8 @@
 //   (the dictionaries being loaded, then Application.Current.Resources), {x:Static prefix:Type.Member};
 // - child elements: property elements (<Grid.RowDefinitions>, <Image.WidthRequest>: a collection property gets the
 //   children added, another property is set), else the content property ([ContentProperty]: Children, Content,
-//   Platforms), or the entries of a ResourceDictionary; an element with text only (<x:Double>42</x:Double>, <Color>)
-//   is that text converted.
+//   Platforms), or the entries of a ResourceDictionary (<Application.Resources> with or without a <ResourceDictionary>);
+//   an element with text only (<x:Double>42</x:Double>, <Color>) is that text converted.
 // Converters: string, enums, bool, numbers (FontSize also by NamedSize), Color (hex and named), Thickness,
 // LayoutOptions, GridLength (Auto, *, 0.5*, 20), Keyboard, Uri, IList<string> (On Platform="Android, iOS"), and any
 // implicit operator from string (ImageSource, FileImageSource, WebViewSource).
@@ -344,6 +344,8 @@ namespace Xamarin.Forms.Xaml
                 object value = Build(child);
                 if (!owner.IsInstanceOfType(obj))
                     SetAttached(obj, owner, property, value, node);
+                else if (!(value is ResourceDictionary) && FindProperty(obj.GetType(), property)?.GetValue(obj) is ResourceDictionary resources)
+                    AddContent(resources, node, child, value);
                 else
                     SetMember(obj, property, value, child, true);
             }
