@@ -60,7 +60,6 @@ namespace Com.Google.Maps.Android.Clustering.Algo
                 return cb_run;
             }
 
-            [global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute(global::System.Runtime.InteropServices.CallingConvention.Winapi)]
             private static void n_Run(IntPtr jnienv, IntPtr native__this)
             {
                 global::Com.Google.Maps.Android.Clustering.Algo.PreCachingAlgorithmDecorator.PrecacheRunnable __this = global::Java.Lang.Object.GetObject<global::Com.Google.Maps.Android.Clustering.Algo.PreCachingAlgorithmDecorator.PrecacheRunnable>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);

@@ -50,7 +50,7 @@ namespace Com.Google.Maps.Android.Clustering.Algo
 
         private static Delegate cb_getItems;
 
-        public virtual global::System.Collections.ICollection Items
+        public virtual unsafe global::System.Collections.ICollection Items
         {
             // Metadata.xml XPath method reference: path="/api/package[@name='com.google.maps.android.clustering.algo']/class[@name='PreCachingAlgorithmDecorator']/method[@name='getItems' and count(parameter)=0]"
 
@@ -76,7 +76,6 @@ namespace Com.Google.Maps.Android.Clustering.Algo
             return cb_getItems;
         }
 
-        [global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute(global::System.Runtime.InteropServices.CallingConvention.Winapi)]
         private static IntPtr n_GetItems(IntPtr jnienv, IntPtr native__this)
         {
             global::Com.Google.Maps.Android.Clustering.Algo.PreCachingAlgorithmDecorator __this = global::Java.Lang.Object.GetObject<global::Com.Google.Maps.Android.Clustering.Algo.PreCachingAlgorithmDecorator>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -124,7 +123,6 @@ namespace Com.Google.Maps.Android.Clustering.Algo
             return cb_getMaxDistanceBetweenClusteredItems;
         }
 
-        [global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute(global::System.Runtime.InteropServices.CallingConvention.Winapi)]
         private static int n_GetMaxDistanceBetweenClusteredItems(IntPtr jnienv, IntPtr native__this)
         {
             global::Com.Google.Maps.Android.Clustering.Algo.PreCachingAlgorithmDecorator __this = global::Java.Lang.Object.GetObject<global::Com.Google.Maps.Android.Clustering.Algo.PreCachingAlgorithmDecorator>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -140,7 +138,6 @@ namespace Com.Google.Maps.Android.Clustering.Algo
             return cb_setMaxDistanceBetweenClusteredItems_I;
         }
 
-        [global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute(global::System.Runtime.InteropServices.CallingConvention.Winapi)]
         private static void n_SetMaxDistanceBetweenClusteredItems_I(IntPtr jnienv, IntPtr native__this, int p0)
         {
             global::Com.Google.Maps.Android.Clustering.Algo.PreCachingAlgorithmDecorator __this = global::Java.Lang.Object.GetObject<global::Com.Google.Maps.Android.Clustering.Algo.PreCachingAlgorithmDecorator>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -174,7 +171,6 @@ namespace Com.Google.Maps.Android.Clustering.Algo
             return cb_addItem_Lcom_google_maps_android_clustering_ClusterItem_;
         }
 
-        [global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute(global::System.Runtime.InteropServices.CallingConvention.Winapi)]
         private static void n_AddItem_Lcom_google_maps_android_clustering_ClusterItem_(IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
         {
             global::Com.Google.Maps.Android.Clustering.Algo.PreCachingAlgorithmDecorator __this = global::Java.Lang.Object.GetObject<global::Com.Google.Maps.Android.Clustering.Algo.PreCachingAlgorithmDecorator>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -209,7 +205,6 @@ namespace Com.Google.Maps.Android.Clustering.Algo
             return cb_addItems_Ljava_util_Collection_;
         }
 
-        [global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute(global::System.Runtime.InteropServices.CallingConvention.Winapi)]
         private static void n_AddItems_Ljava_util_Collection_(IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
         {
             global::Com.Google.Maps.Android.Clustering.Algo.PreCachingAlgorithmDecorator __this = global::Java.Lang.Object.GetObject<global::Com.Google.Maps.Android.Clustering.Algo.PreCachingAlgorithmDecorator>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -241,7 +236,6 @@ namespace Com.Google.Maps.Android.Clustering.Algo
             return cb_clearItems;
         }
 
-        [global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute(global::System.Runtime.InteropServices.CallingConvention.Winapi)]
         private static void n_ClearItems(IntPtr jnienv, IntPtr native__this)
         {
             global::Com.Google.Maps.Android.Clustering.Algo.PreCachingAlgorithmDecorator __this = global::Java.Lang.Object.GetObject<global::Com.Google.Maps.Android.Clustering.Algo.PreCachingAlgorithmDecorator>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -274,7 +268,6 @@ namespace Com.Google.Maps.Android.Clustering.Algo
             return cb_getClusters_D;
         }
 
-        [global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute(global::System.Runtime.InteropServices.CallingConvention.Winapi)]
         private static IntPtr n_GetClusters_D(IntPtr jnienv, IntPtr native__this, double p0)
         {
             global::Com.Google.Maps.Android.Clustering.Algo.PreCachingAlgorithmDecorator __this = global::Java.Lang.Object.GetObject<global::Com.Google.Maps.Android.Clustering.Algo.PreCachingAlgorithmDecorator>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -308,7 +301,6 @@ namespace Com.Google.Maps.Android.Clustering.Algo
             return cb_removeItem_Lcom_google_maps_android_clustering_ClusterItem_;
         }
 
-        [global::System.Runtime.InteropServices.UnmanagedFunctionPointerAttribute(global::System.Runtime.InteropServices.CallingConvention.Winapi)]
         private static void n_RemoveItem_Lcom_google_maps_android_clustering_ClusterItem_(IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
         {
             global::Com.Google.Maps.Android.Clustering.Algo.PreCachingAlgorithmDecorator __this = global::Java.Lang.Object.GetObject<global::Com.Google.Maps.Android.Clustering.Algo.PreCachingAlgorithmDecorator>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
