@@ -1,4 +1,4 @@
-namespace Salon.Views
+namespace Salon
 {
     public class SocialMedia
     {

@@ -1,0 +1,42 @@
+using System;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using Salon.Models;
+
+namespace Salon.Services
+{
+    /// <summary>
+    /// Facebook sign-in: the login dialog that RENSANORFacebookLoginPage shows, and the Graph API.
+    /// </summary>
+    public class RENSANORFacebookServices
+    {
+        public static string FacebookUrl { get; set; } = "https://www.facebook.com/";
+        public static string GraphUrl { get; set; } = "https://graph.facebook.com/";
+        public const string AppID = "YOUR_FACEBOOK_APP_ID";
+
+        public static string RedirectUrl => FacebookUrl + "connect/login_success.html";
+        public static string LoginUrl => FacebookUrl + "dialog/oauth?client_id=" + AppID + "&response_type=token&scope=email&redirect_uri=" + Uri.EscapeDataString(RedirectUrl);
+
+        // accessToken may carry the rest of the redirect's fragment (&expires_in=...): Graph ignores those parameters
+        public async Task<RENSANORFacebookProfile> GetFacebookProfileAsync(string accessToken)
+        {
+            var httpClient = new HttpClient();
+            var profileJson = await httpClient.GetStringAsync(GraphUrl + "me?fields=id,name,first_name,last_name,email&access_token=" + accessToken);
+            return JsonConvert.DeserializeObject<RENSANORFacebookProfile>(profileJson);
+        }
+
+        // revokes the app's Facebook session of the user
+        public async Task LogoutFacebookUserAsync(string accessToken, string id)
+        {
+            try
+            {
+                var httpClient = new HttpClient();
+                await httpClient.DeleteAsync(GraphUrl + id + "/permissions?access_token=" + accessToken);
+            }
+            catch (Exception)
+            {
+            }
+        }
+    }
+}
