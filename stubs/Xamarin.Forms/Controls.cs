@@ -232,6 +232,22 @@ namespace Xamarin.Forms
 
     public abstract class Cell : Element { }
 
+    // a list row showing text
+    public class TextCell : Cell
+    {
+        public static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(TextCell), null);
+
+        public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
+    }
+
+    // what a list makes for each item: the XAML inside <DataTemplate>, built on demand
+    public class DataTemplate
+    {
+        public Func<object> LoadTemplate { get; set; }
+
+        public object CreateContent() => LoadTemplate();
+    }
+
     public abstract class ItemsView<TVisual> : View where TVisual : BindableObject
     {
         public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create(nameof(ItemsSource), typeof(IEnumerable), typeof(ItemsView<TVisual>), null);
@@ -239,6 +255,8 @@ namespace Xamarin.Forms
         internal ItemsView() { }
 
         public IEnumerable ItemsSource { get => (IEnumerable)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
+
+        public DataTemplate ItemTemplate { get; set; }
     }
 
     public class SelectedItemChangedEventArgs : EventArgs
@@ -283,7 +301,9 @@ namespace Xamarin.Forms
 
     public sealed class HtmlWebViewSource : WebViewSource
     {
-        public string Html { get; set; }
+        public static readonly BindableProperty HtmlProperty = BindableProperty.Create(nameof(Html), typeof(string), typeof(HtmlWebViewSource), null);
+
+        public string Html { get => (string)GetValue(HtmlProperty); set => SetValue(HtmlProperty, value); }
     }
 
     public enum WebNavigationEvent { Back = 1, Forward = 2, NewPage = 3, Refresh = 4 }
@@ -322,7 +342,15 @@ namespace Xamarin.Forms
 
     public class WebView : View
     {
-        public static readonly BindableProperty SourceProperty = BindableProperty.Create(nameof(Source), typeof(WebViewSource), typeof(WebView), null);
+        public static readonly BindableProperty SourceProperty = BindableProperty.Create(nameof(Source), typeof(WebViewSource), typeof(WebView), null,
+            propertyChanged: (b, o, n) => ((WebViewSource)n)?.SetInheritedBindingContext(b.BindingContext));
+
+        // the source binds against the web view's BindingContext
+        protected override void OnBindingContextChanged()
+        {
+            base.OnBindingContextChanged();
+            Source?.SetInheritedBindingContext(BindingContext);
+        }
 
         public WebViewSource Source { get => (WebViewSource)GetValue(SourceProperty); set => SetValue(SourceProperty, value); }
 

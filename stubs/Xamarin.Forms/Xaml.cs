@@ -291,7 +291,10 @@ namespace Xamarin.Forms.Xaml
             if (!hasElements && (type.IsValueType || type == typeof(string) || type == typeof(Color)))
                 return text.Length == 0 ? Create(type, node) : Convert(text, type, node);
             object obj = Create(type, node);
-            Fill(obj, node);
+            if (obj is DataTemplate template)
+                template.LoadTemplate = () => Build(node.Elements().Single());
+            else
+                Fill(obj, node);
             return obj;
         }
 
