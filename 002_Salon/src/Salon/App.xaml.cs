@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.IO;
 using Newtonsoft.Json;
+using Salon.Interfaces;
 using Salon.Models;
+using Salon.Views;
 using Xamarin.Forms;
 
 namespace Salon
@@ -22,5 +24,19 @@ namespace Salon
         public static int NoOfFutureBookings { get; set; }
         public static double ScreenWidth { get; set; }
         public static bool IsAppUpgradeMessageAppeared { get; set; }
+
+        public App()
+        {
+            InitializeComponent();
+            // the settings saved from the backend, else the plain ones that ship in DefaultAppSettings.json until the
+            // backend's arrive: every page reads its colours and images from them
+            string settings = DependencyService.Get<IUserInfo>().GetSettingsData();
+            if (string.IsNullOrEmpty(settings))
+                settings = new StreamReader(typeof(App).Assembly.GetManifestResourceStream("Salon.DefaultAppSettings.json")).ReadToEnd();
+            AppSettings = JsonConvert.DeserializeObject<RENSANORAppSettings>(settings);
+            MainPage = string.IsNullOrEmpty(DependencyService.Get<IUserInfo>().GetUserID())
+                ? new NavigationPage(new RENSANORLoginPage())
+                : new NavigationPage(new RENSANORMePage());
+        }
     }
 }

@@ -57,3 +57,15 @@ namespace Android.Runtime
             instance == null ? null : instance as TResult ?? Java.Lang.Object.GetObject<TResult>(instance.Handle, JniHandleOwnership.DoNotTransfer);
     }
 }
+
+namespace Android.Runtime
+{
+    // Stand-in for Android.Runtime.ResourceIdManager: the ids in the app's Resource.Designer.cs are final here (no
+    // library resources are merged at run time), so there is nothing to update.
+    public static class ResourceIdManager
+    {
+        public static void UpdateIdValues()
+        {
+        }
+    }
+}
