@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms' element tree: Element (Parent, logical children, name scopes, FindByName),
+// Stand-in for Xamarin.Forms' element tree: Element (Parent, logical children, DescendantAdded, name scopes, FindByName),
 // NavigableElement (Navigation), VisualElement, View (gesture recognizers, layout options), ResourceDictionary,
 // the gesture recognizers with the calls a renderer makes (SendTapped, SendSwiped), the value types
 // Thickness/LayoutOptions/Size and the animations FadeTo/RotateTo (they complete at once). Nothing is drawn or measured:
@@ -39,12 +39,23 @@ namespace Xamarin.Forms
         public string AutomationId { get; set; }
         public string ClassId { get; set; }
 
+        // raised on this element and each ancestor when an element comes into the tree below it (the child and each of its own)
+        public event EventHandler<ElementEventArgs> DescendantAdded;
+
         internal void AddLogicalChild(Element child)
         {
             if (child == null) return;
             LogicalChildren.Add(child);
             child.Parent = this;
             child.SetInheritedBindingContext(BindingContext);
+            var added = new Stack<Element>(new[] { child });
+            while (added.Count > 0)
+            {
+                Element e = added.Pop();
+                foreach (Element below in e.LogicalChildren) added.Push(below);
+                for (Element ancestor = this; ancestor != null; ancestor = ancestor.Parent)
+                    ancestor.DescendantAdded?.Invoke(ancestor, new ElementEventArgs(e));
+            }
         }
 
         internal void RemoveLogicalChild(Element child)
@@ -69,6 +80,12 @@ namespace Xamarin.Forms
                     return e.NameScope.TryGetValue(name, out object found) ? found : null;
             throw new InvalidOperationException("this element is not in a namescope");
         }
+    }
+
+    public class ElementEventArgs : EventArgs
+    {
+        public ElementEventArgs(Element element) { Element = element; }
+        public Element Element { get; }
     }
 
     public static class NameScopeExtensions

@@ -228,14 +228,15 @@ namespace Xamarin.Forms
             return Task.FromResult(page);
         }
 
-        // as in Forms: removing the page on top pops it; the root page cannot go while it is the only one
+        // as in Forms: removing the page on top starts a pop of the page on top, which Android carries out after the
+        // caller's work (the transition); the root page cannot go while it is the only one
         internal void RemovePage(Page page)
         {
             if (page == CurrentPage && page == RootPage)
                 throw new InvalidOperationException("Cannot remove root page when it is also the currently displayed page.");
             if (page == CurrentPage)
             {
-                PopAsync();
+                Device.BeginInvokeOnMainThread(() => PopAsync());
                 return;
             }
             if (!Pages.Contains(page)) throw new ArgumentException("Page to remove must be contained on this Navigation Page");

@@ -1,7 +1,8 @@
 // Stand-in for Xamarin.Forms.Platform.Android.Platform: makes the renderers of the elements. Each element gets the
 // renderer its type or its nearest base type registers with [assembly: ExportRenderer], made with the activity as
 // its context (or with no argument, where the renderer has only that constructor). When a page comes into view
-// (Host.PageShown), every element of it that has no renderer yet and whose type registers one gets it.
+// (Host.PageShown), every element of it that has no renderer yet and whose type registers one gets it; so does each
+// element added to the page from then on.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,10 +22,22 @@ namespace Xamarin.Forms.Platform.Android
         public static IVisualElementRenderer CreateRendererWithContext(VisualElement element, Context context) =>
             Create(RendererType(element.GetType(), Host.Renderers) ?? typeof(DefaultRenderer), element, context);
 
+        static readonly ConditionalWeakTable<Page, object> shown = new ConditionalWeakTable<Page, object>();
+
         internal static void MakeRenderers(Page page)
         {
+            if (!shown.TryGetValue(page, out _))
+            {
+                shown.Add(page, null);
+                page.DescendantAdded += (sender, e) => MakeRenderers(e.Element);
+            }
+            MakeRenderers((Element)page);
+        }
+
+        static void MakeRenderers(Element root)
+        {
             IReadOnlyList<ExportRendererAttribute> registered = Host.Renderers;
-            var elements = new Stack<Element>(new[] { page });
+            var elements = new Stack<Element>(new[] { root });
             while (elements.Count > 0)
             {
                 Element element = elements.Pop();

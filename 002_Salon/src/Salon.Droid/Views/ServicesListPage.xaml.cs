@@ -405,7 +405,7 @@ namespace Salon.Views
                             var date = App.GlobalBasket.SelectedDate.ToString("dd/MMMM/yyyy");
                             var facemarking = new RENSANORQuestionsPage(questions, App.GlobalBasket.SalonID, service.ServiceId, date);
                             facemarking.QuestionServiceEvent += QuestionMarkEventHandler;
-                            Application.Current.MainPage = facemarking;
+                            Application.Current.MainPage = new NavigationPage(facemarking);
                             return;
                         }
                         else
@@ -514,7 +514,7 @@ namespace Salon.Views
                 {
                     var ser = servicesData.Services.FirstOrDefault(s => s.ServiceId == service.UpgradeServiceID);
                     var selectTeamMemberPage = new RENSANORSelectTeamMemberPage(App.GlobalBasket.SalonID, service.ServiceInfo, service.ServiceId, ser, service.Service, true);
-                    Application.Current.MainPage = selectTeamMemberPage;
+                    Application.Current.MainPage = new NavigationPage(selectTeamMemberPage);
                 }
             }
         }

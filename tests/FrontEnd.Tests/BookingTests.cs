@@ -1,0 +1,338 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Salon;
+using Salon.Controls;
+using Salon.Models;
+using Salon.Services;
+using Salon.ViewModels;
+using Salon.Views;
+using Telerik.XamarinForms.Input;
+using Xamarin.Forms;
+using Xamarin.Forms.Headless;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+using MotionEvent = Android.Views.MotionEvent;
+using MotionEventActions = Android.Views.MotionEventActions;
+
+namespace FrontEnd.Tests
+{
+    // the booking jobs from the Me page of the seeded client: salon, day, service, team member, basket, time slot,
+    // final booking, payment, thank-you page; then the rules they rest on
+    [Collection(BackendCollection.Name)]
+    public class BookingTests
+    {
+        const string Jane = "1001";
+        readonly BackendFixture backend;
+
+        public BookingTests(BackendFixture backend)
+        {
+            this.backend = backend;
+        }
+
+        [Fact]
+        public void ABookingWithoutPaymentIsConfirmedRatedAndShownInMyBookings()
+        {
+            ToBasket(FreeDay("101", "13"), "Ladies Cut & Finish", "Cara Diaz");
+            Tap("ButtonFindAppointments");
+            Tap(ButtonWith("Book now"));
+            Tap("ButtonMakeBooking");
+            Assert.IsType<RENSANORThankYouPage>(Host.CurrentPage);
+            Assert.Contains("Your booking was successful.", Texts());
+            string booked = Texts().Single(t => t.Length == 13 && t[2] == ':' && t[5] == ' ');
+
+            TapOn(Named<View>("star4"));
+            Named<Editor>("FeedbackText").Text = "Lovely cut";
+            Tap("ButtonSubmit");
+            Assert.Contains("alert: Success | Thank you for your feedback. -> OK", Host.Lines);
+            Tap("ButtonMyBookings");
+            Assert.IsType<RENSANORMyBookingsPage>(Host.CurrentPage);
+            Assert.Contains(booked, Texts());
+            Assert.Contains("Ladies Cut & Finish", Texts());
+        }
+
+        [Theory]
+        [InlineData(true, typeof(RENSANORThankYouPage), "Your payment of £38.00 was successful.")]
+        [InlineData(false, typeof(RENSANORBasketPage), "alert: Error | Your card was declined. -> OK")]
+        public void PayingInFullWithTheSavedCardBooksOnlyWhenTheCardPays(bool paid, Type shown, string seen)
+        {
+            backend.Server.Billing.Paid = paid;
+            try
+            {
+                ToBasket(FreeDay("101", "13"), "Ladies Cut & Finish", "Cara Diaz");
+                Tap("ButtonFindAppointments");
+                Tap(ButtonWith("Book now"));
+                Tap("ButtonPayInFull");
+                Assert.Contains("**** **** **** 4242", Texts());
+                Tap("SubmitText");
+            }
+            finally
+            {
+                backend.Server.Billing.Paid = false;
+            }
+            Assert.IsType(shown, Host.CurrentPage);
+            Assert.Contains(seen, Texts().Concat(Host.Lines));
+        }
+
+        [Fact]
+        public void AYesToASkinTestQuestionIsRecordedAndStopsTheBooking()
+        {
+            ToServices(Next(DayOfWeek.Monday));
+            Book("Full Head Colour");
+            Assert.IsType<RENSANORQuestionsPage>(Host.CurrentPage);
+            Tap("ButtonSubmit");
+            Assert.Contains("alert: Error | " + RENSANORConstants.kMsgMarkedQuestion + " -> OK", Host.Lines);
+            Assert.IsType<RENSANORSelectSalonPage>(Host.CurrentPage);
+        }
+
+        [Fact]
+        public void ADayWithoutFreeSlotsIsRefusedInTheBasket()
+        {
+            var sunday = Next(DayOfWeek.Sunday);
+            ToBasket(sunday, "Ladies Cut & Finish", "Cara Diaz");
+            Tap("ButtonFindAppointments");
+            Assert.Contains("alert: Alert | The salon is closed on " + sunday.ToString("dddd d MMMM yyyy", CultureInfo.InvariantCulture) + ". -> OK", Host.Lines);
+            Assert.IsType<RENSANORBasketPage>(Host.CurrentPage);
+        }
+
+        [Fact]
+        public void AGuestBrowsesTheServicesLogsInToBookAndGoesOnThroughTheSkinTestToTheBasket()
+        {
+            AppStart.Launch();
+            Tap("ContactButton");
+            Tap(ButtonWith("See our services"));
+            Assert.IsType<ServicesListPage>(Host.CurrentPage);
+            Tap(BookButtonOf("Full Head Colour"));
+            Named<Entry>("TextUsername").Text = "jane@example.com";
+            Named<Entry>("TextPassword").Text = "salon123";
+            Tap("ButtonSignIn");
+            SayNoToTheSkinTest();
+            TapOn("Cara Diaz");
+            Assert.IsType<RENSANORBasketPage>(Host.CurrentPage);
+            Assert.Contains("Full Head Colour", Texts());
+        }
+
+        // ---- the rules the jobs rest on
+
+        [Fact]
+        public void ANoToEverySkinTestQuestionGoesOnToTheTeamAndTheServiceAsksForADeposit()
+        {
+            ToServices(FreeDay("103", "13"));
+            Book("Full Head Colour");
+            SayNoToTheSkinTest();
+            TapOn("Cara Diaz");
+            Tap("ButtonFindAppointments");
+            Tap(ButtonWith("Book now"));
+            Assert.Equal(new[] { "PAY IN FULL (£85.00)", "PAY DEPOSIT (£20.00)" }, Choices());
+        }
+
+        [Fact]
+        public void AWrongPromoCodeIsRefusedAndAFreeOneBooksWithoutPaymentThenAnotherBookingStarts()
+        {
+            ToBasket(FreeDay("101", "13"), "Ladies Cut & Finish", "Cara Diaz");
+            Tap("ButtonFindAppointments");
+            Tap(ButtonWith("Book now"));
+            Named<Entry>("LabelPromoCode").Text = "SUMMER99";
+            Tap("ButtonPromo");
+            Assert.Contains("alert: Alert | " + RENSANORConstants.kMsgInvalidPromo + " -> OK", Host.TakeLines());
+            Named<Entry>("LabelPromoCode").Text = "FRIENDS100";
+            Tap("ButtonPromo");
+            Assert.Equal("£0.00", Named<Label>("LabelAmount").Text);
+            Assert.Equal(new[] { "COMPLETE BOOKING" }, Choices());
+            Tap("ButtonMakeBooking");
+            Assert.Contains("Your booking was successful.", Texts());
+            Tap("ButtonMakeAnotherBooking");
+            Assert.IsType<RENSANORSelectSalonPage>(Host.CurrentPage);
+        }
+
+        [Fact]
+        public void TheUpsellGoesIntoTheBasketAndARemovedServiceLeavesIt()
+        {
+            ToBasket(FreeDay("101", "13"), "Ladies Cut & Finish", "Cara Diaz");
+            Assert.Equal("ADD Conditioning Treatment - £15.00", Named<Button>("ButtonUpsell").Text);
+            Tap("ButtonUpsell");
+            var row = (Grid)All(Host.CurrentPage).OfType<Label>().First(l => l.Text == "Ladies Cut & Finish").Parent;
+            TapOn(row.Children.OfType<RENSANORTintedImage>().First()); // its remove button, then the info button
+            Assert.Contains("alert: Remove | Are you sure you want to delete this from basket? -> Yes", Host.Lines);
+            Assert.DoesNotContain("Ladies Cut & Finish", Texts());
+            Tap("ButtonFindAppointments");
+            Tap(ButtonWith("Book now"));
+            Assert.Contains("Conditioning Treatment", Texts());
+            Assert.DoesNotContain("Ladies Cut & Finish", Texts());
+            Assert.Equal("£15.00", Named<Label>("LabelAmount").Text);
+        }
+
+        [Fact]
+        public void SwipingToADayWithoutSlotsShowsTheNextAvailableDayAndTomorrowShowsItsSlots()
+        {
+            var saturday = Next(DayOfWeek.Saturday);
+            while (FreeDay("101", "13", saturday) != saturday || FreeDay("101", "13", saturday.AddDays(1)) != saturday.AddDays(2))
+                saturday = saturday.AddDays(7); // not the salon's closed or special days
+            ToBasket(saturday, "Ladies Cut & Finish", "Cara Diaz");
+            Tap("ButtonFindAppointments");
+            var slots = Named<Grid>("ContentSView");
+            var day = (View)slots.Parent;
+            Host.Run(() => day.GestureRecognizers.OfType<SwipeGestureRecognizer>().First(g => g.Direction == SwipeDirection.Left).SendSwiped(day, SwipeDirection.Left));
+            Assert.False(slots.IsVisible);
+            Assert.Equal("No availability on " + LongDate(saturday.AddDays(1)) + ".\nThe next available day is " + LongDate(saturday.AddDays(2)) + ".", Named<Label>("MessageLbl").Text);
+            Tap("BtnTomorrow");
+            Assert.True(slots.IsVisible);
+            Tap(ButtonWith("Book now"));
+            Assert.Contains(saturday.AddDays(2).ToLongDateString(), Texts());
+        }
+
+        // the old time-slot page, which nothing opens any more: a swipe over its date tabs, through the gesture frame's renderer
+        [Fact]
+        public void TheOldTimeSlotPageSelectsTheNextDayOnASwipeOverItsDates()
+        {
+            var day = FreeDay("101", "13");
+            ToBasket(day, "Ladies Cut & Finish", "Cara Diaz");
+            App.GlobalBasket.SelectedDate = day;
+            var slots = new RENSANORBasketPageViewModel().FindAppointmentsAsync().GetAwaiter().GetResult().Data.Data;
+            Host.Run(() => Host.CurrentPage.Navigation.PushAsync(new RENSANORTimeSlotsPage(slots)));
+            var touched = Platform.GetRenderer(All(Named<StackLayout>("StackDates")).OfType<RENSANORGestureFrame>().First()).View;
+            Host.Run(() =>
+            {
+                touched.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, 300, 50, 0));
+                touched.DispatchTouchEvent(MotionEvent.Obtain(0, 100, MotionEventActions.Move, 200, 50, 0));
+                touched.DispatchTouchEvent(MotionEvent.Obtain(0, 200, MotionEventActions.Up, 100, 50, 0));
+            });
+            var selected = All(Named<StackLayout>("StackDates")).OfType<RENSANORGestureFrame>().Single(tab => tab.HeightRequest == 44); // the selected tab stands out
+            Assert.Equal(day.AddDays(1).ToString("dd"), All(selected).OfType<Label>().First().Text);
+        }
+
+        [Fact]
+        public void ANewCardGoesToStripeWhoseFailureIsShownOnTheCheckout()
+        {
+            ToBasket(FreeDay("101", "13"), "Ladies Cut & Finish", "Cara Diaz");
+            Tap("ButtonFindAppointments");
+            Tap(ButtonWith("Book now"));
+            Tap("ButtonPayInFull");
+            TapOn(Named<View>("NewCardEntry"));
+            Named<Entry>("CardNumber").Text = "4242424242424242";
+            Named<Entry>("MMYY").Text = "12/30";
+            Named<Entry>("CVC").Text = "123";
+            Host.TakeLines();
+            Tap("SubmitText");
+            Assert.IsType<RENSANORCheckOutPage>(Host.CurrentPage);
+            Assert.StartsWith("alert: Error | ", Host.Lines.Last());
+        }
+
+        [Fact]
+        public void AClientWithoutAMobileNumberGivesOneWhichIsSavedBeforeTheBooking()
+        {
+            var store = new RENSANORCloudDataStore();
+            string client = store.RegisterUserAsync(new RENSANORLogmeInRequest { Register = new RENSANORLogmeInRequestData { Email = "no.mobile@example.com", Password = "salon123", Firstname = "Nia", Lastname = "Moss" } })
+                .GetAwaiter().GetResult().Data.UserId;
+            ToBasket(FreeDay("101", "13"), "Ladies Cut & Finish", "Cara Diaz", client);
+            Tap("ButtonFindAppointments");
+            Tap(ButtonWith("Book now"));
+            Assert.True(Named<Frame>("PhoneNoFrm").IsVisible);
+            Tap("ButtonMakeBooking");
+            Assert.Contains("alert: Alert | " + RENSANORConstants.kMsgEmptyMobileNumber + " -> OK", Host.Lines);
+            Named<Entry>("PhoneNoEnt").Text = "07700 900456";
+            Tap("ButtonMakeBooking");
+            Assert.IsType<RENSANORThankYouPage>(Host.CurrentPage);
+            Assert.Equal("07700 900456", store.GetUserDetailsAsync(client).GetAwaiter().GetResult().Data.Clients[0].Mobile);
+        }
+
+        // ---- helpers: the user's way through the pages
+
+        // the first day from two days on with a free time for the service with the team member, as "find next available" answers
+        static DateTime FreeDay(string service, string teamMember, DateTime? after = null)
+        {
+            var from = (after ?? DateTime.Today.AddDays(2)).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
+            var wanted = new RENSANORTimeSlotsRequest
+            {
+                SelectedOptions = new RENSANORSelectedOptions
+                {
+                    ClientID = Jane,
+                    items = new List<RENSANORSelectedOptionsItem> { new RENSANORSelectedOptionsItem { SalonID = "1", ServiceID = service, TeamMemberID = teamMember, SelectedDate = from } }
+                }
+            };
+            var found = new RENSANORCloudDataStore().FindNextAppointmentsAsync(wanted, from).GetAwaiter().GetResult();
+            return DateTime.ParseExact(found.Data.Data[0].Optiondate, "dd/MM/yyyy HH:mm", CultureInfo.InvariantCulture).Date;
+        }
+
+        // a day as the time-slot page writes it: Sunday 13th December 2026
+        static string LongDate(DateTime day) => day.ToString("dddd d") + RENSANORFunctions.DisplayWithSuffix(day.Day.ToString()) + day.ToString(" MMMM yyyy");
+
+        static DateTime Next(DayOfWeek weekday)
+        {
+            var day = DateTime.Today.AddDays(2);
+            while (day.DayOfWeek != weekday) day = day.AddDays(1);
+            return day;
+        }
+
+        // the Me page's Make booking, the Soho salon, the day in the calendar: the services page
+        static void ToServices(DateTime day, string client = Jane)
+        {
+            AppStart.Launch(client);
+            Tap("ButtonMakeBooking");
+            var salons = Named<ListView>("ListSalons");
+            Host.Run(() => salons.SelectedItem = ((IEnumerable<RENSANORSalon>)salons.ItemsSource).First(s => s.Name == "Rensanor Hair Soho"));
+            Host.Run(() => Named<RadCalendar>("calendar").SendCellTapped(day));
+        }
+
+        // the service found through the search bar, its category opened, its book button
+        static void Book(string service)
+        {
+            Host.Run(() => Named<SearchBar>("searchBar").Text = service);
+            TapOn(All(Named<StackLayout>("ServiceStk")).OfType<BoxView>().First());
+            Tap(BookButtonOf(service));
+        }
+
+        // the book button beside the service's name
+        static Button BookButtonOf(string service) =>
+            ((Grid)All(Host.CurrentPage).OfType<Label>().First(l => l.Text == service).Parent).Children.OfType<Button>().Single();
+
+        // the questions page: No to each question (they start at Yes), then NEXT
+        static void SayNoToTheSkinTest()
+        {
+            Assert.IsType<RENSANORQuestionsPage>(Host.CurrentPage);
+            foreach (var answer in All(Host.CurrentPage).OfType<CustomSwitch>().ToList())
+                TapOn(answer.FindByName<View>("XChkBox_No"));
+            Tap("ButtonSubmit");
+        }
+
+        static void ToBasket(DateTime day, string service, string teamMember, string client = Jane)
+        {
+            ToServices(day, client);
+            Book(service);
+            TapOn(teamMember);
+        }
+
+        static IEnumerable<Element> All(Element root) =>
+            new[] { root }.Concat(((IElementController)root).LogicalChildren.SelectMany(All));
+
+        static T Named<T>(string name) => (T)Host.CurrentPage.FindByName(name);
+
+        static List<string> Texts() => All(Host.CurrentPage).OfType<Label>().Select(l => l.Text).ToList();
+
+        // the payment and booking buttons the final-booking page offers
+        static List<string> Choices() => new[] { "StackPayInFull", "StackPayDeposit", "StackMakeBooking" }
+            .Select(Named<StackLayout>).Where(s => s.IsVisible).Select(s => ((Button)s.Children[0]).Text).ToList();
+
+        static Button ButtonWith(string text) => All(Host.CurrentPage).OfType<Button>().First(b => b.Text == text);
+
+        static void Tap(string button) => Tap(Named<Button>(button));
+
+        static void Tap(Button button) => Host.Run(() => button.SendClicked());
+
+        static void TapOn(View view) => Host.Run(() => view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view));
+
+        // taps a text: the nearest view around it that takes taps
+        static void TapOn(string text)
+        {
+            for (Element e = All(Host.CurrentPage).OfType<Label>().First(l => l.Text == text); e is View; e = e.Parent)
+            {
+                var view = All(e).OfType<View>().FirstOrDefault(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any());
+                if (view == null) continue;
+                TapOn(view);
+                return;
+            }
+            throw new InvalidOperationException("nothing takes a tap at " + text);
+        }
+    }
+}
