@@ -40,7 +40,7 @@ namespace FrontEnd.Tests
             Tap("ButtonMakeBooking");
             Assert.IsType<RENSANORThankYouPage>(Host.CurrentPage);
             Assert.Contains("Your booking was successful.", Texts());
-            string booked = Texts().Single(t => t.Length == 13 && t[2] == ':' && t[5] == ' ');
+            string booked = Texts().Single(Times);
 
             TapOn(Named<View>("star4"));
             Named<Editor>("FeedbackText").Text = "Lovely cut";
@@ -147,7 +147,24 @@ namespace FrontEnd.Tests
         }
 
         [Fact]
-        public void TheUpsellGoesIntoTheBasketAndARemovedServiceLeavesIt()
+        public void ATimeTakenMeanwhileSendsTheClientBackToTheBasketWithTheSalonsAnswer()
+        {
+            var day = FreeDay("101", "13");
+            ToBasket(day, "Ladies Cut & Finish", "Cara Diaz");
+            Tap("ButtonFindAppointments");
+            Tap(ButtonWith("Book now"));
+            var store = new RENSANORCloudDataStore();
+            var first = store.FindAppointmentsAsync(Wanted("101", "13", day)).GetAwaiter().GetResult().Data.Data[0].Bookingoptions[0];
+            var taken = new RENSANORMakeBookingRequest { SelectedOptions = new RENSANORMakeBookingSelectedOptions { Options = new List<RENSANORMakeBookingOption>
+                { new RENSANORMakeBookingOption { SalonID = "1", ServiceID = "101", TeamMemberID = "13", StartDateTime = first.StartDateString } } } };
+            Assert.True(store.MakeBookingAsync(taken, "1", Jane, "", "").GetAwaiter().GetResult().IsSuccess);
+            Tap("ButtonMakeBooking");
+            Assert.IsType<RENSANORBasketPage>(Host.CurrentPage);
+            Assert.Contains("alert: Error | Sorry, " + first.StartDate.ToString("dddd d MMMM HH:mm", CultureInfo.InvariantCulture) + " is no longer available: please choose another time. -> OK", Host.Lines);
+        }
+
+        [Fact]
+        public void TheBasketTakesTheUpsellAndAnotherServiceAndLosesARemovedOne()
         {
             ToBasket(FreeDay("101", "13"), "Ladies Cut & Finish", "Cara Diaz");
             Assert.Equal("ADD Conditioning Treatment - £15.00", Named<Button>("ButtonUpsell").Text);
@@ -155,12 +172,13 @@ namespace FrontEnd.Tests
             var row = (Grid)All(Host.CurrentPage).OfType<Label>().First(l => l.Text == "Ladies Cut & Finish").Parent;
             TapOn(row.Children.OfType<RENSANORTintedImage>().First()); // its remove button, then the info button
             Assert.Contains("alert: Remove | Are you sure you want to delete this from basket? -> Yes", Host.Lines);
-            Assert.DoesNotContain("Ladies Cut & Finish", Texts());
+            Tap("ButtonAnotherService");
+            Book("Blow Dry");
+            TapOn("Cara Diaz");
+            Assert.Equal(new[] { "Conditioning Treatment", "Blow Dry" }, Texts().Where(t => t == "Conditioning Treatment" || t == "Blow Dry" || t == "Ladies Cut & Finish"));
             Tap("ButtonFindAppointments");
             Tap(ButtonWith("Book now"));
-            Assert.Contains("Conditioning Treatment", Texts());
-            Assert.DoesNotContain("Ladies Cut & Finish", Texts());
-            Assert.Equal("£15.00", Named<Label>("LabelAmount").Text);
+            Assert.Equal("£43.00", Named<Label>("LabelAmount").Text);
         }
 
         [Fact]
@@ -177,9 +195,12 @@ namespace FrontEnd.Tests
             Assert.False(slots.IsVisible);
             Assert.Equal("No availability on " + LongDate(saturday.AddDays(1)) + ".\nThe next available day is " + LongDate(saturday.AddDays(2)) + ".", Named<Label>("MessageLbl").Text);
             Tap("BtnTomorrow");
-            Assert.True(slots.IsVisible);
+            Assert.Equal("09:00 - 09:45", Texts().First(Times));
+            Tap(ButtonWith("Show later"));
+            Assert.Equal("12:00 - 12:45", Texts().First(Times));
             Tap(ButtonWith("Book now"));
             Assert.Contains(saturday.AddDays(2).ToLongDateString(), Texts());
+            Assert.Contains("12:00 - 12:45", Texts());
         }
 
         // the old time-slot page, which nothing opens any more: a swipe over its date tabs, through the gesture frame's renderer
@@ -213,7 +234,6 @@ namespace FrontEnd.Tests
             Named<Entry>("CardNumber").Text = "4242424242424242";
             Named<Entry>("MMYY").Text = "12/30";
             Named<Entry>("CVC").Text = "123";
-            Host.TakeLines();
             Tap("SubmitText");
             Assert.IsType<RENSANORCheckOutPage>(Host.CurrentPage);
             Assert.StartsWith("alert: Error | ", Host.Lines.Last());
@@ -242,18 +262,20 @@ namespace FrontEnd.Tests
         // the first day from two days on with a free time for the service with the team member, as "find next available" answers
         static DateTime FreeDay(string service, string teamMember, DateTime? after = null)
         {
-            var from = (after ?? DateTime.Today.AddDays(2)).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
-            var wanted = new RENSANORTimeSlotsRequest
-            {
-                SelectedOptions = new RENSANORSelectedOptions
-                {
-                    ClientID = Jane,
-                    items = new List<RENSANORSelectedOptionsItem> { new RENSANORSelectedOptionsItem { SalonID = "1", ServiceID = service, TeamMemberID = teamMember, SelectedDate = from } }
-                }
-            };
-            var found = new RENSANORCloudDataStore().FindNextAppointmentsAsync(wanted, from).GetAwaiter().GetResult();
+            var from = after ?? DateTime.Today.AddDays(2);
+            var found = new RENSANORCloudDataStore().FindNextAppointmentsAsync(Wanted(service, teamMember, from), from.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture)).GetAwaiter().GetResult();
             return DateTime.ParseExact(found.Data.Data[0].Optiondate, "dd/MM/yyyy HH:mm", CultureInfo.InvariantCulture).Date;
         }
+
+        // a service with a team member at the Soho salon on a day, as the app asks for free times
+        static RENSANORTimeSlotsRequest Wanted(string service, string teamMember, DateTime day) => new RENSANORTimeSlotsRequest
+        {
+            SelectedOptions = new RENSANORSelectedOptions
+            {
+                ClientID = Jane,
+                items = new List<RENSANORSelectedOptionsItem> { new RENSANORSelectedOptionsItem { SalonID = "1", ServiceID = service, TeamMemberID = teamMember, SelectedDate = day.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) } }
+            }
+        };
 
         // a day as the time-slot page writes it: Sunday 13th December 2026
         static string LongDate(DateTime day) => day.ToString("dddd d") + RENSANORFunctions.DisplayWithSuffix(day.Day.ToString()) + day.ToString(" MMMM yyyy");
@@ -314,13 +336,32 @@ namespace FrontEnd.Tests
         static List<string> Choices() => new[] { "StackPayInFull", "StackPayDeposit", "StackMakeBooking" }
             .Select(Named<StackLayout>).Where(s => s.IsVisible).Select(s => ((Button)s.Children[0]).Text).ToList();
 
+        // a label of times: 09:00 - 09:45
+        static bool Times(string text) => text != null && text.Length == 13 && text[2] == ':' && text[5] == ' ';
+
         static Button ButtonWith(string text) => All(Host.CurrentPage).OfType<Button>().First(b => b.Text == text);
 
         static void Tap(string button) => Tap(Named<Button>(button));
 
-        static void Tap(Button button) => Host.Run(() => button.SendClicked());
+        static void Tap(Button button)
+        {
+            Assert.True(Shown(button), button.Text + " is not shown");
+            Host.Run(() => button.SendClicked());
+        }
 
-        static void TapOn(View view) => Host.Run(() => view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view));
+        static void TapOn(View view)
+        {
+            Assert.True(Shown(view));
+            Host.Run(() => view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view));
+        }
+
+        // what the user can see (and so tap): the element and all around it are visible
+        static bool Shown(Element element)
+        {
+            for (Element e = element; e is VisualElement v; e = e.Parent)
+                if (!v.IsVisible) return false;
+            return true;
+        }
 
         // taps a text: the nearest view around it that takes taps
         static void TapOn(string text)
