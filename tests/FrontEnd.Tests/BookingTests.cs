@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Threading.Tasks;
 using Salon;
 using Salon.Controls;
 using Salon.Models;
@@ -18,8 +19,8 @@ using MotionEventActions = Android.Views.MotionEventActions;
 
 namespace FrontEnd.Tests
 {
-    // the booking jobs from the Me page of the seeded client: salon, day, service, team member, basket, time slot,
-    // final booking, payment, thank-you page; then the rules they rest on
+    // the booking jobs from the app's start, mostly from the Me page of the seeded client: salon, day, service (skin test),
+    // team member, basket, time slot, final booking, payment, thank-you page; then the rules they rest on
     [Collection(BackendCollection.Name)]
     public class BookingTests
     {
@@ -147,17 +148,17 @@ namespace FrontEnd.Tests
         }
 
         [Fact]
-        public void ATimeTakenMeanwhileSendsTheClientBackToTheBasketWithTheSalonsAnswer()
+        public async Task ATimeTakenMeanwhileSendsTheClientBackToTheBasketWithTheSalonsAnswer()
         {
             var day = FreeDay("101", "13");
             ToBasket(day, "Ladies Cut & Finish", "Cara Diaz");
             Tap("ButtonFindAppointments");
             Tap(ButtonWith("Book now"));
             var store = new RENSANORCloudDataStore();
-            var first = store.FindAppointmentsAsync(Wanted("101", "13", day)).GetAwaiter().GetResult().Data.Data[0].Bookingoptions[0];
+            var first = (await store.FindAppointmentsAsync(Wanted("101", "13", day))).Data.Data[0].Bookingoptions[0];
             var taken = new RENSANORMakeBookingRequest { SelectedOptions = new RENSANORMakeBookingSelectedOptions { Options = new List<RENSANORMakeBookingOption>
                 { new RENSANORMakeBookingOption { SalonID = "1", ServiceID = "101", TeamMemberID = "13", StartDateTime = first.StartDateString } } } };
-            Assert.True(store.MakeBookingAsync(taken, "1", Jane, "", "").GetAwaiter().GetResult().IsSuccess);
+            Assert.True((await store.MakeBookingAsync(taken, "1", Jane, "", "")).IsSuccess);
             Tap("ButtonMakeBooking");
             Assert.IsType<RENSANORBasketPage>(Host.CurrentPage);
             Assert.Contains("alert: Error | Sorry, " + first.StartDate.ToString("dddd d MMMM HH:mm", CultureInfo.InvariantCulture) + " is no longer available: please choose another time. -> OK", Host.Lines);
@@ -205,12 +206,12 @@ namespace FrontEnd.Tests
 
         // the old time-slot page, which nothing opens any more: a swipe over its date tabs, through the gesture frame's renderer
         [Fact]
-        public void TheOldTimeSlotPageSelectsTheNextDayOnASwipeOverItsDates()
+        public async Task TheOldTimeSlotPageSelectsTheNextDayOnASwipeOverItsDates()
         {
             var day = FreeDay("101", "13");
             ToBasket(day, "Ladies Cut & Finish", "Cara Diaz");
             App.GlobalBasket.SelectedDate = day;
-            var slots = new RENSANORBasketPageViewModel().FindAppointmentsAsync().GetAwaiter().GetResult().Data.Data;
+            var slots = (await new RENSANORBasketPageViewModel().FindAppointmentsAsync()).Data.Data;
             Host.Run(() => Host.CurrentPage.Navigation.PushAsync(new RENSANORTimeSlotsPage(slots)));
             var touched = Platform.GetRenderer(All(Named<StackLayout>("StackDates")).OfType<RENSANORGestureFrame>().First()).View;
             Host.Run(() =>
@@ -240,11 +241,11 @@ namespace FrontEnd.Tests
         }
 
         [Fact]
-        public void AClientWithoutAMobileNumberGivesOneWhichIsSavedBeforeTheBooking()
+        public async Task AClientWithoutAMobileNumberGivesOneWhichIsSavedBeforeTheBooking()
         {
             var store = new RENSANORCloudDataStore();
-            string client = store.RegisterUserAsync(new RENSANORLogmeInRequest { Register = new RENSANORLogmeInRequestData { Email = "no.mobile@example.com", Password = "salon123", Firstname = "Nia", Lastname = "Moss" } })
-                .GetAwaiter().GetResult().Data.UserId;
+            var joined = await store.RegisterUserAsync(new RENSANORLogmeInRequest { Register = new RENSANORLogmeInRequestData { Email = "no.mobile@example.com", Password = "salon123", Firstname = "Nia", Lastname = "Moss" } });
+            string client = joined.Data.UserId;
             ToBasket(FreeDay("101", "13"), "Ladies Cut & Finish", "Cara Diaz", client);
             Tap("ButtonFindAppointments");
             Tap(ButtonWith("Book now"));
@@ -254,7 +255,7 @@ namespace FrontEnd.Tests
             Named<Entry>("PhoneNoEnt").Text = "07700 900456";
             Tap("ButtonMakeBooking");
             Assert.IsType<RENSANORThankYouPage>(Host.CurrentPage);
-            Assert.Equal("07700 900456", store.GetUserDetailsAsync(client).GetAwaiter().GetResult().Data.Clients[0].Mobile);
+            Assert.Equal("07700 900456", (await store.GetUserDetailsAsync(client)).Data.Clients[0].Mobile);
         }
 
         // ---- helpers: the user's way through the pages
