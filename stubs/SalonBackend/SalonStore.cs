@@ -24,6 +24,7 @@ namespace SalonBackend
         public List<PostcodeInfo> Postcodes;
         public List<Client> Clients;
         public List<GiftCard> GiftCards;
+        public List<Booking> Bookings;
     }
 
     class Salon
@@ -103,7 +104,7 @@ namespace SalonBackend
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 
         public readonly SalonData Data;
-        public readonly List<Booking> Bookings = new List<Booking>();
+        public readonly List<Booking> Bookings;
         public readonly Dictionary<string, byte[]> Images = new Dictionary<string, byte[]>();
         public readonly DateTime RefreshedOn = DateTime.Now; // the catalogue is as loaded
         public string ApiKey;
@@ -113,6 +114,7 @@ namespace SalonBackend
         {
             Data = JsonSerializer.Deserialize<SalonData>(File.ReadAllText(dataFile), Json);
             ApiKey = Data.ApiKey;
+            Bookings = Data.Bookings;
         }
 
         public string NextId() => (++lastId).ToString(Inv);

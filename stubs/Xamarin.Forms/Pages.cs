@@ -135,9 +135,24 @@ namespace Xamarin.Forms
 
         static Application App() => Application.Current ?? throw new InvalidOperationException("There is no Application.");
 
+        // as in Forms, a page that is on no stack yet keeps what it pushes until a NavigationPage takes it
+        readonly List<Page> pending = new List<Page>();
+
+        internal void PushPending(NavigationPage stack)
+        {
+            foreach (Page page in pending) stack.PushAsync(page);
+            pending.Clear();
+        }
+
         public IReadOnlyList<Page> NavigationStack => Stack()?.Pages.ToList() ?? new List<Page>();
         public Task PushAsync(Page page) => PushAsync(page, true);
-        public Task PushAsync(Page page, bool animated) => RequireStack().PushAsync(page, animated);
+
+        public Task PushAsync(Page page, bool animated)
+        {
+            if (owner.Parent != null || !(owner is Page)) return RequireStack().PushAsync(page, animated);
+            pending.Add(page);
+            return Task.CompletedTask;
+        }
         public Task<Page> PopAsync() => PopAsync(true);
         public Task<Page> PopAsync(bool animated) => RequireStack().PopAsync(animated);
         public void RemovePage(Page page) => RequireStack().RemovePage(page);
@@ -205,6 +220,7 @@ namespace Xamarin.Forms
             if (Pages.Contains(page)) throw new InvalidOperationException("Page must not already be contained in the NavigationPage.");
             Pages.Add(page);
             AddLogicalChild(page);
+            ((NavigationProxy)page.Navigation).PushPending(this);
         }
 
         public Task PushAsync(Page page) => PushAsync(page, true);

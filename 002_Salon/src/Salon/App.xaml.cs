@@ -34,6 +34,8 @@ namespace Salon
             if (string.IsNullOrEmpty(settings))
                 settings = new StreamReader(typeof(App).Assembly.GetManifestResourceStream("Salon.DefaultAppSettings.json")).ReadToEnd();
             AppSettings = JsonConvert.DeserializeObject<RENSANORAppSettings>(settings);
+            // the Me page adds the days of the user's bookings to it before any booking starts
+            GlobalBasket = new RENSANORGlobalBasket { AppointmentDays = new List<string>() };
             MainPage = string.IsNullOrEmpty(DependencyService.Get<IUserInfo>().GetUserID())
                 ? new NavigationPage(new RENSANORLoginPage())
                 : new NavigationPage(new RENSANORMePage());
