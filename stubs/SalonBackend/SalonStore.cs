@@ -69,7 +69,8 @@ namespace SalonBackend
 
     class Client
     {
-        public string Cid, Email, Password, Fid, FirstName, LastName, Mobile, Home, Work, Address1, Address2, Town, County, Postcode;
+        public string Cid, Email, Password, Fid, FirstName, LastName, Mobile;
+        public string Home = "", Work = "", Address1 = "", Address2 = "", Town = "", County = "", Postcode = ""; // a new client's are empty
         public string AccountBalance = "0.00", PointsBalance = "0", Clientimage;
         public int Gender, BDay, BMonth, Byear;
         public bool Reminderoptout, EmailOptout, SmsOptout;

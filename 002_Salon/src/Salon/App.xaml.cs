@@ -10,12 +10,14 @@ namespace Salon
 {
     public partial class App : Application
     {
-        // the backend's address and this app's key ship in BackendSettings.json
-        static readonly Dictionary<string, string> Settings = JsonConvert.DeserializeObject<Dictionary<string, string>>(
+        // the backend's address and this app's key ship in BackendSettings.json, with the addresses of Facebook's and
+        // Google's servers (RENSANORFacebookServices, RENSANORGeocodeService)
+        internal static readonly Dictionary<string, string> Settings = JsonConvert.DeserializeObject<Dictionary<string, string>>(
             new StreamReader(typeof(App).Assembly.GetManifestResourceStream("Salon.BackendSettings.json")).ReadToEnd());
 
         public static string BackendUrl { get; set; } = Settings["BackendUrl"];
-        public static string API_KEY { get; } = Settings["API_KEY"];
+        public static string API_KEY { get; set; } = Settings["API_KEY"];
+        public static string GoogleMapsUrl { get; set; } = Settings["GoogleMapsUrl"];
 
         public static RENSANORAppSettings AppSettings { get; set; }
         public static RENSANORGlobalBasket GlobalBasket { get; set; }
@@ -34,6 +36,8 @@ namespace Salon
             if (string.IsNullOrEmpty(settings))
                 settings = new StreamReader(typeof(App).Assembly.GetManifestResourceStream("Salon.DefaultAppSettings.json")).ReadToEnd();
             AppSettings = JsonConvert.DeserializeObject<RENSANORAppSettings>(settings);
+            // the Me page lists the days of the user's bookings in it
+            GlobalBasket = new RENSANORGlobalBasket { AppointmentDays = new List<string>() };
             MainPage = string.IsNullOrEmpty(DependencyService.Get<IUserInfo>().GetUserID())
                 ? new NavigationPage(new RENSANORLoginPage())
                 : new NavigationPage(new RENSANORMePage());

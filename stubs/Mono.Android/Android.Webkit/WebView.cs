@@ -1,6 +1,8 @@
-// Stand-in for Android.Webkit.WebView (Mono.Android): only what printing a page asks of it.
+// Stand-in for Android.Webkit.WebView (Mono.Android): showing a page (one line `web: <url>`; nothing is fetched) and
+// what printing a page asks of it.
 using Android.Content;
 using Android.Print;
+using Xamarin.Forms.Headless;
 
 namespace Android.Webkit
 {
@@ -9,6 +11,8 @@ namespace Android.Webkit
         public WebView(Context context) : base(context)
         {
         }
+
+        public virtual void LoadUrl(string url) => Host.Show("web: " + url);
 
         public virtual IPrintDocumentAdapter CreatePrintDocumentAdapter(string documentName) => new PrintDocumentAdapter();
 

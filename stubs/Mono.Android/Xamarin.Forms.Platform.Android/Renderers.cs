@@ -1,9 +1,12 @@
 // Stand-in for the renderers of Xamarin.Forms.Platform.Android: the Android view of a Forms element. SetElement
 // gives a renderer its element and calls its OnElementChanged(old, new), as Forms does when it makes the renderer.
 // The platform's views draw nothing here: a renderer is the view its element's input arrives at (View.Touch ...).
+// Forms' own renderer of WebView is here too, registered as Forms registers it.
 using System;
 using Android.Content;
 using AView = Android.Views.View;
+
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.WebView), typeof(Xamarin.Forms.Platform.Android.WebViewRenderer))]
 
 namespace Xamarin.Forms.Platform.Android
 {
@@ -88,6 +91,36 @@ namespace Xamarin.Forms.Platform.Android
     {
         public FrameRenderer(Context context) : base(context)
         {
+        }
+    }
+
+    // a WebView's page, shown in an Android WebView: as Forms' web view client does, the element hears Navigating when
+    // the page of its source starts to load (a handler may cancel it) and Navigated when it has loaded
+    public class WebViewRenderer : ViewRenderer<WebView, global::Android.Webkit.WebView>
+    {
+        public WebViewRenderer(Context context) : base(context)
+        {
+        }
+
+        protected override void OnElementChanged(ElementChangedEventArgs<WebView> e)
+        {
+            base.OnElementChanged(e);
+            SetNativeControl(new global::Android.Webkit.WebView(Context));
+            e.NewElement.PropertyChanged += (sender, p) =>
+            {
+                if (p.PropertyName == WebView.SourceProperty.PropertyName) Load();
+            };
+            Load();
+        }
+
+        void Load()
+        {
+            if (!(Element.Source is UrlWebViewSource source)) return;
+            var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, source, source.Url);
+            Element.SendNavigating(navigating);
+            if (navigating.Cancel) return;
+            Control.LoadUrl(source.Url);
+            Element.SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, source, source.Url, WebNavigationResult.Success));
         }
     }
 }

@@ -11,8 +11,9 @@ namespace Salon.Services
     /// </summary>
     public class RENSANORFacebookServices
     {
-        public static string FacebookUrl { get; set; } = "https://www.facebook.com/";
-        public static string GraphUrl { get; set; } = "https://graph.facebook.com/";
+        // Facebook's addresses come from the app's settings (BackendSettings.json)
+        public static string FacebookUrl { get; set; } = App.Settings["FacebookUrl"];
+        public static string GraphUrl { get; set; } = App.Settings["FacebookGraphUrl"];
         public const string AppID = "YOUR_FACEBOOK_APP_ID";
 
         public static string RedirectUrl => FacebookUrl + "connect/login_success.html";

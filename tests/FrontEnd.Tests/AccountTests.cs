@@ -1,0 +1,342 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using ImageCircle.Forms.Plugin.Abstractions;
+using Newtonsoft.Json;
+using Plugin.Media;
+using Salon;
+using Salon.Controls;
+using Salon.Interfaces;
+using Salon.Models;
+using Salon.Services;
+using Salon.Views;
+using Xamarin.Forms;
+using Xamarin.Forms.Headless;
+using Xunit;
+
+namespace FrontEnd.Tests
+{
+    // the Facebook and Google stand-in (stubs/SignInAndMaps), started once for the account tests; the app is pointed at it
+    public sealed class SignInFixture : IDisposable
+    {
+        public SignInAndMaps.Server Server { get; } = SignInAndMaps.Server.Start();
+
+        public SignInFixture()
+        {
+            RENSANORFacebookServices.FacebookUrl = RENSANORFacebookServices.GraphUrl = Server.BaseUrl + "/";
+            App.GoogleMapsUrl = Server.BaseUrl;
+        }
+
+        public void Dispose() => Server.Dispose();
+    }
+
+    // the account jobs from the app's start: log in, register, forgot password, Facebook, the Me page, my details, web page,
+    // favourite stylists
+    [Collection(BackendCollection.Name)]
+    public class AccountTests : IClassFixture<SignInFixture>
+    {
+        readonly BackendFixture backend;
+        readonly SignInAndMaps.Facebook facebook;
+
+        public AccountTests(BackendFixture backend, SignInFixture signIn)
+        {
+            this.backend = backend;
+            facebook = signIn.Server.Facebook;
+        }
+
+        static IEnumerable<Element> All(Element e) => new[] { e }.Concat(((IElementController)e).LogicalChildren.SelectMany(All));
+        static T Named<T>(string name) => Host.CurrentPage.FindByName<T>(name);
+        static Entry Field(string placeholder) => All(Host.CurrentPage).OfType<Entry>().Single(e => e.Placeholder == placeholder);
+        static void Tap(Button button) => Host.Run(button.SendClicked);
+        static void Tap(string buttonText) => Tap(All(Host.CurrentPage).OfType<Button>().Single(b => b.Text == buttonText));
+        static void Tap(View view) => Host.Run(() => view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view));
+        static Grid Row(string text) => All(Host.CurrentPage).OfType<Grid>().Single(g => g.Children.OfType<Label>().Any(l => l.Text == text));
+        static string Alert => Host.Lines.Last(l => l.StartsWith("alert:"));
+
+        static void LogIn(string email, string password)
+        {
+            Named<RENSANORLineEntry>("TextUsername").Text = email;
+            Named<RENSANORLineEntry>("TextPassword").Text = password;
+            Tap(Named<XButton>("ButtonSignIn"));
+        }
+
+        // a new client, registered as the sign-up page registers one; answers their id
+        static async Task<string> NewClient(string email, string firstName)
+        {
+            var register = await new RENSANORCloudDataStore().RegisterUserAsync(new RENSANORLogmeInRequest
+            {
+                Register = new RENSANORLogmeInRequestData { Email = email, Password = "secret1", Firstname = firstName, Lastname = "Test", Mobile = "07700 900456", Fid = "", FBemail = "", Faccesstoken = "" }
+            });
+            return register.Data.UserId;
+        }
+
+        // the person signs in on the Facebook dialog the app shows: answers the token the dialog hands to the app
+        string SignInToFacebook(string email, string firstName, string lastName)
+        {
+            Tap(All(Host.CurrentPage).OfType<Image>().Single(i => i.Source is FileImageSource file && file.File == "facebook"));
+            var dialog = Named<WebView>("LoginWebView");
+            string redirect = facebook.SignIn(((UrlWebViewSource)dialog.Source).Url, email, firstName, lastName);
+            Host.Run(() => dialog.SendNavigating(new WebNavigatingEventArgs(WebNavigationEvent.NewPage, null, redirect)));
+            return redirect.Split("access_token=")[1].Split('&')[0];
+        }
+
+        [Fact]
+        public void OnStartTheLoginPageSavesTheSettingsSalonsAndServicesOnTheDevice()
+        {
+            AppStart.Launch();
+
+            var saved = DependencyService.Get<IUserInfo>();
+            Assert.True(Named<StackLayout>("StackLayout").IsVisible);
+            Assert.Equal(backend.Server.BaseUrl + "/images/logo.png", JsonConvert.DeserializeObject<RENSANORAppSettings>(saved.GetSettingsData()).LogoImage);
+            Assert.Equal(2, JsonConvert.DeserializeObject<List<RENSANORSalon>>(saved.GetSalonList()).Count);
+            Assert.Equal(new[] { "1", "2" }, JsonConvert.DeserializeObject<List<RENSANORServiceListData>>(saved.GetServiceList()).Select(s => s.SalonID).OrderBy(s => s));
+        }
+
+        [Fact]
+        public void AClientLogsInWithEmailAndPasswordAndSeesTheMePage()
+        {
+            AppStart.Launch();
+
+            LogIn("jane@example.com", "salon123");
+
+            Assert.IsType<RENSANORMePage>(Host.CurrentPage);
+            Assert.Equal("Jane Doe", Named<Label>("LblUsername").Text);
+        }
+
+        [Theory]
+        [InlineData("", "salon123", "Alert | " + RENSANORConstants.kMsgEmptyEmail)]
+        [InlineData("jane@example", "salon123", "Alert | " + RENSANORConstants.kMsgValidEmail)]
+        [InlineData("jane@example.com", "", "Alert | " + RENSANORConstants.kMsgEmptypassword)]
+        [InlineData("jane@example.com", "salon12", "Error | The email address or password is incorrect.")]
+        public void TheLoginPageRefusesAMissingOrInvalidEmailAMissingOrWrongPassword(string email, string password, string alert)
+        {
+            AppStart.Launch();
+
+            LogIn(email, password);
+
+            Assert.Equal("alert: " + alert + " -> OK", Alert);
+            Assert.IsType<RENSANORLoginPage>(Host.CurrentPage);
+        }
+
+        [Fact]
+        public void AGuestGoesFromTheLoginPageToTheContactPageWithARegisterButton()
+        {
+            AppStart.Launch();
+
+            Tap(Named<XButton>("ContactButton"));
+
+            Assert.IsType<BAContactPage>(Host.CurrentPage);
+            Assert.True(Named<Frame>("RegisterFrame").IsVisible);
+        }
+
+        [Fact]
+        public void ANewClientRegistersAndThenLogsIn()
+        {
+            AppStart.Launch();
+            Tap(Named<XButton>("ButtonSignUp"));
+
+            Field("First Name").Text = "Ann";
+            Field("Last Name").Text = "Smith";
+            Field("Email").Text = "ann.smith@example.com";
+            Field("Password").Text = "annspass";
+            Tap(Named<XButton>("ButtonSubmit"));
+
+            Assert.Equal("alert: Success | Thank you for registering. You can now log in. -> OK", Alert);
+            LogIn("ann.smith@example.com", "annspass");
+            Assert.Equal("Ann Smith", Named<Label>("LblUsername").Text);
+        }
+
+        [Theory]
+        [InlineData("newcomer@example.com", "abc", "Alert | " + RENSANORConstants.kMsgValidPassword)]
+        [InlineData("jane@example.com", "salon123", "Error | An account already exists for this email address.")]
+        public void RegisteringNeedsAPasswordOfSixAndAnEmailWithNoAccount(string email, string password, string alert)
+        {
+            AppStart.Launch();
+            Tap(Named<XButton>("ButtonSignUp"));
+
+            Field("First Name").Text = "New";
+            Field("Last Name").Text = "Comer";
+            Field("Email").Text = email;
+            Field("Password").Text = password;
+            Tap(Named<XButton>("ButtonSubmit"));
+
+            Assert.Equal("alert: " + alert + " -> OK", Alert);
+            Assert.IsType<RENSANORCreateAccountPage>(Host.CurrentPage);
+        }
+
+        [Fact]
+        public void TheTermsOpenInTheWebPage()
+        {
+            AppStart.Launch();
+            Tap(Named<XButton>("ButtonSignUp"));
+
+            Tap(Named<XButton>("ButtonTermAndCondition"));
+
+            Assert.IsType<RENSANORWebPage>(Host.CurrentPage);
+            Assert.Equal(new[] { "web: https://rensanor-hair.example/terms", "loading hidden" }, Host.Lines.TakeLast(2));
+        }
+
+        [Fact]
+        public void AClientWhoForgotTheirPasswordIsEmailedALink()
+        {
+            AppStart.Launch();
+            Tap(Named<XButton>("ButtonForgot"));
+
+            Named<RENSANORLineEntry>("LblUsername").Text = "jane@example.com";
+            Tap(Named<XButton>("ButtonSubmit"));
+
+            Assert.IsType<RENSANORLoginPage>(Host.CurrentPage);
+            Assert.Equal("alert: Success | We have emailed jane@example.com a link to reset your password. -> OK", Alert);
+        }
+
+        [Fact]
+        public void ANewFacebookUserSignsInAndCompletesTheMissingDetails()
+        {
+            AppStart.Launch();
+
+            SignInToFacebook("sam.green@example.com", "Sam", "Green");
+            Assert.IsType<RENSANORFacebookSignupPage>(Host.CurrentPage);
+            Field("Password").Text = "samspass";
+            Field("Mobile").Text = "07700 900789";
+            Tap("SUBMIT");
+
+            Assert.IsType<RENSANORMePage>(Host.CurrentPage);
+            Assert.Equal("Sam Green", Named<Label>("LblUsername").Text);
+        }
+
+        [Fact]
+        public void AClientSigningInWithFacebookGoesStraightToTheMePageAndLoggingOutRevokesTheFacebookToken()
+        {
+            AppStart.Launch();
+
+            string token = SignInToFacebook("jane@example.com", "Jane", "Doe");
+            Assert.Equal("Jane Doe", Named<Label>("LblUsername").Text);
+            Tap(Named<XButton>("ButtonLogout"));
+
+            Assert.IsType<RENSANORLoginPage>(Host.CurrentPage);
+            Host.RunUntil(() => !facebook.IsValid(token));
+        }
+
+        [Fact]
+        public async Task TheMePageShowsTheClientAndTheirBookingsCountAndLogsOut()
+        {
+            string client = await NewClient("mia.test@example.com", "Mia");
+            var store = new RENSANORCloudDataStore();
+            string day = DateTime.Today.AddDays(2).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
+            var item = new RENSANORSelectedOptionsItem { SalonID = "1", ServiceID = "101", TeamMemberID = "NA", SelectedDate = day };
+            var slot = (await store.FindNextAppointmentsAsync(new RENSANORTimeSlotsRequest { SelectedOptions = new RENSANORSelectedOptions { ClientID = client, items = new List<RENSANORSelectedOptionsItem> { item } } }, day)).Data.Data[0].Bookingoptions[0];
+            var booking = new RENSANORMakeBookingOption { SalonID = "1", ServiceID = "101", TeamMemberID = slot.TeamMemberInfo.TeamMemberId, StartDateTime = slot.StartDate.ToString("dd/MM/yyyy HH:mm", CultureInfo.InvariantCulture) };
+            Assert.True((await store.MakeBookingAsync(new RENSANORMakeBookingRequest { SelectedOptions = new RENSANORMakeBookingSelectedOptions { Options = new List<RENSANORMakeBookingOption> { booking } } }, "1", client, "", "")).IsSuccess);
+
+            AppStart.Launch(client);
+
+            Assert.Equal("Mia Test", Named<Label>("LblUsername").Text);
+            Assert.True(Named<Frame>("HasBooking").IsVisible);
+            Assert.Equal("1", Named<Label>("BookingCount").Text);
+            Tap(Named<XButton>("ButtonLogout"));
+            Assert.IsType<RENSANORLoginPage>(Host.CurrentPage);
+            Assert.Equal("", DependencyService.Get<IUserInfo>().GetUserID());
+        }
+
+        [Fact]
+        public void ASavedClientTheBackendNoLongerKnowsIsLoggedOut()
+        {
+            AppStart.Launch("999999");
+
+            Assert.IsType<RENSANORLoginPage>(Host.CurrentPage);
+        }
+
+        [Fact]
+        public async Task AClientChangesTheirNameAndFindsTheirAddressByPostcode()
+        {
+            string client = await NewClient("ola.test@example.com", "Ola");
+            AppStart.Launch(client);
+            Tap(Named<XButton>("ButtonChangeDetails"));
+
+            Named<RENSANORLineEntry>("FirstName").Text = "Olivia";
+            Named<RENSANORLineEntry>("PostCountry").Text = "TW10 6UA";
+            Tap(Named<XButton>("ButtonGetAddress"));
+            Tap(All(Named<StackLayout>("ListAddresses")).OfType<Label>().Single(l => l.Text == "3 Hill Rise, Richmond, Surrey"));
+            Tap(Named<XButton>("ButtonSubmitChanges"));
+
+            Assert.Equal("alert: Success | Your details have been saved. -> OK", Alert);
+            AppStart.Launch(client);
+            Assert.Equal("Olivia Test", Named<Label>("LblUsername").Text);
+            Tap(Named<XButton>("ButtonChangeDetails"));
+            Assert.Equal(new[] { "3 Hill Rise", "Richmond", "Surrey", "TW10 6UA" },
+                new[] { "TextAdress1", "TextTown", "TextCounty", "PostCountry" }.Select(n => Named<RENSANORLineEntry>(n).Text));
+        }
+
+        [Theory]
+        [InlineData("Camera")]
+        [InlineData("Gallery")]
+        public async Task AClientChangesTheirPhotoFromTheCameraOrTheGallery(string source)
+        {
+            string client = await NewClient("photo." + source + "@example.com", "Pat");
+            string photo = Path.GetTempFileName();
+            File.WriteAllBytes(photo, new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 1, 2, 3 });
+            var media = (MediaImplementation)CrossMedia.Current;
+            try
+            {
+                if (source == "Camera") media.CameraPhoto = photo; else media.GalleryPhoto = photo;
+                AppStart.Launch(client);
+                Tap(Named<XButton>("ButtonChangeDetails"));
+
+                Host.Answer(source);
+                Tap(Named<CircleImage>("ProfileImage"));
+                Tap(Named<XButton>("ButtonSubmitChanges"));
+
+                Assert.Equal("alert: Success | Your photo has been updated. -> OK", Alert);
+                AppStart.Launch(client);
+                var shown = (UriImageSource)Named<FFImageLoading.Forms.CachedImage>("ProfileImage").Source;
+                Assert.Equal(File.ReadAllBytes(photo), await new HttpClient().GetByteArrayAsync(shown.Uri));
+            }
+            finally
+            {
+                media.CameraPhoto = media.GalleryPhoto = null;
+                File.Delete(photo);
+            }
+        }
+
+        [Fact]
+        public void ChangingThePasswordEmailsALinkAndLogsOut()
+        {
+            AppStart.Launch("1001");
+            Tap(Named<XButton>("ButtonChangeDetails"));
+
+            Tap(Named<XButton>("ButtonChangePassword"));
+
+            Assert.IsType<RENSANORLoginPage>(Host.CurrentPage);
+            Assert.Equal("alert: Success | We have emailed jane@example.com a link to reset your password. -> OK", Alert);
+            Assert.Equal("", DependencyService.Get<IUserInfo>().GetUserID());
+        }
+
+        [Fact]
+        public void AGGClientPicksAFavouriteStylist()
+        {
+            string key = App.API_KEY;
+            App.API_KEY = backend.Server.ApiKey = "YOUR_GG_API_KEY"; // the app as the GG salons ship it
+            try
+            {
+                AppStart.Launch("1001");
+                Tap(Named<XButton>("ButtonTM"));
+
+                Tap(Row("Rensanor Hair Richmond"));
+                Row("Eve Fox").Children.OfType<Switch>().Single().IsToggled = true;
+                Tap("SAVE");
+
+                Assert.IsType<RENSANORMePage>(Host.CurrentPage);
+                Tap(Named<XButton>("ButtonTM"));
+                Assert.True(Row("Eve Fox").Children.OfType<Switch>().Single().IsToggled);
+            }
+            finally
+            {
+                App.API_KEY = backend.Server.ApiKey = key;
+            }
+        }
+    }
+}
