@@ -24,6 +24,7 @@ namespace SalonBackend
         public List<PostcodeInfo> Postcodes;
         public List<Client> Clients;
         public List<GiftCard> GiftCards;
+        public List<Booking> Bookings;
     }
 
     class Salon
@@ -69,7 +70,8 @@ namespace SalonBackend
 
     class Client
     {
-        public string Cid, Email, Password, Fid, FirstName, LastName, Mobile, Home, Work, Address1, Address2, Town, County, Postcode;
+        public string Cid, Email, Password, Fid, FirstName, LastName, Mobile;
+        public string Home = "", Work = "", Address1 = "", Address2 = "", Town = "", County = "", Postcode = ""; // a new client's are empty
         public string AccountBalance = "0.00", PointsBalance = "0", Clientimage;
         public int Gender, BDay, BMonth, Byear;
         public bool Reminderoptout, EmailOptout, SmsOptout;
@@ -103,7 +105,7 @@ namespace SalonBackend
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 
         public readonly SalonData Data;
-        public readonly List<Booking> Bookings = new List<Booking>();
+        public readonly List<Booking> Bookings;
         public readonly Dictionary<string, byte[]> Images = new Dictionary<string, byte[]>();
         public readonly DateTime RefreshedOn = DateTime.Now; // the catalogue is as loaded
         public string ApiKey;
@@ -113,6 +115,7 @@ namespace SalonBackend
         {
             Data = JsonSerializer.Deserialize<SalonData>(File.ReadAllText(dataFile), Json);
             ApiKey = Data.ApiKey;
+            Bookings = Data.Bookings;
         }
 
         public string NextId() => (++lastId).ToString(Inv);
