@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -17,6 +16,7 @@ using Salon.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Headless;
 using Xunit;
+using static FrontEnd.Tests.Screen;
 
 namespace FrontEnd.Tests
 {
@@ -48,31 +48,8 @@ namespace FrontEnd.Tests
             facebook = signIn.Server.Facebook;
         }
 
-        static IEnumerable<Element> All(Element e) => new[] { e }.Concat(((IElementController)e).LogicalChildren.SelectMany(All));
-        static T Named<T>(string name) => Host.CurrentPage.FindByName<T>(name);
-        static Entry Field(string placeholder) => All(Host.CurrentPage).OfType<Entry>().Single(e => e.Placeholder == placeholder);
-        static void Tap(Button button) => Host.Run(button.SendClicked);
-        static void Tap(string buttonText) => Tap(All(Host.CurrentPage).OfType<Button>().Single(b => b.Text == buttonText));
-        static void Tap(View view) => Host.Run(() => view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view));
         static Grid Row(string text) => All(Host.CurrentPage).OfType<Grid>().Single(g => g.Children.OfType<Label>().Any(l => l.Text == text));
         static string Alert => Host.Lines.Last(l => l.StartsWith("alert:"));
-
-        static void LogIn(string email, string password)
-        {
-            Named<RENSANORLineEntry>("TextUsername").Text = email;
-            Named<RENSANORLineEntry>("TextPassword").Text = password;
-            Tap(Named<XButton>("ButtonSignIn"));
-        }
-
-        // a new client, registered as the sign-up page registers one; answers their id
-        static async Task<string> NewClient(string email, string firstName)
-        {
-            var register = await new RENSANORCloudDataStore().RegisterUserAsync(new RENSANORLogmeInRequest
-            {
-                Register = new RENSANORLogmeInRequestData { Email = email, Password = "secret1", Firstname = firstName, Lastname = "Test", Mobile = "07700 900456", Fid = "", FBemail = "", Faccesstoken = "" }
-            });
-            return register.Data.UserId;
-        }
 
         // the person signs in on the Facebook dialog the app shows: answers the token the dialog hands to the app
         string SignInToFacebook(string email, string firstName, string lastName)
@@ -127,7 +104,7 @@ namespace FrontEnd.Tests
         {
             AppStart.Launch();
 
-            Tap(Named<XButton>("ContactButton"));
+            Tap("ContactButton");
 
             Assert.IsType<BAContactPage>(Host.CurrentPage);
             Assert.True(Named<Frame>("RegisterFrame").IsVisible);
@@ -137,13 +114,13 @@ namespace FrontEnd.Tests
         public void ANewClientRegistersAndThenLogsIn()
         {
             AppStart.Launch();
-            Tap(Named<XButton>("ButtonSignUp"));
+            Tap("ButtonSignUp");
 
             Field("First Name").Text = "Ann";
             Field("Last Name").Text = "Smith";
             Field("Email").Text = "ann.smith@example.com";
             Field("Password").Text = "annspass";
-            Tap(Named<XButton>("ButtonSubmit"));
+            Tap("ButtonSubmit");
 
             Assert.Equal("alert: Success | Thank you for registering. You can now log in. -> OK", Alert);
             LogIn("ann.smith@example.com", "annspass");
@@ -156,13 +133,13 @@ namespace FrontEnd.Tests
         public void RegisteringNeedsAPasswordOfSixAndAnEmailWithNoAccount(string email, string password, string alert)
         {
             AppStart.Launch();
-            Tap(Named<XButton>("ButtonSignUp"));
+            Tap("ButtonSignUp");
 
             Field("First Name").Text = "New";
             Field("Last Name").Text = "Comer";
             Field("Email").Text = email;
             Field("Password").Text = password;
-            Tap(Named<XButton>("ButtonSubmit"));
+            Tap("ButtonSubmit");
 
             Assert.Equal("alert: " + alert + " -> OK", Alert);
             Assert.IsType<RENSANORCreateAccountPage>(Host.CurrentPage);
@@ -172,9 +149,9 @@ namespace FrontEnd.Tests
         public void TheTermsOpenInTheWebPage()
         {
             AppStart.Launch();
-            Tap(Named<XButton>("ButtonSignUp"));
+            Tap("ButtonSignUp");
 
-            Tap(Named<XButton>("ButtonTermAndCondition"));
+            Tap("ButtonTermAndCondition");
 
             Assert.IsType<RENSANORWebPage>(Host.CurrentPage);
             Assert.Equal(new[] { "web: https://rensanor-hair.example/terms", "loading hidden" }, Host.Lines.TakeLast(2));
@@ -184,10 +161,10 @@ namespace FrontEnd.Tests
         public void AClientWhoForgotTheirPasswordIsEmailedALink()
         {
             AppStart.Launch();
-            Tap(Named<XButton>("ButtonForgot"));
+            Tap("ButtonForgot");
 
             Named<RENSANORLineEntry>("LblUsername").Text = "jane@example.com";
-            Tap(Named<XButton>("ButtonSubmit"));
+            Tap("ButtonSubmit");
 
             Assert.IsType<RENSANORLoginPage>(Host.CurrentPage);
             Assert.Equal("alert: Success | We have emailed jane@example.com a link to reset your password. -> OK", Alert);
@@ -202,7 +179,7 @@ namespace FrontEnd.Tests
             Assert.IsType<RENSANORFacebookSignupPage>(Host.CurrentPage);
             Field("Password").Text = "samspass";
             Field("Mobile").Text = "07700 900789";
-            Tap("SUBMIT");
+            Tap(ButtonWith("SUBMIT"));
 
             Assert.IsType<RENSANORMePage>(Host.CurrentPage);
             Assert.Equal("Sam Green", Named<Label>("LblUsername").Text);
@@ -215,7 +192,7 @@ namespace FrontEnd.Tests
 
             string token = SignInToFacebook("jane@example.com", "Jane", "Doe");
             Assert.Equal("Jane Doe", Named<Label>("LblUsername").Text);
-            Tap(Named<XButton>("ButtonLogout"));
+            Tap("ButtonLogout");
 
             Assert.IsType<RENSANORLoginPage>(Host.CurrentPage);
             Host.RunUntil(() => !facebook.IsValid(token));
@@ -225,19 +202,14 @@ namespace FrontEnd.Tests
         public async Task TheMePageShowsTheClientAndTheirBookingsCountAndLogsOut()
         {
             string client = await NewClient("mia.test@example.com", "Mia");
-            var store = new RENSANORCloudDataStore();
-            string day = DateTime.Today.AddDays(2).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
-            var item = new RENSANORSelectedOptionsItem { SalonID = "1", ServiceID = "101", TeamMemberID = "NA", SelectedDate = day };
-            var slot = (await store.FindNextAppointmentsAsync(new RENSANORTimeSlotsRequest { SelectedOptions = new RENSANORSelectedOptions { ClientID = client, items = new List<RENSANORSelectedOptionsItem> { item } } }, day)).Data.Data[0].Bookingoptions[0];
-            var booking = new RENSANORMakeBookingOption { SalonID = "1", ServiceID = "101", TeamMemberID = slot.TeamMemberInfo.TeamMemberId, StartDateTime = slot.StartDate.ToString("dd/MM/yyyy HH:mm", CultureInfo.InvariantCulture) };
-            Assert.True((await store.MakeBookingAsync(new RENSANORMakeBookingRequest { SelectedOptions = new RENSANORMakeBookingSelectedOptions { Options = new List<RENSANORMakeBookingOption> { booking } } }, "1", client, "", "")).IsSuccess);
+            BookNext(client, "101");
 
             AppStart.Launch(client);
 
             Assert.Equal("Mia Test", Named<Label>("LblUsername").Text);
             Assert.True(Named<Frame>("HasBooking").IsVisible);
             Assert.Equal("1", Named<Label>("BookingCount").Text);
-            Tap(Named<XButton>("ButtonLogout"));
+            Tap("ButtonLogout");
             Assert.IsType<RENSANORLoginPage>(Host.CurrentPage);
             Assert.Equal("", DependencyService.Get<IUserInfo>().GetUserID());
         }
@@ -255,18 +227,18 @@ namespace FrontEnd.Tests
         {
             string client = await NewClient("ola.test@example.com", "Ola");
             AppStart.Launch(client);
-            Tap(Named<XButton>("ButtonChangeDetails"));
+            Tap("ButtonChangeDetails");
 
             Named<RENSANORLineEntry>("FirstName").Text = "Olivia";
             Named<RENSANORLineEntry>("PostCountry").Text = "TW10 6UA";
-            Tap(Named<XButton>("ButtonGetAddress"));
+            Tap("ButtonGetAddress");
             Tap(All(Named<StackLayout>("ListAddresses")).OfType<Label>().Single(l => l.Text == "3 Hill Rise, Richmond, Surrey"));
-            Tap(Named<XButton>("ButtonSubmitChanges"));
+            Tap("ButtonSubmitChanges");
 
             Assert.Equal("alert: Success | Your details have been saved. -> OK", Alert);
             AppStart.Launch(client);
             Assert.Equal("Olivia Test", Named<Label>("LblUsername").Text);
-            Tap(Named<XButton>("ButtonChangeDetails"));
+            Tap("ButtonChangeDetails");
             Assert.Equal(new[] { "3 Hill Rise", "Richmond", "Surrey", "TW10 6UA" },
                 new[] { "TextAdress1", "TextTown", "TextCounty", "PostCountry" }.Select(n => Named<RENSANORLineEntry>(n).Text));
         }
@@ -284,11 +256,11 @@ namespace FrontEnd.Tests
             {
                 if (source == "Camera") media.CameraPhoto = photo; else media.GalleryPhoto = photo;
                 AppStart.Launch(client);
-                Tap(Named<XButton>("ButtonChangeDetails"));
+                Tap("ButtonChangeDetails");
 
                 Host.Answer(source);
                 Tap(Named<CircleImage>("ProfileImage"));
-                Tap(Named<XButton>("ButtonSubmitChanges"));
+                Tap("ButtonSubmitChanges");
 
                 Assert.Equal("alert: Success | Your photo has been updated. -> OK", Alert);
                 AppStart.Launch(client);
@@ -306,9 +278,9 @@ namespace FrontEnd.Tests
         public void ChangingThePasswordEmailsALinkAndLogsOut()
         {
             AppStart.Launch("1001");
-            Tap(Named<XButton>("ButtonChangeDetails"));
+            Tap("ButtonChangeDetails");
 
-            Tap(Named<XButton>("ButtonChangePassword"));
+            Tap("ButtonChangePassword");
 
             Assert.IsType<RENSANORLoginPage>(Host.CurrentPage);
             Assert.Equal("alert: Success | We have emailed jane@example.com a link to reset your password. -> OK", Alert);
@@ -323,14 +295,14 @@ namespace FrontEnd.Tests
             try
             {
                 AppStart.Launch("1001");
-                Tap(Named<XButton>("ButtonTM"));
+                Tap("ButtonTM");
 
                 Tap(Row("Rensanor Hair Richmond"));
                 Row("Eve Fox").Children.OfType<Switch>().Single().IsToggled = true;
-                Tap("SAVE");
+                Tap(ButtonWith("SAVE"));
 
                 Assert.IsType<RENSANORMePage>(Host.CurrentPage);
-                Tap(Named<XButton>("ButtonTM"));
+                Tap("ButtonTM");
                 Assert.True(Row("Eve Fox").Children.OfType<Switch>().Single().IsToggled);
             }
             finally

@@ -14,8 +14,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Headless;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
-using MotionEvent = Android.Views.MotionEvent;
-using MotionEventActions = Android.Views.MotionEventActions;
+using static FrontEnd.Tests.Screen;
 
 namespace FrontEnd.Tests
 {
@@ -43,7 +42,7 @@ namespace FrontEnd.Tests
             Assert.Contains("Your booking was successful.", Texts());
             string booked = Texts().Single(Times);
 
-            TapOn(Named<View>("star4"));
+            Tap(Named<View>("star4"));
             Named<Editor>("FeedbackText").Text = "Lovely cut";
             Tap("ButtonSubmit");
             Assert.Contains("alert: Success | Thank you for your feedback. -> OK", Host.Lines);
@@ -105,9 +104,7 @@ namespace FrontEnd.Tests
             Tap(ButtonWith("See our services"));
             Assert.IsType<ServicesListPage>(Host.CurrentPage);
             Tap(BookButtonOf("Full Head Colour"));
-            Named<Entry>("TextUsername").Text = "jane@example.com";
-            Named<Entry>("TextPassword").Text = "salon123";
-            Tap("ButtonSignIn");
+            LogIn("jane@example.com", "salon123");
             SayNoToTheSkinTest();
             TapOn("Cara Diaz");
             Assert.IsType<RENSANORBasketPage>(Host.CurrentPage);
@@ -170,8 +167,8 @@ namespace FrontEnd.Tests
             ToBasket(FreeDay("101", "13"), "Ladies Cut & Finish", "Cara Diaz");
             Assert.Equal("ADD Conditioning Treatment - £15.00", Named<Button>("ButtonUpsell").Text);
             Tap("ButtonUpsell");
-            var row = (Grid)All(Host.CurrentPage).OfType<Label>().First(l => l.Text == "Ladies Cut & Finish").Parent;
-            TapOn(row.Children.OfType<RENSANORTintedImage>().First()); // its remove button, then the info button
+            var row = (Grid)Labelled("Ladies Cut & Finish").Parent;
+            Tap(row.Children.OfType<RENSANORTintedImage>().First()); // its remove button, then the info button
             Assert.Contains("alert: Remove | Are you sure you want to delete this from basket? -> Yes", Host.Lines);
             Tap("ButtonAnotherService");
             Book("Blow Dry");
@@ -212,14 +209,9 @@ namespace FrontEnd.Tests
             ToBasket(day, "Ladies Cut & Finish", "Cara Diaz");
             App.GlobalBasket.SelectedDate = day;
             var slots = (await new RENSANORBasketPageViewModel().FindAppointmentsAsync()).Data.Data;
-            Host.Run(() => Host.CurrentPage.Navigation.PushAsync(new RENSANORTimeSlotsPage(slots)));
+            Push(() => new RENSANORTimeSlotsPage(slots));
             var touched = Platform.GetRenderer(All(Named<StackLayout>("StackDates")).OfType<RENSANORGestureFrame>().First()).View;
-            Host.Run(() =>
-            {
-                touched.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, 300, 50, 0));
-                touched.DispatchTouchEvent(MotionEvent.Obtain(0, 100, MotionEventActions.Move, 200, 50, 0));
-                touched.DispatchTouchEvent(MotionEvent.Obtain(0, 200, MotionEventActions.Up, 100, 50, 0));
-            });
+            Host.Run(() => Stroke(touched, 300, 100));
             var selected = All(Named<StackLayout>("StackDates")).OfType<RENSANORGestureFrame>().Single(tab => tab.HeightRequest == 44); // the selected tab stands out
             Assert.Equal(day.AddDays(1).ToString("dd"), All(selected).OfType<Label>().First().Text);
         }
@@ -231,7 +223,7 @@ namespace FrontEnd.Tests
             Tap("ButtonFindAppointments");
             Tap(ButtonWith("Book now"));
             Tap("ButtonPayInFull");
-            TapOn(Named<View>("NewCardEntry"));
+            Tap(Named<View>("NewCardEntry"));
             Named<Entry>("CardNumber").Text = "4242424242424242";
             Named<Entry>("MMYY").Text = "12/30";
             Named<Entry>("CVC").Text = "123";
@@ -243,9 +235,7 @@ namespace FrontEnd.Tests
         [Fact]
         public async Task AClientWithoutAMobileNumberGivesOneWhichIsSavedBeforeTheBooking()
         {
-            var store = new RENSANORCloudDataStore();
-            var joined = await store.RegisterUserAsync(new RENSANORLogmeInRequest { Register = new RENSANORLogmeInRequestData { Email = "no.mobile@example.com", Password = "salon123", Firstname = "Nia", Lastname = "Moss" } });
-            string client = joined.Data.UserId;
+            string client = await NewClient("no.mobile@example.com", "Nia", mobile: null);
             ToBasket(FreeDay("101", "13"), "Ladies Cut & Finish", "Cara Diaz", client);
             Tap("ButtonFindAppointments");
             Tap(ButtonWith("Book now"));
@@ -255,7 +245,7 @@ namespace FrontEnd.Tests
             Named<Entry>("PhoneNoEnt").Text = "07700 900456";
             Tap("ButtonMakeBooking");
             Assert.IsType<RENSANORThankYouPage>(Host.CurrentPage);
-            Assert.Equal("07700 900456", (await store.GetUserDetailsAsync(client)).Data.Clients[0].Mobile);
+            Assert.Equal("07700 900456", (await new RENSANORCloudDataStore().GetUserDetailsAsync(client)).Data.Clients[0].Mobile);
         }
 
         // ---- helpers: the user's way through the pages
@@ -302,20 +292,20 @@ namespace FrontEnd.Tests
         static void Book(string service)
         {
             Host.Run(() => Named<SearchBar>("searchBar").Text = service);
-            TapOn(All(Named<StackLayout>("ServiceStk")).OfType<BoxView>().First());
+            Tap(All(Named<StackLayout>("ServiceStk")).OfType<BoxView>().First());
             Tap(BookButtonOf(service));
         }
 
         // the book button beside the service's name
         static Button BookButtonOf(string service) =>
-            ((Grid)All(Host.CurrentPage).OfType<Label>().First(l => l.Text == service).Parent).Children.OfType<Button>().Single();
+            ((Grid)Labelled(service).Parent).Children.OfType<Button>().Single();
 
         // the questions page: No to each question (they start at Yes), then NEXT
         static void SayNoToTheSkinTest()
         {
             Assert.IsType<RENSANORQuestionsPage>(Host.CurrentPage);
             foreach (var answer in All(Host.CurrentPage).OfType<CustomSwitch>().ToList())
-                TapOn(answer.FindByName<View>("XChkBox_No"));
+                Tap(answer.FindByName<View>("XChkBox_No"));
             Tap("ButtonSubmit");
         }
 
@@ -326,13 +316,6 @@ namespace FrontEnd.Tests
             TapOn(teamMember);
         }
 
-        static IEnumerable<Element> All(Element root) =>
-            new[] { root }.Concat(((IElementController)root).LogicalChildren.SelectMany(All));
-
-        static T Named<T>(string name) => (T)Host.CurrentPage.FindByName(name);
-
-        static List<string> Texts() => All(Host.CurrentPage).OfType<Label>().Select(l => l.Text).ToList();
-
         // the payment and booking buttons the final-booking page offers
         static List<string> Choices() => new[] { "StackPayInFull", "StackPayDeposit", "StackMakeBooking" }
             .Select(Named<StackLayout>).Where(s => s.IsVisible).Select(s => ((Button)s.Children[0]).Text).ToList();
@@ -340,38 +323,14 @@ namespace FrontEnd.Tests
         // a label of times: 09:00 - 09:45
         static bool Times(string text) => text != null && text.Length == 13 && text[2] == ':' && text[5] == ' ';
 
-        static Button ButtonWith(string text) => All(Host.CurrentPage).OfType<Button>().First(b => b.Text == text);
-
-        static void Tap(string button) => Tap(Named<Button>(button));
-
-        static void Tap(Button button)
-        {
-            Assert.True(Shown(button), button.Text + " is not shown");
-            Host.Run(() => button.SendClicked());
-        }
-
-        static void TapOn(View view)
-        {
-            Assert.True(Shown(view));
-            Host.Run(() => view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view));
-        }
-
-        // what the user can see (and so tap): the element and all around it are visible
-        static bool Shown(Element element)
-        {
-            for (Element e = element; e is VisualElement v; e = e.Parent)
-                if (!v.IsVisible) return false;
-            return true;
-        }
-
         // taps a text: the nearest view around it that takes taps
         static void TapOn(string text)
         {
-            for (Element e = All(Host.CurrentPage).OfType<Label>().First(l => l.Text == text); e is View; e = e.Parent)
+            for (Element e = Labelled(text); e is View; e = e.Parent)
             {
                 var view = All(e).OfType<View>().FirstOrDefault(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any());
                 if (view == null) continue;
-                TapOn(view);
+                Tap(view);
                 return;
             }
             throw new InvalidOperationException("nothing takes a tap at " + text);

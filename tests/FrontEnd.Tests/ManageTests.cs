@@ -1,17 +1,16 @@
 using System;
-using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
+using System.Threading.Tasks;
 using FFImageLoading.Forms;
 using Salon;
 using Salon.Controls;
-using Salon.Models;
 using Salon.Views;
 using Telerik.XamarinForms.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Headless;
 using Xunit;
 using ZXing.Net.Mobile.Forms;
+using static FrontEnd.Tests.Screen;
 
 namespace FrontEnd.Tests
 {
@@ -19,7 +18,6 @@ namespace FrontEnd.Tests
     [Collection(BackendCollection.Name)]
     public class ManageTests
     {
-        static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
         readonly BackendFixture backend;
 
         public ManageTests(BackendFixture backend)
@@ -27,97 +25,44 @@ namespace FrontEnd.Tests
             this.backend = backend;
         }
 
-        static IEnumerable<Element> All(Element element) =>
-            new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(All));
-
-        static bool Shown(Element element) =>
-            element == null || (!(element is VisualElement v) || v.IsVisible) && Shown(element.Parent);
-
-        static IEnumerable<string> Texts(Element page) => All(page).OfType<Label>().Where(Shown).Select(l => l.Text);
-
-        static Label Labelled(Element page, string text) => All(page).OfType<Label>().First(l => l.Text == text);
-
-        static CachedImage Icon(Element page, string file) => All(page).OfType<CachedImage>().First(i => (i.Source as FileImageSource)?.File == file);
-
-        static Button Button(Element page, string text) => All(page).OfType<Button>().First(b => b.Text == text && Shown(b));
-
-        static Entry Field(Element page, string placeholder) => All(page).OfType<Entry>().First(e => e.Placeholder == placeholder);
-
-        // a touch on a view goes to the nearest view that has a tap recognizer: the view or one of its parents
-        static void Tap(Element element)
-        {
-            var view = (View)element;
-            while (!view.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
-                view = (View)view.Parent;
-            Host.Run(() => view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view));
-        }
-
-        static void Click(Button button) => Host.Run(() => button.SendClicked());
-
-        static void Click(string name) => Click(Host.CurrentPage.FindByName<Button>(name));
+        static CachedImage Icon(string file) => All(Host.CurrentPage).OfType<CachedImage>().First(i => (i.Source as FileImageSource)?.File == file);
 
         static void Tab(string name) => Tap((Element)All(Host.CurrentPage).OfType<RENSANORBottomTabsStackLayout>().Single(Shown).FindByName(name));
 
-        // a page made and pushed on the UI thread, as the app makes its pages
-        static void Push(Func<Page> page) => Host.Run(() => Host.CurrentPage.Navigation.PushAsync(page()));
-
         // ---- my bookings
 
-        // a client of their own, so that their bookings are the test's alone
-        static string NewClient()
-        {
-            var data = new RENSANORLogmeInRequestData { Email = Guid.NewGuid().ToString("N") + "@example.com", Password = "secret9", Firstname = "Kim", Lastname = "Lee", Mobile = "07700 900777" };
-            var registered = new RENSANORCloudDataStore().RegisterUserAsync(new RENSANORLogmeInRequest { Register = data }).Result;
-            Assert.True(registered.IsSuccess, registered.Message);
-            return registered.Data.UserId;
-        }
-
-        // the next free time at the Soho salon from two days on, booked as the final-booking page books it
-        static void Book(string client, params string[] services)
-        {
-            var store = new RENSANORCloudDataStore();
-            var day = DateTime.Today.AddDays(2).ToString("dd/MM/yyyy", Inv);
-            var wanted = new RENSANORTimeSlotsRequest { SelectedOptions = new RENSANORSelectedOptions { ClientID = client,
-                items = services.Select(s => new RENSANORSelectedOptionsItem { SalonID = "1", ServiceID = s, TeamMemberID = "NA", SelectedDate = day }).ToList() } };
-            var slot = store.FindNextAppointmentsAsync(wanted, day).Result.Data.Data[0];
-            var options = slot.Bookingoptions.Select(o => new RENSANORMakeBookingOption { SalonID = "1", ServiceID = o.ServiceInfo.ServiceId, TeamMemberID = o.TeamMemberInfo.TeamMemberId, StartDateTime = o.StartDate.ToString("dd/MM/yyyy HH:mm", Inv) });
-            var booked = store.MakeBookingAsync(new RENSANORMakeBookingRequest { SelectedOptions = new RENSANORMakeBookingSelectedOptions { Options = options.ToList() } }, "1", client, "", "").Result;
-            Assert.True(booked.IsSuccess, booked.Message);
-        }
-
         // the Yes of the question shown on a booking card
-        static void Yes() => Click(Button(Host.CurrentPage, "Yes"));
+        static void Yes() => Tap(ButtonWith("Yes"));
 
         [Fact]
-        public void MyBookingsEmailsABookingCancelsOneOfItsServicesThenTheBooking()
+        public async Task MyBookingsEmailsABookingCancelsOneOfItsServicesThenTheBooking()
         {
-            var client = NewClient();
-            Book(client, "101", "105");
+            var client = await NewClient(Guid.NewGuid().ToString("N") + "@example.com", "Kim"); // their bookings are the test's alone
+            BookNext(client, "101", "105");
             AppStart.Launch(client);
-            Assert.True(Host.CurrentPage.FindByName<Frame>("HasBooking").IsVisible);
+            Assert.True(Named<Frame>("HasBooking").IsVisible);
 
-            Click("ButtonMyBookings");
-            var page = Host.CurrentPage;
-            Assert.IsType<RENSANORMyBookingsPage>(page);
-            Assert.Contains("Ladies Cut & Finish", Texts(page));
-            Assert.Contains("FUTURE BOOKINGS", Texts(page));
-            Assert.DoesNotContain("PAST BOOKINGS", Texts(page));
+            Tap("ButtonMyBookings");
+            Assert.IsType<RENSANORMyBookingsPage>(Host.CurrentPage);
+            Assert.Contains("Ladies Cut & Finish", Texts());
+            Assert.Contains("FUTURE BOOKINGS", Texts());
+            Assert.DoesNotContain("PAST BOOKINGS", Texts());
 
-            Tap(Icon(page, "icon_mail"));
+            Tap(Icon("icon_mail"));
             Yes();
             Assert.Contains(Host.TakeLines(), l => l.StartsWith("alert: Success | The booking details have been emailed to ", StringComparison.Ordinal));
 
-            Tap(Icon(page, "icon_cancel_pink")); // the first service
+            Tap(Icon("icon_cancel_pink")); // the first service
             Yes();
             Assert.Contains("alert: Success | The service has been cancelled. -> OK", Host.TakeLines());
-            Assert.DoesNotContain("Ladies Cut & Finish", Texts(page));
-            Assert.Contains("Conditioning Treatment", Texts(page));
+            Assert.DoesNotContain("Ladies Cut & Finish", Texts());
+            Assert.Contains("Conditioning Treatment", Texts());
 
-            Tap(Icon(page, "icon_cancel"));
+            Tap(Icon("icon_cancel"));
             Yes();
             Assert.Contains("alert: Success | Your booking has been cancelled. -> OK", Host.Lines);
-            Assert.DoesNotContain("Conditioning Treatment", Texts(page));
-            Assert.Equal("0", Host.CurrentPage.FindByName<RENSANORBottomTabsStackLayout>("Footer").FutureBookingsCount);
+            Assert.DoesNotContain("Conditioning Treatment", Texts());
+            Assert.Equal("0", Named<RENSANORBottomTabsStackLayout>("Footer").FutureBookingsCount);
         }
 
         [Theory]
@@ -126,14 +71,11 @@ namespace FrontEnd.Tests
         public void RebookingAPastBookingOrOneOfItsServicesGoesOnThroughTheCalendarToTheBasket(string icon, string[] services)
         {
             AppStart.Launch(); // signing in keeps the salons on the device, as rebooking needs
-            var login = Host.CurrentPage;
-            login.FindByName<Entry>("TextUsername").Text = "jane@example.com";
-            login.FindByName<Entry>("TextPassword").Text = "salon123";
-            Click("ButtonSignIn");
-            Click("ButtonMyBookings");
+            LogIn("jane@example.com", "salon123");
+            Tap("ButtonMyBookings");
             var page = Host.CurrentPage;
-            Assert.Contains("PAST BOOKINGS", Texts(page));
-            Assert.Contains("Rensanor Hair Soho - Friday 20th Nov 2026", Texts(page)); // the seeded past booking, shown last
+            Assert.Contains("PAST BOOKINGS", Texts());
+            Assert.Contains("Rensanor Hair Soho - Friday 20th Nov 2026", Texts()); // the seeded past booking, shown last
 
             Tap(All(page).OfType<CachedImage>().Last(i => (i.Source as FileImageSource)?.File == icon));
             Yes();
@@ -154,19 +96,19 @@ namespace FrontEnd.Tests
             Tab("ImgGiftCard");
             var page = Host.CurrentPage;
             Assert.IsType<RENSANORBuyGiftCardPage>(page);
-            Assert.Contains("Yours For £45.00", Texts(page));
-            Assert.Contains("Birthday present", Texts(page));
+            Assert.Contains("Yours For £45.00", Texts());
+            Assert.Contains("Birthday present", Texts());
 
-            Click("btnCheckGiftCard");
+            Tap("btnCheckGiftCard");
             page.FindByName<Entry>("LabelRefernce").Text = "gc100001";
-            Click("ButtonSubmitCode");
+            Tap("ButtonSubmitCode");
             Assert.True(page.FindByName<Frame>("FrameGiftCardInfo").IsVisible);
             Assert.Equal(("£50.00", "£32.50"), (page.FindByName<Label>("GCValue").Text, page.FindByName<Label>("GCBalance").Text));
 
-            Tap(Icon(page, "icon_setting"));
-            Tap(Icon(page, "mail"));
-            Field(page, "Email").Text = "friend@example.com";
-            Click(Button(page, "SEND"));
+            Tap(Icon("icon_setting"));
+            Tap(Icon("mail"));
+            Field("Email").Text = "friend@example.com";
+            Tap(ButtonWith("SEND"));
             Assert.Contains("alert: Success | The gift card has been emailed to friend@example.com. -> OK", Host.Lines);
         }
 
@@ -178,9 +120,9 @@ namespace FrontEnd.Tests
             AppStart.Launch("1001");
             Tab("ImgGiftCard");
             var page = Host.CurrentPage;
-            Click("btnCheckGiftCard");
+            Tap("btnCheckGiftCard");
             page.FindByName<Entry>("LabelRefernce").Text = reference;
-            Click("ButtonSubmitCode");
+            Tap("ButtonSubmitCode");
             Assert.Contains(alert, Host.Lines);
             Assert.False(page.FindByName<Frame>("FrameGiftCardInfo").IsVisible);
         }
@@ -190,25 +132,25 @@ namespace FrontEnd.Tests
         {
             AppStart.Launch("1001");
             Tab("ImgGiftCard");
-            Tap(Labelled(Host.CurrentPage, "Worth £25.00"));
+            Tap(Labelled("Worth £25.00"));
             var page = Host.CurrentPage;
-            Assert.Contains("Visa **** **** **** 4242  12/2030", Texts(page)); // the saved card, chosen
-            Field(page, "First Name").Text = "Jane";
-            Field(page, "Last Name").Text = "Doe";
-            Field(page, "PostCode").Text = "w1d 4ab";
-            Click("ButtonGetAddress");
+            Assert.Contains("Visa **** **** **** 4242  12/2030", Texts()); // the saved card, chosen
+            Field("First Name").Text = "Jane";
+            Field("Last Name").Text = "Doe";
+            Field("PostCode").Text = "w1d 4ab";
+            Tap("ButtonGetAddress");
             Assert.IsType<RENSANORGetAddressPage>(Host.CurrentPage);
-            Tap(Labelled(Host.CurrentPage, "Flat 2, 12 Frith Street, London, Middlesex"));
+            Tap(Labelled("Flat 2, 12 Frith Street, London, Middlesex"));
             Assert.Same(page, Host.CurrentPage);
-            Assert.Equal(("Flat 2", "London"), (Field(page, "Address Line1").Text, Field(page, "Town").Text));
+            Assert.Equal(("Flat 2", "London"), (Field("Address Line1").Text, Field("Town").Text));
 
-            Click("ButtonBuy");
+            Tap("ButtonBuy");
             Assert.Contains("alert: Error | Your card was declined. -> OK", Host.TakeLines());
             Assert.Same(page, Host.CurrentPage);
             backend.Server.Billing.Paid = true;
             try
             {
-                Click("ButtonBuy");
+                Tap("ButtonBuy");
             }
             finally
             {
@@ -216,7 +158,7 @@ namespace FrontEnd.Tests
             }
             Assert.IsType<RENSANORBuyGiftCardPage>(Host.CurrentPage);
             Assert.Contains(Host.Lines, l => l.StartsWith("alert: Success | Thank you. Your gift card GC", StringComparison.Ordinal));
-            Assert.Contains("Bought online for £25.00", Texts(Host.CurrentPage));
+            Assert.Contains("Bought online for £25.00", Texts());
         }
 
         [Fact]
@@ -224,7 +166,7 @@ namespace FrontEnd.Tests
         {
             AppStart.Launch("1001");
             Push(() => new GGGiftCardPage());
-            Click(Button(Host.CurrentPage, "BUY A GIFT VOUCHER"));
+            Tap(ButtonWith("BUY A GIFT VOUCHER"));
             Assert.Contains("open: https://vouchers.example/promotions/christmas-vouchers", Host.Lines);
         }
 
@@ -238,12 +180,12 @@ namespace FrontEnd.Tests
         public void AQRCodeScannedOnTheLoyaltyPageAddsTheStampTheBackendGives(string code, string alert, int added)
         {
             AppStart.Launch("1001");
-            Click("ButtonLoyalty");
+            Tap("ButtonLoyalty");
             var page = Host.CurrentPage;
-            Assert.Equal(new[] { "Colour Club", "Cut Card" }, Texts(page));
+            Assert.Equal(new[] { "Colour Club", "Cut Card" }, Texts());
             int before = Stamps(page);
 
-            Click("XButton_ScanQR");
+            Tap("XButton_ScanQR");
             var scanner = (ZXingScannerPage)Host.CurrentPage;
             Host.Run(() => scanner.RaiseScanResult(new ZXing.Result(code, null, null, ZXing.BarcodeFormat.QR_CODE)));
             Assert.Contains(alert, Host.Lines);
@@ -261,21 +203,21 @@ namespace FrontEnd.Tests
             var page = Host.CurrentPage;
             Assert.IsType<BAContactPage>(page);
             Assert.Equal(new[] { "Rensanor Hair Soho", "Rensanor Hair Richmond" }, All(page).OfType<Xamarin.Forms.GoogleMaps.Map>().Select(m => m.Pins.Single().Label));
-            Assert.DoesNotContain("The team", Texts(page));
-            Tap(Labelled(page, "Open details")); // the first salon's
-            Assert.Contains("Opening hours", Texts(page));
-            Assert.Contains("9:00 - 20:00", Texts(page)); // Thursday
-            Assert.Contains("CLOSED", Texts(page)); // Sunday
-            Assert.Contains("Cara", Texts(page));
+            Assert.DoesNotContain("The team", Texts());
+            Tap(Labelled("Open details")); // the first salon's
+            Assert.Contains("Opening hours", Texts());
+            Assert.Contains("9:00 - 20:00", Texts()); // Thursday
+            Assert.Contains("CLOSED", Texts()); // Sunday
+            Assert.Contains("Cara", Texts());
 
-            Tap(Labelled(page, "Call us"));
-            Tap(Labelled(page, "Email us"));
+            Tap(Labelled("Call us"));
+            Tap(Labelled("Email us"));
             Tap(((Grid)All(page).OfType<Xamarin.Forms.GoogleMaps.Map>().First().Parent).Children.OfType<BoxView>().First()); // the box over the map
             Assert.Equal(new[] { "open: tel:02079460001", "open: mailto:soho@rensanor-hair.example",
                 "open: https://www.google.com/maps/dir/?api=1&origin=your+location&destination=Rensanor+Hair+Soho%2C12+Frith+Street%2CSoho%2CLondon%2C%2CW1D+4AB&travelmode=driving" },
                 Host.Lines.Where(l => l.StartsWith("open: ", StringComparison.Ordinal)));
 
-            Click(Button(page, "Make a booking"));
+            Tap(ButtonWith("Make a booking"));
             Assert.IsType<SelectServicePage>(Host.CurrentPage);
             Assert.Equal("1", App.GlobalBasket.SalonID);
         }
@@ -284,16 +226,16 @@ namespace FrontEnd.Tests
         public void AGuestOnTheContactPageSeesTheServicesOfASalonOrGoesOnToRegister()
         {
             AppStart.Launch();
-            Click("ContactButton");
+            Tap("ContactButton");
             var page = Host.CurrentPage;
             Assert.IsType<BAContactPage>(page);
             Assert.False(page.FindByName<RENSANORBottomTabsStackLayout>("BottomBar").IsVisible);
 
-            Click(Button(page, "See our services"));
+            Tap(ButtonWith("See our services"));
             Assert.IsType<ServicesListPage>(Host.CurrentPage);
             Assert.Equal("1", App.GlobalBasket.SalonID);
             Host.Run(() => page.Navigation.PopAsync());
-            Click("RegisterButton");
+            Tap("RegisterButton");
             Assert.IsType<RENSANORLoginPage>(Host.CurrentPage);
         }
 
@@ -302,12 +244,11 @@ namespace FrontEnd.Tests
         {
             AppStart.Launch("1001");
             Push(() => new ContactPage(false));
-            var page = Host.CurrentPage;
-            Assert.Contains("Rensanor Hair Richmond", Texts(page));
-            Tap(Labelled(page, "Open details"));
-            Click(Button(page, "call"));
+            Assert.Contains("Rensanor Hair Richmond", Texts());
+            Tap(Labelled("Open details"));
+            Tap(ButtonWith("call"));
             Assert.Contains("open: tel:02079460001", Host.Lines);
-            Click(Button(page, "book"));
+            Tap(ButtonWith("book"));
             Assert.IsType<SelectServicePage>(Host.CurrentPage);
         }
 
@@ -316,12 +257,11 @@ namespace FrontEnd.Tests
         {
             AppStart.Launch("1001");
             Push(() => new RENSANORContactPage());
-            var page = Host.CurrentPage;
-            Tap(Labelled(page, "SHARE"));
+            Tap(Labelled("SHARE"));
             Assert.Contains("share: I book my hair appointments with Rensanor Hair Soho\nhttps://facebook.example/rensanorhair", Host.Lines);
-            Tap(Labelled(page, "DETAILS"));
-            Assert.Contains("Our Soho salon has been cutting and colouring since 2009.", Texts(page));
-            Tap(Labelled(page, "MAKE BOOKING"));
+            Tap(Labelled("DETAILS"));
+            Assert.Contains("Our Soho salon has been cutting and colouring since 2009.", Texts());
+            Tap(Labelled("MAKE BOOKING"));
             Assert.IsType<RENSANORRadCalendarPage>(Host.CurrentPage);
             Assert.Equal("1", App.GlobalBasket.SalonID);
         }
