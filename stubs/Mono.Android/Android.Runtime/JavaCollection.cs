@@ -1,5 +1,5 @@
 // Stand-in for Android.Runtime.JavaCollection, JavaCollection<T> and JavaSet (Mono.Android): managed views of
-// Java collections. A managed collection handed to Java is copied into a new java.util.ArrayList or HashSet.
+// Java collections (a set is read as any collection). A managed collection handed to Java is copied into a new java.util.ArrayList or HashSet.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -72,33 +72,16 @@ namespace Android.Runtime
     }
 
     [Register("java/util/HashSet", DoNotGenerateAcw = true)]
-    public class JavaSet : global::Java.Lang.Object, ICollection
+    public class JavaSet : JavaCollection
     {
         public JavaSet(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
         {
         }
 
-        ICollection<object> Items => Jvm.Java<JCollection>(this).Items;
-        public int Count => Items.Count;
-        public bool IsSynchronized => false;
-        public object SyncRoot => this;
-
-        public void CopyTo(Array array, int index)
-        {
-            foreach (var item in this)
-                array.SetValue(item, index++);
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            foreach (var item in Items.ToArray())
-                yield return Jvm.ToManaged(item, typeof(global::Java.Lang.Object));
-        }
-
-        public static ICollection FromJniHandle(IntPtr handle, JniHandleOwnership transfer) =>
+        public static new ICollection FromJniHandle(IntPtr handle, JniHandleOwnership transfer) =>
             handle == IntPtr.Zero ? null : Jvm.PeerOf(handle) as ICollection ?? new JavaSet(handle, transfer);
 
-        public static IntPtr ToLocalJniHandle(ICollection items) =>
+        public static new IntPtr ToLocalJniHandle(ICollection items) =>
             items == null ? IntPtr.Zero : items is global::Java.Lang.Object o ? o.Handle : Jvm.Handle(new JHashSet(items.Cast<object>().Select(Jvm.ToJava)));
     }
 }
