@@ -51,6 +51,12 @@ namespace SalonBackend
         // the key the backend accepts from the app (seeded from the data file); any other TokenID is refused
         public string ApiKey { get => store.ApiKey; set { lock (store) store.ApiKey = value; } }
 
+        // a salon's own lists of its closed and special days (dd/MM/yy), which it changes as the year goes on
+        public (List<string> Closed, List<string> Special) Days(string salonId)
+        {
+            lock (store) return (store.SalonById(salonId).ClosedDays, store.SalonById(salonId).SpecialDays);
+        }
+
         public static Server Start(string url = "http://127.0.0.1:0") => Start(new[] { "--urls", url });
 
         internal static Server Start(string[] args)

@@ -76,6 +76,34 @@ namespace FrontEnd.Tests
         }
 
         [Fact]
+        public void TheCalendarTakesNeitherAClosedNorASpecialDayAndShowsTheSpecialDaysMessage()
+        {
+            var (closed, special) = backend.Server.Days("1"); // Soho's
+            var days = Enumerable.Range(2, 14).Select(n => DateTime.Today.AddDays(n))
+                .Where(d => !closed.Concat(special).Contains(d.ToString("dd/MM/yy", CultureInfo.InvariantCulture))).Take(3).ToList();
+            closed.Add(days[0].ToString("dd/MM/yy", CultureInfo.InvariantCulture));
+            special.Add(days[1].ToString("dd/MM/yy", CultureInfo.InvariantCulture));
+            try
+            {
+                ToCalendar(Jane);
+                var calendar = Host.CurrentPage;
+                Host.Run(() => Named<RadCalendar>("calendar").SendCellTapped(days[0]));
+                Assert.Same(calendar, Host.CurrentPage);
+                Assert.DoesNotContain(Host.Lines, l => l.StartsWith("alert:"));
+                Host.Run(() => Named<RadCalendar>("calendar").SendCellTapped(days[1]));
+                Assert.Same(calendar, Host.CurrentPage);
+                Assert.Contains("alert: Alert | On this day bookings are taken by phone only. -> OK", Host.Lines);
+                Host.Run(() => Named<RadCalendar>("calendar").SendCellTapped(days[2]));
+                Assert.IsType<SelectServicePage>(Host.CurrentPage);
+            }
+            finally
+            {
+                closed.RemoveAt(closed.Count - 1);
+                special.RemoveAt(special.Count - 1);
+            }
+        }
+
+        [Fact]
         public void AYesToASkinTestQuestionIsRecordedAndStopsTheBooking()
         {
             ToServices(Next(DayOfWeek.Monday));
@@ -281,11 +309,16 @@ namespace FrontEnd.Tests
         // the Me page's Make booking, the Soho salon, the day in the calendar: the services page
         static void ToServices(DateTime day, string client = Jane)
         {
+            ToCalendar(client);
+            Host.Run(() => Named<RadCalendar>("calendar").SendCellTapped(day));
+        }
+
+        static void ToCalendar(string client)
+        {
             AppStart.Launch(client);
             Tap("ButtonMakeBooking");
             var salons = Named<ListView>("ListSalons");
             Host.Run(() => salons.SelectedItem = ((IEnumerable<RENSANORSalon>)salons.ItemsSource).First(s => s.Name == "Rensanor Hair Soho"));
-            Host.Run(() => Named<RadCalendar>("calendar").SendCellTapped(day));
         }
 
         // the service found through the search bar, its category opened, its book button

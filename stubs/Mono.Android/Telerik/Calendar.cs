@@ -1,7 +1,7 @@
 // Stand-in for Telerik UI for Xamarin's calendar, Android side (Telerik.XamarinForms.InputRenderer.Android and the
 // Telerik UI for Android binding Com.Telerik.Widget.Calendar / Com.Telerik.Android.Common): the renderer of a
 // RadCalendar makes its native RadCalendarView, which keeps its cell decoration colour and its customization rule
-// (the procedure applied to each cell as it is drawn; nothing is drawn here).
+// (the procedure applied to each cell as it is drawn; nothing is drawn here, a day's cell is made when it is tapped).
 using Android.Content;
 using Com.Telerik.Android.Common;
 using Com.Telerik.Widget.Calendar;
@@ -35,6 +35,8 @@ namespace Com.Telerik.Widget.Calendar
 
         public int TextColor { get; private set; }
 
+        public bool Enabled { get; set; } = true;
+
         public void SetTextColor(int color) => TextColor = color;
     }
 
@@ -52,6 +54,14 @@ namespace Com.Telerik.Widget.Calendar
         public CellDecorationsLayer CellDecorationsLayer { get; } = new CellDecorationsLayer();
 
         public IProcedure CustomizationRule { get; set; }
+
+        // the cell of a day (milliseconds since 1970-01-01 UTC) as the view draws it, its customization rule applied
+        public CalendarCell DateCell(long date)
+        {
+            var cell = new CalendarCell { CellType = CalendarCellType.Date, Date = date };
+            CustomizationRule?.Apply(cell);
+            return cell;
+        }
     }
 }
 
@@ -64,6 +74,8 @@ namespace Telerik.XamarinForms.InputRenderer.Android
             base.OnElementChanged(e);
             if (e.NewElement != null && Control == null)
                 SetNativeControl(new RadCalendarView(Context));
+            if (e.NewElement != null)
+                e.NewElement.IsPlatformCellEnabled = date => Control.DateCell(new System.DateTimeOffset(date).ToUnixTimeMilliseconds()).Enabled;
         }
     }
 }

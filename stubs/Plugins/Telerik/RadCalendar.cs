@@ -1,6 +1,7 @@
 // Stand-in for Telerik UI for Xamarin's calendar, Forms side (Telerik.XamarinForms.Input): RadCalendar keeps its
 // dates; the user's tap on a day is a host call, SendCellTapped(date), which selects the day if it is enabled (not
-// before MinDate) and raises CellTapped with that day's cell. The Android side (CalendarRenderer) is Android's.
+// before MinDate, and enabled as the platform's cell of that day is) and raises CellTapped with that day's cell. The
+// Android side (CalendarRenderer) is Android's.
 using System;
 using Xamarin.Forms;
 
@@ -29,10 +30,13 @@ namespace Telerik.XamarinForms.Input
 
         public event EventHandler<CalendarCell> CellTapped;
 
+        // set by the platform's renderer: whether its native view's cell of a day is enabled
+        public Func<DateTime, bool> IsPlatformCellEnabled { get; set; }
+
         // what the platform calls when the user taps the cell of a day
         public void SendCellTapped(DateTime date)
         {
-            var cell = new CalendarDateCell { Type = CalendarCellType.Date, Date = date.Date, IsEnabled = date.Date >= MinDate.Date };
+            var cell = new CalendarDateCell { Type = CalendarCellType.Date, Date = date.Date, IsEnabled = date.Date >= MinDate.Date && (IsPlatformCellEnabled?.Invoke(date.Date) ?? true) };
             if (cell.IsEnabled) SelectedDate = cell.Date;
             CellTapped?.Invoke(this, cell);
         }
