@@ -170,7 +170,8 @@ namespace Xamarin.Forms
         }
         public int Count => items.Count;
         public bool IsReadOnly => false;
-        public void Add(T item) { items.Add(item); Added(item); }
+        // as in Forms, an element already in the list is not added again
+        public void Add(T item) { if (items.Contains(item)) return; items.Add(item); Added(item); }
         public void Insert(int index, T item) { items.Insert(index, item); Added(item); }
         public bool Remove(T item) { bool r = items.Remove(item); if (r) Removed(item); return r; }
         public void RemoveAt(int index) { T item = items[index]; items.RemoveAt(index); Removed(item); }

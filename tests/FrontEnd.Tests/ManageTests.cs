@@ -204,6 +204,7 @@ namespace FrontEnd.Tests
             Assert.IsType<BAContactPage>(page);
             Assert.Equal(new[] { "Rensanor Hair Soho", "Rensanor Hair Richmond" }, All(page).OfType<Xamarin.Forms.GoogleMaps.Map>().Select(m => m.Pins.Single().Label));
             Assert.DoesNotContain("The team", Texts());
+            Assert.Equal(2, All(page).OfType<Button>().Count(b => b.Text == "Make a booking")); // one summary a salon
             Tap(Labelled("Open details")); // the first salon's
             Assert.Contains("Opening hours", Texts());
             Assert.Contains("9:00 - 20:00", Texts()); // Thursday
