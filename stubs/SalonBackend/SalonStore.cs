@@ -57,7 +57,7 @@ namespace SalonBackend
 
     class SkinQuestion { public string id, Question; public int Sequence; }
     class Denomination { public string GCDenominationId; public decimal FaceValue, ActualValue; public DateTime ValidFrom; }
-    class Promo { public string Code, Description; public decimal Percent; }
+    class Promo { public string Code; public decimal Percent; }
     class PostcodeInfo { public string Postcode, Town, TraditionalCounty; public List<string[]> Addresses; }
     class Card { public string CardID, Brand, Last4, Funding; public int ExpirationMonth, ExpirationYear; public bool Default; }
     class GiftCard { public string Reference, Cid, Notes; public decimal Value, Balance; public DateTime ValidFrom, Expiry; }

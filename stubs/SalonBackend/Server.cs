@@ -402,7 +402,7 @@ namespace SalonBackend
                 var error = store.Resolve(Parse(c["SelectedOptions"]).SelectedOptions?.items, out _, out var wanted);
                 if (error != null) return Fail(error);
                 var a = store.Amounts(wanted, c["PromoCode"]);
-                return Ok(new { AutoDiscount = a.Discount, DepositAmount = a.Deposit, FullAmount = a.Net, Discountdescription = a.Promo?.Description ?? "" },
+                return Ok(new { AutoDiscount = a.Discount, DepositAmount = a.Deposit, FullAmount = a.Net, Discountdescription = a.Promo?.Code ?? "" },
                     a.Promo == null && !string.IsNullOrWhiteSpace(c["PromoCode"]) ? "This promo code is not valid." : "success");
             },
             ["MakeBooking"] = c =>

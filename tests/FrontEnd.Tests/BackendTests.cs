@@ -227,7 +227,7 @@ namespace FrontEnd.Tests
             var plain = (await Store.GetDepositAmountAsync(Chosen(slot, "1"), "1", Jane, "")).Data;
             Assert.Equal((0.0, 20.0, 90.0), (plain.AutoDiscount, plain.DepositAmount, plain.FullAmount));
             var spring = (await Store.GetDepositAmountAsync(Chosen(slot, "1"), "1", Jane, "spring10")).Data;
-            Assert.Equal((9.0, 81.0, "Spring offer: 10% off"), (spring.AutoDiscount, spring.FullAmount, spring.Discountdescription));
+            Assert.Equal((9.0, 81.0, "SPRING10"), (spring.AutoDiscount, spring.FullAmount, spring.Discountdescription));
             var invalid = await Store.GetDepositAmountAsync(Chosen(slot, "1"), "1", Jane, "BOGUS");
             Assert.Equal((true, 0.0), (invalid.IsSuccess, invalid.Data.AutoDiscount));
         }

@@ -53,9 +53,9 @@ namespace FrontEnd.Tests
         }
 
         [Theory]
-        [InlineData(true, typeof(RENSANORThankYouPage), "Your payment of £38.00 was successful.")]
+        [InlineData(true, typeof(RENSANORThankYouPage), "Your payment of £34.20 was successful.")] // £38.00 less SPRING10's 10%
         [InlineData(false, typeof(RENSANORBasketPage), "alert: Error | Your card was declined. -> OK")]
-        public void PayingInFullWithTheSavedCardBooksOnlyWhenTheCardPays(bool paid, Type shown, string seen)
+        public void PayingInFullWithAPromoCodeAndTheSavedCardBooksOnlyWhenTheCardPays(bool paid, Type shown, string seen)
         {
             backend.Server.Billing.Paid = paid;
             try
@@ -63,6 +63,8 @@ namespace FrontEnd.Tests
                 ToBasket(FreeDay("101", "13"), "Ladies Cut & Finish", "Cara Diaz");
                 Tap("ButtonFindAppointments");
                 Tap(ButtonWith("Book now"));
+                Named<Entry>("LabelPromoCode").Text = "SPRING10";
+                Tap("ButtonPromo");
                 Tap("ButtonPayInFull");
                 Assert.Contains("**** **** **** 4242", Texts());
                 Tap("SubmitText");
