@@ -1,6 +1,6 @@
-// Stand-in for the outside servers the app reaches besides its salon backend: Facebook (Facebook.cs) and Google's
-// Geocoding API (Geocoding.cs), served by one ASP.NET Core minimal API on 127.0.0.1 at the addresses the app's
-// settings name (002_Salon/src/Salon/BackendSettings.json). Start it with
+// Stand-in for the outside servers the app reaches besides its salon backend: Facebook (Facebook.cs), Google's
+// Geocoding API (Geocoding.cs) and Stripe's payment methods (Stripe.cs), served by one ASP.NET Core minimal API on
+// 127.0.0.1 at the addresses the app's settings name (002_Salon/src/Salon/BackendSettings.json). Start it with
 // `dotnet run --project stubs/SignInAndMaps -- --urls http://127.0.0.1:5090`, or in-process with Server.Start("http://127.0.0.1:0").
 using System;
 using System.Linq;
@@ -47,6 +47,7 @@ namespace SignInAndMaps
             this.app = app;
             Facebook.Map(app);
             Geocoding.Map(app);
+            Stripe.Map(app);
         }
 
         public void WaitForShutdown() => app.WaitForShutdown();

@@ -20,7 +20,7 @@ using static FrontEnd.Tests.Screen;
 
 namespace FrontEnd.Tests
 {
-    // the Facebook and Google stand-in (stubs/SignInAndMaps), started once for the account tests; the app is pointed at it
+    // the Facebook, Google and Stripe stand-in (stubs/SignInAndMaps), started once for the tests of a class; the app is pointed at it
     public sealed class SignInFixture : IDisposable
     {
         public SignInAndMaps.Server Server { get; } = SignInAndMaps.Server.Start();
@@ -28,7 +28,7 @@ namespace FrontEnd.Tests
         public SignInFixture()
         {
             RENSANORFacebookServices.FacebookUrl = RENSANORFacebookServices.GraphUrl = Server.BaseUrl + "/";
-            App.GoogleMapsUrl = Server.BaseUrl;
+            App.GoogleMapsUrl = App.StripeUrl = Server.BaseUrl;
         }
 
         public void Dispose() => Server.Dispose();

@@ -21,7 +21,7 @@ namespace FrontEnd.Tests
     // the booking jobs from the app's start, mostly from the Me page of the seeded client: salon, day, service (skin test),
     // team member, basket, time slot, final booking, payment, thank-you page; then the rules they rest on
     [Collection(BackendCollection.Name)]
-    public class BookingTests
+    public class BookingTests : IClassFixture<SignInFixture>
     {
         const string Jane = "1001";
         readonly BackendFixture backend;
@@ -146,12 +146,7 @@ namespace FrontEnd.Tests
         [Fact]
         public void ANoToEverySkinTestQuestionGoesOnToTheTeamAndTheServiceAsksForADeposit()
         {
-            ToServices(FreeDay("103", "13"));
-            Book("Full Head Colour");
-            SayNoToTheSkinTest();
-            TapOn("Cara Diaz");
-            Tap("ButtonFindAppointments");
-            Tap(ButtonWith("Book now"));
+            ToFinalBookingOfAColour();
             Assert.Equal(new[] { "PAY IN FULL (£85.00)", "PAY DEPOSIT (£20.00)" }, Choices());
         }
 
@@ -246,20 +241,29 @@ namespace FrontEnd.Tests
             Assert.Equal(day.AddDays(1).ToString("dd"), All(selected).OfType<Label>().First().Text);
         }
 
-        [Fact]
-        public void ANewCardGoesToStripeWhoseFailureIsShownOnTheCheckout()
+        [Theory]
+        [InlineData("4000 0566 5566 5556", false, typeof(RENSANORBasketPage), "alert: Error | Your card was declined. -> OK")]
+        [InlineData("4000 0566 5566 5556", true, typeof(RENSANORThankYouPage), "Your payment of £20.00 was successful.")]
+        [InlineData("4000 0566 5566 5557", true, typeof(RENSANORCheckOutPage), "alert: Error | Your card number is incorrect. -> OK")]
+        public void ADepositWithANewCardGoesThroughStripeAndIsTakenOnlyWhenTheCardPays(string number, bool paid, Type shown, string seen)
         {
-            ToBasket(FreeDay("101", "13"), "Ladies Cut & Finish", "Cara Diaz");
-            Tap("ButtonFindAppointments");
-            Tap(ButtonWith("Book now"));
-            Tap("ButtonPayInFull");
-            Tap(Named<View>("NewCardEntry"));
-            Named<Entry>("CardNumber").Text = "4242424242424242";
-            Named<Entry>("MMYY").Text = "12/30";
-            Named<Entry>("CVC").Text = "123";
-            Tap("SubmitText");
-            Assert.IsType<RENSANORCheckOutPage>(Host.CurrentPage);
-            Assert.StartsWith("alert: Error | ", Host.Lines.Last());
+            backend.Server.Billing.Paid = paid;
+            try
+            {
+                ToFinalBookingOfAColour();
+                Tap("ButtonPayDeposit");
+                Tap(Named<View>("NewCardEntry"));
+                Named<Entry>("CardNumber").Text = number;
+                Named<Entry>("MMYY").Text = "12/30";
+                Named<Entry>("CVC").Text = "123";
+                Tap("SubmitText");
+            }
+            finally
+            {
+                backend.Server.Billing.Paid = false;
+            }
+            Assert.IsType(shown, Host.CurrentPage);
+            Assert.Contains(seen, Texts().Concat(Host.Lines));
         }
 
         [Fact]
@@ -342,6 +346,17 @@ namespace FrontEnd.Tests
             foreach (var answer in All(Host.CurrentPage).OfType<CustomSwitch>().ToList())
                 Tap(answer.FindByName<View>("XChkBox_No"));
             Tap("ButtonSubmit");
+        }
+
+        // a colour (skin test, deposit) with Cara at her first free time: the final booking page
+        static void ToFinalBookingOfAColour()
+        {
+            ToServices(FreeDay("103", "13"));
+            Book("Full Head Colour");
+            SayNoToTheSkinTest();
+            TapOn("Cara Diaz");
+            Tap("ButtonFindAppointments");
+            Tap(ButtonWith("Book now"));
         }
 
         static void ToBasket(DateTime day, string service, string teamMember, string client = Jane)

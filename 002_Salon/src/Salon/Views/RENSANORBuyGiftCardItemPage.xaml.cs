@@ -200,7 +200,7 @@ namespace Salon.Views
                 List<RENSANORSalon> salons = JsonConvert.DeserializeObject<List<RENSANORSalon>>(DependencyService.Get<IUserInfo>().GetSalonList());
                 RENSANORSalon salon = salons?.FirstOrDefault(s => s.SalonID == App.AppSettings.GCSalonID);
                 StripeConfiguration.ApiKey = App.AppSettings.StripePublishableKey;
-                PaymentMethod paymentMethod = new PaymentMethodService().Create(new PaymentMethodCreateOptions
+                PaymentMethod paymentMethod = new PaymentMethodService(App.StripeClient).Create(new PaymentMethodCreateOptions
                 {
                     Type = "card",
                     Card = new PaymentMethodCardOptions

@@ -615,7 +615,7 @@ namespace Salon.Views
 						Cvc = cardCVC,
 					}
 				};
-				var paymentmethodService = new PaymentMethodService();
+				var paymentmethodService = new PaymentMethodService(App.StripeClient);
 				var paymentmethod = paymentmethodService.Create(token, requestOptions);
 				return paymentmethod.Id;
 			}
