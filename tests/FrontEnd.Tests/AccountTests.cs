@@ -20,15 +20,15 @@ using static FrontEnd.Tests.Screen;
 
 namespace FrontEnd.Tests
 {
-    // the Facebook, Google and Stripe stand-in (stubs/SignInAndMaps), started once for the tests of a class; the app is pointed at it
+    // the Facebook and Stripe stand-in (stubs/SignInAndPayments), started once for the tests of a class; the app is pointed at it
     public sealed class SignInFixture : IDisposable
     {
-        public SignInAndMaps.Server Server { get; } = SignInAndMaps.Server.Start();
+        public SignInAndPayments.Server Server { get; } = SignInAndPayments.Server.Start();
 
         public SignInFixture()
         {
             RENSANORFacebookServices.FacebookUrl = RENSANORFacebookServices.GraphUrl = Server.BaseUrl + "/";
-            App.GoogleMapsUrl = App.StripeUrl = Server.BaseUrl;
+            App.StripeUrl = Server.BaseUrl;
         }
 
         public void Dispose() => Server.Dispose();
@@ -40,7 +40,7 @@ namespace FrontEnd.Tests
     public class AccountTests : IClassFixture<SignInFixture>
     {
         readonly BackendFixture backend;
-        readonly SignInAndMaps.Facebook facebook;
+        readonly SignInAndPayments.Facebook facebook;
 
         public AccountTests(BackendFixture backend, SignInFixture signIn)
         {
@@ -56,6 +56,7 @@ namespace FrontEnd.Tests
         {
             Tap(All(Host.CurrentPage).OfType<Image>().Single(i => i.Source is FileImageSource file && file.File == "facebook"));
             var dialog = Named<WebView>("LoginWebView");
+            Assert.Contains("client_id=000000000000000&", ((UrlWebViewSource)dialog.Source).Url); // the salon's BA_FacebookAppId
             string redirect = facebook.SignIn(((UrlWebViewSource)dialog.Source).Url, email, firstName, lastName);
             Host.Run(() => dialog.SendNavigating(new WebNavigatingEventArgs(WebNavigationEvent.NewPage, null, redirect)));
             return redirect.Split("access_token=")[1].Split('&')[0];

@@ -10,14 +10,13 @@ namespace Salon
 {
     public partial class App : Application
     {
-        // the backend's address and this app's key ship in BackendSettings.json, with the addresses of Facebook's,
-        // Google's and Stripe's servers (RENSANORFacebookServices, RENSANORGeocodeService, StripeClient)
+        // the backend's address and this app's key ship in BackendSettings.json, with the addresses of Facebook's and
+        // Stripe's servers (RENSANORFacebookServices, StripeClient)
         internal static readonly Dictionary<string, string> Settings = JsonConvert.DeserializeObject<Dictionary<string, string>>(
             new StreamReader(typeof(App).Assembly.GetManifestResourceStream("Salon.BackendSettings.json")).ReadToEnd());
 
         public static string BackendUrl { get; set; } = Settings["BackendUrl"];
         public static string API_KEY { get; set; } = Settings["API_KEY"];
-        public static string GoogleMapsUrl { get; set; } = Settings["GoogleMapsUrl"];
         public static string StripeUrl { get; set; } = Settings["StripeUrl"];
 
         // Stripe's API at StripeUrl for the services the pages create; the key of each call comes from its RequestOptions

@@ -11,13 +11,12 @@ namespace Salon.Services
     /// </summary>
     public class RENSANORFacebookServices
     {
-        // Facebook's addresses come from the app's settings (BackendSettings.json)
+        // Facebook's addresses come from the app's settings (BackendSettings.json), the app's id from the salon's settings
         public static string FacebookUrl { get; set; } = App.Settings["FacebookUrl"];
         public static string GraphUrl { get; set; } = App.Settings["FacebookGraphUrl"];
-        public const string AppID = "YOUR_FACEBOOK_APP_ID";
 
         public static string RedirectUrl => FacebookUrl + "connect/login_success.html";
-        public static string LoginUrl => FacebookUrl + "dialog/oauth?client_id=" + AppID + "&response_type=token&scope=email&redirect_uri=" + Uri.EscapeDataString(RedirectUrl);
+        public static string LoginUrl => FacebookUrl + "dialog/oauth?client_id=" + App.AppSettings.FacebookAppId + "&response_type=token&scope=email&redirect_uri=" + Uri.EscapeDataString(RedirectUrl);
 
         // accessToken may carry the rest of the redirect's fragment (&expires_in=...): Graph ignores those parameters
         public async Task<RENSANORFacebookProfile> GetFacebookProfileAsync(string accessToken)

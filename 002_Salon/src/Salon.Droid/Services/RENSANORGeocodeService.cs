@@ -14,7 +14,7 @@ namespace Salon.Services {
            
             try {
                 if (await Plugin.Connectivity.CrossConnectivity.Current.IsRemoteReachable("https://google.com",80, 5000)) {
-                    var url = App.GoogleMapsUrl + "/maps/api/geocode/json?region=UK&address=" + PostCode + "&sensor=false&API_KEY=" + App.AppSettings.GoogleMapsAPIKey;
+                    var url = "https://maps.googleapis.com/maps/api/geocode/json?region=UK&address=" + PostCode + "&sensor=false&API_KEY=" + App.AppSettings.GoogleMapsAPIKey;
                     var httpClient = new HttpClient();
                     var addressJson = await httpClient.GetStringAsync(url);
 

@@ -1,7 +1,7 @@
-// Stand-in for the outside servers the app reaches besides its salon backend: Facebook (Facebook.cs), Google's
-// Geocoding API (Geocoding.cs) and Stripe's payment methods (Stripe.cs), served by one ASP.NET Core minimal API on
-// 127.0.0.1 at the addresses the app's settings name (002_Salon/src/Salon/BackendSettings.json). Start it with
-// `dotnet run --project stubs/SignInAndMaps -- --urls http://127.0.0.1:5090`, or in-process with Server.Start("http://127.0.0.1:0").
+// Stand-in for the outside servers the app reaches besides its salon backend: Facebook (Facebook.cs) and Stripe's
+// payment methods (Stripe.cs), served by one ASP.NET Core minimal API on 127.0.0.1 at the addresses the app's settings
+// name (002_Salon/src/Salon/BackendSettings.json). Start it with
+// `dotnet run --project stubs/SignInAndPayments -- --urls http://127.0.0.1:5090`, or in-process with Server.Start("http://127.0.0.1:0").
 using System;
 using System.Linq;
 using Microsoft.AspNetCore.Builder;
@@ -9,14 +9,14 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 
-namespace SignInAndMaps
+namespace SignInAndPayments
 {
     static class Program
     {
         public static void Main(string[] args)
         {
             using var server = Server.Start(args);
-            Console.WriteLine("SignInAndMaps listening on " + server.BaseUrl);
+            Console.WriteLine("SignInAndPayments listening on " + server.BaseUrl);
             server.WaitForShutdown();
         }
     }
@@ -46,7 +46,6 @@ namespace SignInAndMaps
         {
             this.app = app;
             Facebook.Map(app);
-            Geocoding.Map(app);
             Stripe.Map(app);
         }
 

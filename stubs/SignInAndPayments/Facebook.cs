@@ -12,7 +12,7 @@ using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.WebUtilities;
 
-namespace SignInAndMaps
+namespace SignInAndPayments
 {
     public sealed class Facebook
     {

@@ -9,7 +9,7 @@ using System.Security.Cryptography;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 
-namespace SignInAndMaps
+namespace SignInAndPayments
 {
     static class Stripe
     {
