@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using SalonBackend;
 using Xunit;
 
@@ -15,6 +18,14 @@ namespace FrontEnd.Tests
         public BackendFixture()
         {
             Salon.App.BackendUrl = Server.BaseUrl;
+        }
+
+        // the days from the day after tomorrow on that the salon's calendar takes: neither its closed nor its special days
+        public IEnumerable<DateTime> OpenDays(string salonId)
+        {
+            var (closed, special) = Server.Days(salonId);
+            return Enumerable.Range(2, 30).Select(n => DateTime.Today.AddDays(n))
+                .Where(d => !closed.Concat(special).Contains(d.ToString("dd/MM/yy", CultureInfo.InvariantCulture)));
         }
 
         public void Dispose() => Server.Dispose();

@@ -81,8 +81,7 @@ namespace FrontEnd.Tests
         public void TheCalendarTakesNeitherAClosedNorASpecialDayAndShowsTheSpecialDaysMessage()
         {
             var (closed, special) = backend.Server.Days("1"); // Soho's
-            var days = Enumerable.Range(2, 14).Select(n => DateTime.Today.AddDays(n))
-                .Where(d => !closed.Concat(special).Contains(d.ToString("dd/MM/yy", CultureInfo.InvariantCulture))).Take(3).ToList();
+            var days = backend.OpenDays("1").Take(3).ToList();
             closed.Add(days[0].ToString("dd/MM/yy", CultureInfo.InvariantCulture));
             special.Add(days[1].ToString("dd/MM/yy", CultureInfo.InvariantCulture));
             try

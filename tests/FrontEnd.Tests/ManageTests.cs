@@ -81,7 +81,7 @@ namespace FrontEnd.Tests
             Yes();
             var calendar = Host.CurrentPage;
             Assert.IsType<RENSANORRadCalendarPage>(calendar);
-            Host.Run(() => calendar.FindByName<RadCalendar>("calendar").SendCellTapped(DateTime.Today.AddDays(2)));
+            Host.Run(() => calendar.FindByName<RadCalendar>("calendar").SendCellTapped(backend.OpenDays("1").First()));
             Assert.IsType<RENSANORBasketPage>(Host.CurrentPage);
             Assert.Equal("1", App.GlobalBasket.SalonID);
             Assert.Equal(services, App.GlobalBasket.BasketItems.Select(i => i.ServiceName));
