@@ -54,7 +54,9 @@ namespace SalonBackend
         // a salon's own lists of its closed and special days (dd/MM/yy), which it changes as the year goes on
         public (List<string> Closed, List<string> Special) Days(string salonId)
         {
-            lock (store) return (store.SalonById(salonId).ClosedDays, store.SalonById(salonId).SpecialDays);
+            Salon salon;
+            lock (store) salon = store.SalonById(salonId);
+            return (salon.ClosedDays, salon.SpecialDays);
         }
 
         public static Server Start(string url = "http://127.0.0.1:0") => Start(new[] { "--urls", url });

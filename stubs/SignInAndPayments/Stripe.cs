@@ -17,7 +17,7 @@ namespace SignInAndPayments
             Results.Json(new { error = new { type = "card_error", code, param, message } }, statusCode: StatusCodes.Status402PaymentRequired);
 
         static bool Luhn(string number) => number.Length >= 12 && number.All(char.IsDigit)
-            && number.Reverse().Select((c, i) => i % 2 == 0 ? c - '0' : (c - '0') * 2 > 9 ? (c - '0') * 2 - 9 : (c - '0') * 2).Sum() % 10 == 0;
+            && number.Reverse().Select(c => c - '0').Select((d, i) => i % 2 == 0 ? d : d * 2 > 9 ? d * 2 - 9 : d * 2).Sum() % 10 == 0;
 
         static string Brand(string number) =>
             number.StartsWith("4") ? "visa"

@@ -24,9 +24,11 @@ namespace FrontEnd.Tests
         public IEnumerable<DateTime> OpenDays(string salonId)
         {
             var (closed, special) = Server.Days(salonId);
-            return Enumerable.Range(2, 30).Select(n => DateTime.Today.AddDays(n))
-                .Where(d => !closed.Concat(special).Contains(d.ToString("dd/MM/yy", CultureInfo.InvariantCulture)));
+            return Enumerable.Range(2, 30).Select(n => DateTime.Today.AddDays(n)).Where(d => !closed.Concat(special).Contains(SalonDay(d)));
         }
+
+        // a day as the salon's lists write it
+        public static string SalonDay(DateTime day) => day.ToString("dd/MM/yy", CultureInfo.InvariantCulture);
 
         public void Dispose() => Server.Dispose();
     }

@@ -82,8 +82,8 @@ namespace FrontEnd.Tests
         {
             var (closed, special) = backend.Server.Days("1"); // Soho's
             var days = backend.OpenDays("1").Take(3).ToList();
-            closed.Add(days[0].ToString("dd/MM/yy", CultureInfo.InvariantCulture));
-            special.Add(days[1].ToString("dd/MM/yy", CultureInfo.InvariantCulture));
+            closed.Add(BackendFixture.SalonDay(days[0]));
+            special.Add(BackendFixture.SalonDay(days[1]));
             try
             {
                 ToCalendar(Jane);
