@@ -261,6 +261,9 @@ namespace FrontEnd.Tests
 
                 Host.Answer(source);
                 Tap(Named<CircleImage>("ProfileImage"));
+                var preview = new MemoryStream();
+                ((StreamImageSource)Named<CircleImage>("ProfileImage").Source).Stream().CopyTo(preview);
+                Assert.Equal(File.ReadAllBytes(photo), preview.ToArray());
                 Tap("ButtonSubmitChanges");
 
                 Assert.Equal("alert: Success | Your photo has been updated. -> OK", Alert);
@@ -273,6 +276,16 @@ namespace FrontEnd.Tests
                 media.CameraPhoto = media.GalleryPhoto = null;
                 File.Delete(photo);
             }
+        }
+
+        [Fact]
+        public void ANewerVersionOfTheAppInThreePartsIsAnnounced()
+        {
+            AppStart.Launch("1001");
+            App.IsAppUpgradeMessageAppeared = false;
+            App.AppSettings.AndroidAppversion = "1.0.1"; // the installed app is 1.0
+            Tap("ButtonMakeBooking");
+            Assert.Contains("alert: Alert | " + RENSANORConstants.kMsgUpdatedVersion + " -> OK", Host.Lines);
         }
 
         [Fact]

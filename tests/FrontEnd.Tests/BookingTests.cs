@@ -281,6 +281,128 @@ namespace FrontEnd.Tests
             Assert.Equal("07700 900456", (await new RENSANORCloudDataStore().GetUserDetailsAsync(client)).Data.Clients[0].Mobile);
         }
 
+        [Fact]
+        public void WithoutABackgroundImageEveryPageOfAPaidBookingStillWorks()
+        {
+            backend.Server.Billing.Paid = true;
+            try
+            {
+                var day = FreeDay("103", "13");
+                AppStart.Launch(Jane);
+                App.AppSettings.BackgroundImage = ""; // the salon has none
+                ToSalonsCalendar();
+                Host.Run(() => Named<RadCalendar>("calendar").SendCellTapped(day));
+                Book("Full Head Colour");
+                SayNoToTheSkinTest();
+                TapOn("Cara Diaz");
+                Tap("ButtonFindAppointments");
+                Tap(ButtonWith("Book now"));
+                Tap("ButtonPayDeposit");
+                Tap("SubmitText");
+            }
+            finally
+            {
+                backend.Server.Billing.Paid = false;
+            }
+            Assert.Contains("Your payment of £20.00 was successful.", Texts());
+            Push(() => new RENSANORMyBookingsPage());
+            Assert.Contains("Full Head Colour", Texts());
+            Assert.DoesNotContain(Host.Lines, l => l.StartsWith("alert: Error"));
+        }
+
+        [Fact]
+        public void OnADeviceInGermanTheTotalAndTheTimesOfABookingAreRight()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE"); // 38,00 and 14.12.2026
+            try
+            {
+                ToBasket(FreeDay("101", "13"), "Ladies Cut & Finish", "Cara Diaz");
+                Tap("ButtonFindAppointments");
+                string times = Texts().First(Times);
+                Tap(ButtonWith("Book now"));
+                Assert.Equal("£" + 38.0.ToString("F"), Named<Label>("LabelAmount").Text);
+                Assert.Contains(times, Texts());
+                Tap("ButtonMakeBooking");
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+            Assert.IsType<RENSANORThankYouPage>(Host.CurrentPage);
+        }
+
+        [Theory]
+        [InlineData("YOUR_GG_API_KEY")] // the team page asks for the team members of the day
+        [InlineData("YOUR_GROUP_API_KEY")] // the calendar shows the stylists of the day
+        public void OnADeviceInGermanTheGroupSalonsFindTheirStylistsOfTheDay(string apiKey)
+        {
+            string key = App.API_KEY;
+            var culture = CultureInfo.CurrentCulture;
+            App.API_KEY = backend.Server.ApiKey = apiKey;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                if (apiKey == "YOUR_GG_API_KEY")
+                    ToBasket(FreeDay("101", "13"), "Ladies Cut & Finish", "Cara Diaz");
+                else
+                    ToCalendar(Jane);
+            }
+            finally
+            {
+                App.API_KEY = backend.Server.ApiKey = key;
+                CultureInfo.CurrentCulture = culture;
+            }
+            Assert.DoesNotContain(Host.Lines, l => l.StartsWith("alert:"));
+            Assert.Contains("Cara", Texts().Select(t => t?.Split(' ')[0]));
+        }
+
+        [Fact]
+        public void ASearchThatMatchesNoServiceShowsNone()
+        {
+            ToServices(FreeDay("101", "13"));
+            Host.Run(() => Named<SearchBar>("searchBar").Text = "Ladies");
+            Assert.Contains("Ladies Cut & Finish", All(Named<StackLayout>("ServiceStk")).OfType<Label>().Select(l => l.Text));
+            Host.Run(() => Named<SearchBar>("searchBar").Text = "Ladies Perm");
+            Assert.Empty(All(Named<StackLayout>("ServiceStk")).OfType<Label>());
+        }
+
+        [Fact]
+        public void APromoCodeAppliedTwiceTakesItsDiscountOnceAndRemovingItRestoresTheTotal()
+        {
+            ToBasket(FreeDay("101", "13"), "Ladies Cut & Finish", "Cara Diaz");
+            Tap("ButtonFindAppointments");
+            Tap(ButtonWith("Book now"));
+            for (int i = 0; i < 2; i++)
+            {
+                Named<Entry>("LabelPromoCode").Text = "SPRING10";
+                Tap("ButtonPromo");
+                Assert.Equal("£34.20", Named<Label>("LabelAmount").Text);
+            }
+            Tap(All(Named<StackLayout>("StackAppliedPromo")).OfType<FFImageLoading.Forms.CachedImage>().Single());
+            Assert.Equal("£38.00", Named<Label>("LabelAmount").Text);
+        }
+
+        [Fact]
+        public void AfterAYesThatCouldNotBeSentAllNoGoesOnToTheTeam()
+        {
+            ToServices(Next(DayOfWeek.Monday));
+            Book("Full Head Colour");
+            var device = (Plugin.Connectivity.ConnectivityImplementation)Plugin.Connectivity.CrossConnectivity.Current;
+            device.IsConnected = false;
+            try
+            {
+                Tap("ButtonSubmit"); // Yes to each question
+            }
+            finally
+            {
+                device.IsConnected = true;
+            }
+            Assert.Contains("alert: Alert | " + RENSANORConstants.kMsgNoInternet + " -> OK", Host.Lines);
+            SayNoToTheSkinTest();
+            Assert.IsType<RENSANORSelectTeamMemberPage>(Host.CurrentPage);
+        }
+
         // ---- helpers: the user's way through the pages
 
         // the first day from two days on with a free time for the service with the team member, as "find next available" answers
@@ -321,6 +443,12 @@ namespace FrontEnd.Tests
         static void ToCalendar(string client)
         {
             AppStart.Launch(client);
+            ToSalonsCalendar();
+        }
+
+        // from the Me page: Make booking, the Soho salon
+        static void ToSalonsCalendar()
+        {
             Tap("ButtonMakeBooking");
             var salons = Named<ListView>("ListSalons");
             Host.Run(() => salons.SelectedItem = ((IEnumerable<RENSANORSalon>)salons.ItemsSource).First(s => s.Name == "Rensanor Hair Soho"));

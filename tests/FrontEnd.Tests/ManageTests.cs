@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using FFImageLoading.Forms;
+using Newtonsoft.Json;
 using Salon;
+using Salon.Interfaces;
+using Salon.Models;
 using Salon.Controls;
 using Salon.Views;
 using Telerik.XamarinForms.Input;
@@ -170,6 +174,15 @@ namespace FrontEnd.Tests
             Assert.Contains("open: https://vouchers.example/promotions/christmas-vouchers", Host.Lines);
         }
 
+        [Fact]
+        public void AGiftCardPrintsFromTheAppsActivity()
+        {
+            AppStart.Launch("1001");
+            var card = new WebView { Source = new HtmlWebViewSource { Html = "<p>GC100001</p>" } };
+            Host.Run(() => DependencyService.Get<RENSANORGiftCardPrint>().Print(card));
+            Assert.Contains("print: EvdaVel Gift Card Print", Host.Lines);
+        }
+
         // ---- loyalty
 
         static int Stamps(Page page) => All(page).OfType<CachedImage>().Count(i => (i.Source as FileImageSource)?.File == "token_stamp.png");
@@ -189,8 +202,8 @@ namespace FrontEnd.Tests
             var scanner = (ZXingScannerPage)Host.CurrentPage;
             Host.Run(() => scanner.RaiseScanResult(new ZXing.Result(code, null, null, ZXing.BarcodeFormat.QR_CODE)));
             Assert.Contains(alert, Host.Lines);
-            Assert.IsType<RENSANORLoyaltyPage>(Host.CurrentPage);
-            Assert.Equal(before + added, Stamps(Host.CurrentPage));
+            Assert.Same(page, Host.CurrentPage);
+            Assert.Equal(before + added, Stamps(page));
         }
 
         // ---- contact
@@ -238,6 +251,38 @@ namespace FrontEnd.Tests
             Host.Run(() => page.Navigation.PopAsync());
             Tap("RegisterButton");
             Assert.IsType<RENSANORLoginPage>(Host.CurrentPage);
+        }
+
+        [Fact]
+        public void TheContactTabShowsTheSalonsWhenTheSalonHasNoTwitterLink()
+        {
+            AppStart.Launch("1001");
+            Tab("ImgContact"); // keeps the salons on the device
+            Tab("ImgMe");
+            var saved = DependencyService.Get<IUserInfo>();
+            App.AppSettings = JsonConvert.DeserializeObject<RENSANORAppSettings>(saved.GetSettingsData());
+            App.AppSettings.TwitterLink = null;
+            saved.SaveSettingsData(JsonConvert.SerializeObject(App.AppSettings));
+            Tab("ImgContact");
+            Assert.Equal(2, All(Host.CurrentPage).OfType<Button>().Count(b => b.Text == "Make a booking"));
+            Assert.DoesNotContain(Host.Lines, l => l.StartsWith("alert:"));
+        }
+
+        [Fact]
+        public void TheOtherTenantsContactPageSaysWhenASalonHasNoPhoneOrEmail()
+        {
+            AppStart.Launch("1001");
+            var saved = DependencyService.Get<IUserInfo>();
+            Push(() => new ContactPage(false)); // keeps the salons on the device
+            var salons = JsonConvert.DeserializeObject<List<RENSANORSalon>>(saved.GetSalonList());
+            salons[0].PhoneNumber = salons[0].EmailAddress = "";
+            saved.SaveSalonList(JsonConvert.SerializeObject(salons));
+            Push(() => new ContactPage(false));
+            Tap(Labelled("Open details"));
+            Tap(ButtonWith("call"));
+            Tap(ButtonWith("email"));
+            Assert.Equal(new[] { "alert: Error | No phone number is available. -> OK", "alert: Error | No valid email address is available. -> OK" },
+                Host.Lines.Where(l => l.StartsWith("alert:")));
         }
 
         [Fact]

@@ -29,7 +29,7 @@ namespace Salon.Views
             {
                 InitializeComponent();
                 this.MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
-                this.MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+                this.MainBG.Source = RENSANORFunctions.BackgroundImageSource();
                 this.Header.LogoURL = App.AppSettings.LogoImage;
                 this.btnCheckGiftCard.Clicked += BtnCheckGiftCard_Clicked;
                 this.ButtonSubmitCode.Clicked += Handle_CheckBalanceClicked;

@@ -18,13 +18,13 @@ namespace Salon.Droid
         {
             var nativeWebView = Platform.CreateRendererWithContext(viewToPrint, Android.App.Application.Context);
 
-            var browser = nativeWebView.View as Android.Webkit.WebView;
+            var browser = (nativeWebView as WebViewRenderer)?.Control;
             if (browser != null)
             {
                 var printVersion = Build.VERSION.SdkInt;
                 if (printVersion >= BuildVersionCodes.Kitkat)
                 {
-                    PrintManager printManager = (PrintManager)Android.App.Application.Context.GetSystemService(Context.PrintService);
+                    PrintManager printManager = (PrintManager)Forms.Context.GetSystemService(Context.PrintService);
                     string jobName = "EvdaVel Gift Card Print";
                     IPrintDocumentAdapter printAdapter = browser.CreatePrintDocumentAdapter("EvdaVel-Gift-Card-Print");
                     printManager.Print(jobName, printAdapter, null);

@@ -32,7 +32,7 @@ namespace Salon.Views
 			{
 				InitializeComponent();
 				MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
-				MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+				MainBG.Source = RENSANORFunctions.BackgroundImageSource();
 				Header.LogoURL = App.AppSettings.LogoImage;
 				Header.IsChild = fromContact;
 				WelcomeText.TextColor = Color.FromHex(App.AppSettings.TextColor);
@@ -494,7 +494,7 @@ namespace Salon.Views
 				TextPassword.PlaceholderColor = Color.FromHex(App.AppSettings.PlaceholderColor);
 				WelcomeText.TextColor = Color.FromHex(App.AppSettings.TextColor);
 				MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
-				MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+				MainBG.Source = RENSANORFunctions.BackgroundImageSource();
 			}
 			catch (Exception)
 			{

@@ -36,7 +36,7 @@ namespace Android.Content
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) =>
             new SharedPreferences(Path.Combine(Package.DataDir, "shared_prefs", name + ".xml"));
 
-        public virtual Java.Lang.Object GetSystemService(string name) => name == PrintService ? new PrintManager() : null;
+        public virtual Java.Lang.Object GetSystemService(string name) => name == PrintService ? new PrintManager(this) : null;
 
         public virtual void StartActivity(Intent intent)
         {

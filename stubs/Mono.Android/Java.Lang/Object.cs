@@ -89,6 +89,13 @@ namespace Java.Lang
         }
     }
 
+    public class IllegalStateException : Throwable
+    {
+        public IllegalStateException(string message) : base(message)
+        {
+        }
+    }
+
     public class UnsupportedOperationException : Throwable
     {
         public UnsupportedOperationException() : base(null)

@@ -1,6 +1,6 @@
 // Stand-in for Plugin.Media (Xam.Plugin.Media): the camera and the photo gallery. Each delivers the image file a
 // host or test gave it (MediaImplementation.CameraPhoto / GalleryPhoto), or nothing, as when the user cancels:
-// by default nothing. Opening either prints one line with what it delivered.
+// by default nothing. Opening either prints one line with what it delivered. A file gives no stream once disposed.
 using System;
 using System.IO;
 using System.Threading;
@@ -37,10 +37,11 @@ namespace Plugin.Media.Abstractions
         }
 
         readonly Func<Stream> getter;
+        bool disposed;
 
         public string Path { get; }
-        public Stream GetStream() => getter();
-        public void Dispose() { }
+        public Stream GetStream() => disposed ? throw new ObjectDisposedException(null) : getter();
+        public void Dispose() => disposed = true;
     }
 
     public interface IMedia

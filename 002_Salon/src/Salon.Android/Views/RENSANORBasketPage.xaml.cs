@@ -20,7 +20,7 @@ namespace Salon.Views
             {
                 InitializeComponent();
                 MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
-                MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+                MainBG.Source = RENSANORFunctions.BackgroundImageSource();
                 Header.LogoURL = App.AppSettings.LogoImage;
 
                 ButtonUpsell.Clicked += Handle_UpsellClicked;

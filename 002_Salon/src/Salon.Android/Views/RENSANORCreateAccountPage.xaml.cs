@@ -27,7 +27,7 @@ namespace Salon.Views
 
                 MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
 
-                MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+                MainBG.Source = RENSANORFunctions.BackgroundImageSource();
 
                 Header.LogoURL = App.AppSettings.LogoImage;
 
@@ -45,9 +45,9 @@ namespace Salon.Views
 
                 ButtonPrivacyAgreement.TextColor = Color.FromHex(App.AppSettings.LinkColour);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                
+                RENSANORDialogs.ShowErrorAlert(ex.Message);
             }
         }
 

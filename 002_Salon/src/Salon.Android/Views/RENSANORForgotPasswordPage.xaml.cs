@@ -23,7 +23,7 @@ namespace Salon.Views
 
                 MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
 
-                MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+                MainBG.Source = RENSANORFunctions.BackgroundImageSource();
 
                 Header.LogoURL = App.AppSettings.LogoImage;
 

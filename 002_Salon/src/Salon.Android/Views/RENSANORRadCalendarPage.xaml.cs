@@ -23,7 +23,7 @@ namespace Salon.Views {
             try {
                 InitializeComponent();
                 MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
-                MainBG.Source = ImageSource.FromUri(new System.Uri(App.AppSettings.BackgroundImage));
+                MainBG.Source = RENSANORFunctions.BackgroundImageSource();
                 Header.LogoURL = App.AppSettings.LogoImage;
                 ButtonNext.Clicked += HandleNext_Clicked;
                 FromLogin = fromLogIn;
@@ -48,6 +48,7 @@ namespace Salon.Views {
                 }
             }
             catch(System.Exception ex) {
+                RENSANORDialogs.ShowErrorAlert(ex.Message);
             }
         }
 
@@ -60,7 +61,7 @@ namespace Salon.Views {
             try {
                 Services.RENSANORDialogs.ShowLoading();
                 var serv = new RENSANORCloudDataStore();
-                API_GG_Request data = new API_GG_Request { TokenID = App.API_KEY, SalonID = App.GlobalBasket.SalonID, SelectedDate = date.ToString("dd/MM/yyyy") };
+                API_GG_Request data = new API_GG_Request { TokenID = App.API_KEY, SalonID = App.GlobalBasket.SalonID, SelectedDate = date.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture) };
 
                 var response = await serv.GetGGTM(data);
 

@@ -64,14 +64,17 @@ namespace Salon.Services {
             }
         }
 
+        // the salon's background image: none where its address is empty or not absolute
+        public static ImageSource BackgroundImageSource() =>
+            Uri.TryCreate(App.AppSettings.BackgroundImage, UriKind.Absolute, out Uri uri) ? ImageSource.FromUri(uri) : null;
+
         public static bool CheckAppVersion() {
             if (!App.IsAppUpgradeMessageAppeared) {
                 string appVersion = DependencyService.Get<IAppVersionProvider>().AppVersion;
                 switch(Device.RuntimePlatform)
                 {
                     case Device.Android:
-                        if (float.Parse(App.AppSettings.AndroidAppversion, CultureInfo.InvariantCulture.NumberFormat)
-                            > float.Parse(appVersion, CultureInfo.InvariantCulture.NumberFormat))
+                        if (Version.Parse(App.AppSettings.AndroidAppversion) > Version.Parse(appVersion))
                         {
                             App.IsAppUpgradeMessageAppeared = true;
                             return true;
@@ -79,8 +82,7 @@ namespace Salon.Services {
                         break;
 
                     case Device.iOS:
-                        if (float.Parse(App.AppSettings.IOSAppversion, CultureInfo.InvariantCulture.NumberFormat)
-                            > float.Parse(appVersion, CultureInfo.InvariantCulture.NumberFormat))
+                        if (Version.Parse(App.AppSettings.IOSAppversion) > Version.Parse(appVersion))
                         {
                             App.IsAppUpgradeMessageAppeared = true;
 

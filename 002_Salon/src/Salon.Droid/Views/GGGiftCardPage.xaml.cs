@@ -11,7 +11,7 @@ namespace Salon.Views
             InitializeComponent();
             NavigationPage.SetHasNavigationBar(this, false);
             MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
-            MainBG.Source = ImageSource.FromUri(new System.Uri(App.AppSettings.BackgroundImage));
+            MainBG.Source = Services.RENSANORFunctions.BackgroundImageSource();
             Header.LogoURL = App.AppSettings.LogoImage;
             Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page.SetUseSafeArea(On<Xamarin.Forms.PlatformConfiguration.iOS>(), true);
         }

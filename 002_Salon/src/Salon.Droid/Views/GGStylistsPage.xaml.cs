@@ -26,7 +26,7 @@ namespace Salon.Views
             NavigationPage.SetHasNavigationBar(this, false);
             Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page.SetUseSafeArea(On<Xamarin.Forms.PlatformConfiguration.iOS>(), true);
             MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
-            MainBG.Source = ImageSource.FromUri(new System.Uri(App.AppSettings.BackgroundImage));
+            MainBG.Source = RENSANORFunctions.BackgroundImageSource();
             Header.LogoURL = App.AppSettings.LogoImage;
             Salons = salons;
 

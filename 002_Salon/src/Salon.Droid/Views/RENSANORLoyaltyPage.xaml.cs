@@ -16,7 +16,7 @@ namespace Salon.Views
         {
             InitializeComponent();
             MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
-            MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+            MainBG.Source = RENSANORFunctions.BackgroundImageSource();
             Header.LogoURL = App.AppSettings.LogoImage;
 
             NavigationPage.SetHasNavigationBar(this, false);
@@ -393,7 +393,6 @@ namespace Salon.Views
                             if (result2.Status.ToLower().Contains("success") && result2.Data != null && result2.Data.LoyaltyCards.Count > 0)
                             {
                                 App.LoyaltyCards = result2.Data.LoyaltyCards;
-                                await Navigation.PushAsync(new RENSANORLoyaltyPage());
                             }
                             Draw_LoyaltyCards();
                         }

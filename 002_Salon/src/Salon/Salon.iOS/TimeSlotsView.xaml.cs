@@ -29,7 +29,7 @@ namespace Salon.Views
             InitializeComponent();
 
             MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
-            MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+            MainBG.Source = RENSANORFunctions.BackgroundImageSource();
             Header.LogoURL = App.AppSettings.LogoImage;
             BindingContext = viewModel = new TimeSlotsViewModel();
             NavigationPage.SetHasNavigationBar(this, false);
@@ -261,8 +261,8 @@ namespace Salon.Views
                             ServiceName = item.ServiceName,
                             TeamMemberName = item.TeamMemberName,
                             Price = item.Price,
-                            EndDate = e.Date.ToString("dd/MM/yyyy") + " " + item.EndTime,
-                            StartDate = e.Date.ToString("dd/MM/yyyy") + " " + item.StartTime
+                            EndDate = e.Date.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture) + " " + item.EndTime,
+                            StartDate = e.Date.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture) + " " + item.StartTime
                         });
                     }
                     Next(book);

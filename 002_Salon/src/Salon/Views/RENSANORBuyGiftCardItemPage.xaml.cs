@@ -22,7 +22,7 @@ namespace Salon.Views
             {
                 InitializeComponent();
                 MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
-                MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+                MainBG.Source = RENSANORFunctions.BackgroundImageSource();
                 Header.LogoURL = App.AppSettings.LogoImage;
                 BindingContext = viewModel = new RENSANORBuyGiftCardItemPageViewModel(Denomination);
                 LabelDenomination.Text = "Worth " + App.AppSettings.Currency + Denomination.FaceValue + ", yours for " + App.AppSettings.Currency + Denomination.ActualValue;

@@ -25,7 +25,7 @@ namespace Salon.Views
 
                 //Set Background Colour and Image
                 MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour); 
-                MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+                MainBG.Source = RENSANORFunctions.BackgroundImageSource();
 
                 //Set Header Image
                 Header.LogoURL = App.AppSettings.LogoImage;
@@ -104,6 +104,9 @@ namespace Salon.Views
             if (ReturnedData.IsSuccess && ReturnedData.Data != null)
             {
                 viewModel.FinalBooking.AmountInfo = ReturnedData.Data;
+                viewModel.FinalBooking.Total = viewModel.SubTotal;
+                viewModel.FinalBooking.Amount = App.AppSettings.Currency + viewModel.FinalBooking.Total.ToString("F");
+                LabelAmount.Text = viewModel.FinalBooking.Amount;
 
                 LabelPromoCode.Text = "";
 

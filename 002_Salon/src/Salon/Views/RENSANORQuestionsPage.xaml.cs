@@ -21,7 +21,7 @@ namespace Salon.Views
                 InitializeComponent();
                 MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
 
-                MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+                MainBG.Source = RENSANORFunctions.BackgroundImageSource();
 
                 Header.LogoURL = App.AppSettings.LogoImage;
 
@@ -34,13 +34,15 @@ namespace Salon.Views
 
                 StackQuestion.Children.Add(SetQuestionChildData());
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                RENSANORDialogs.ShowErrorAlert(ex.Message);
             }
         }
 
         async void HandleNextButton_Clicked(object sender, EventArgs e)
         {
+            AnsweredYes = false;
             foreach (var item in viewModel.Question.ListItemQuestion)
             {
                 if (item.CheckYesOrNO == true)

@@ -27,7 +27,7 @@ namespace Salon.Views
             {
                 InitializeComponent();
                 MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
-                MainBG.Source = ImageSource.FromUri(new global::System.Uri(App.AppSettings.BackgroundImage));
+                MainBG.Source = RENSANORFunctions.BackgroundImageSource();
                 Header.LogoURL = App.AppSettings.LogoImage;
                 Header.IsChild = !fromLogin;
                 _fromLogin = fromLogin;
@@ -39,7 +39,7 @@ namespace Salon.Views
             }
             catch (Exception ex)
             {
-
+                RENSANORDialogs.ShowErrorAlert(ex.Message);
             }
         }
 

@@ -32,7 +32,7 @@ namespace Salon.Views
 			{
 				InitializeComponent();
 				MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
-				MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+				MainBG.Source = RENSANORFunctions.BackgroundImageSource();
 				Header.LogoURL = App.AppSettings.LogoImage;
 				ButtonSubmit.Clicked += Handle_SubmitClicked;
 				ButtonMakeAnotherBooking.Clicked += Handle_MakeBookingClicked;
@@ -98,8 +98,9 @@ namespace Salon.Views
 				viewModel.ThankYou.DateTimeFormat = DateTimeFormat;
 				StackFinalBookingList.Children.Add(SetFinalBookingListChild(SelectedAppointment));
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				RENSANORDialogs.ShowErrorAlert(ex.Message);
 			}
 		}
 		#endregion

@@ -30,7 +30,7 @@ namespace Salon.Views
             On<iOS>().SetUseSafeArea(true);
 
             MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
-            MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+            MainBG.Source = RENSANORFunctions.BackgroundImageSource();
             Header.LogoURL = App.AppSettings.LogoImage;
             Header.IsChild = !fromBasket;
 

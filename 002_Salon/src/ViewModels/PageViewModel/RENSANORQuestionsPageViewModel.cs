@@ -53,7 +53,7 @@ namespace Salon.ViewModels
                 if (i.CheckYesOrNO) result += i.id + ",";
 
             }
-            var response = await RENSANORCloudDataStore.RecordWrongQuestionMarkedAsync(result.Remove(result.Length - 1), SelectOptionMainObject);
+            var response = await RENSANORCloudDataStore.RecordWrongQuestionMarkedAsync(result.TrimEnd(','), SelectOptionMainObject);
             return response;
         }
     }

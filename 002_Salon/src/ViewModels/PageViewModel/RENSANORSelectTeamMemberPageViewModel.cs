@@ -42,7 +42,7 @@ namespace Salon.ViewModels
                 API_GG_Request request = new API_GG_Request
                 {
                     SalonID = SelectTeamMember.SalonID,
-                    SelectedDate = App.GlobalBasket.SelectedDate.ToString("dd/MM/yyyy"),
+                    SelectedDate = App.GlobalBasket.SelectedDate.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture),
                     HasServiceID = true,
                     ServiceID = SelectTeamMember.ServiceID
                 };

@@ -15,7 +15,7 @@ namespace Salon.Views
             {
                 InitializeComponent();
                 MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
-                MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+                MainBG.Source = RENSANORFunctions.BackgroundImageSource();
                 Header.LogoURL = App.AppSettings.LogoImage;
 
                 NavigationPage.SetHasNavigationBar(this, false);
@@ -24,9 +24,9 @@ namespace Salon.Views
                 RENSANORDialogs.ShowLoading();
                 LinkToOpen.Source = link;
             }
-            catch(Exception e)
+            catch(Exception ex)
             {
-
+                RENSANORDialogs.ShowErrorAlert(ex.Message);
             }
         }
 

@@ -41,7 +41,7 @@ namespace Salon.Views
 
             this.CategoryName = categoryName;
             MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
-            MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+            MainBG.Source = RENSANORFunctions.BackgroundImageSource();
 
             Header.IsChild = !fromBasket;
             Header.LogoURL = App.AppSettings.LogoImage;
@@ -220,7 +220,7 @@ namespace Salon.Views
         {
             List<CategoryServices> categoryServicesList;
 
-            if (listSource != null && listSource.Count > 0)
+            if (listSource != null)
             {
                 categoryServicesList = new List<CategoryServices>();
                 for (int i = 0; i < listSource.Count; i++)

@@ -35,7 +35,7 @@ namespace Salon.Views
                 InitializeComponent();
 
                 MainBG.BackgroundColor = Xamarin.Forms.Color.FromHex(App.AppSettings.BackgroundColour);
-                MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+                MainBG.Source = RENSANORFunctions.BackgroundImageSource();
 
                 Header.LogoURL = App.AppSettings.LogoImage;
 
@@ -47,9 +47,9 @@ namespace Salon.Views
 
                 Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page.SetUseSafeArea(On<Xamarin.Forms.PlatformConfiguration.iOS>(), true);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                RENSANORDialogs.ShowErrorAlert(ex.Message);
             }
         }
 

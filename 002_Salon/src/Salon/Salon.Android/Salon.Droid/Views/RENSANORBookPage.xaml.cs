@@ -42,7 +42,7 @@ namespace Salon.Views
         {
             InitializeComponent();
             MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
-            MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+            MainBG.Source = RENSANORFunctions.BackgroundImageSource();
             SubmitButtonAddToBasket.BackgroundColor = Color.FromHex(App.AppSettings.SubmitButton);
             
             if (!FromMyBookings)

@@ -24,7 +24,7 @@ namespace Salon.Views
                 InitializeComponent();
 
                 MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
-                MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+                MainBG.Source = RENSANORFunctions.BackgroundImageSource();
 
                 BindingContext = viewModel = new RENSANORFacebookSignupPageViewModel(FacebookProfile,UserID);
                 NavigationPage.SetHasNavigationBar(this, false);

@@ -49,7 +49,7 @@ namespace Salon.Views
                 this.InitializeComponent();
 
                 MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
-                MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+                MainBG.Source = RENSANORFunctions.BackgroundImageSource();
                 Header.LogoURL = App.AppSettings.LogoImage;
 
                 ButtonGetAddress.BorderColor = Color.FromHex(App.AppSettings.ButtonColor);
@@ -515,7 +515,7 @@ namespace Salon.Views
                     {
                         ProfileImage.Source = ImageSource.FromStream(() =>
                         {
-                            var stream = media.GetStream();
+                            var stream = new MemoryStream(imageAsBytes);
                             return stream;
                         });
 
@@ -560,7 +560,7 @@ namespace Salon.Views
 
                     ProfileImage.Source = ImageSource.FromStream(() =>
                     {
-                        var stream = file.GetStream();
+                        var stream = new MemoryStream(imageAsBytes);
                         return stream;
 
                     });

@@ -90,7 +90,7 @@ namespace Salon.ViewModels
 
 			String ClientID = DependencyService.Get<IUserInfo>().GetUserID();
 
-			RENSANORDeleteStripeCardResponse _RENSANORDeleteStripeCardResponse = await _RENSANORCloudDataStore.DeleteStripeCardAsync(ClientID, CardID, App.AppSettings.GCSalonID);
+			RENSANORDeleteStripeCardResponse _RENSANORDeleteStripeCardResponse = await _RENSANORCloudDataStore.DeleteStripeCardAsync(ClientID, CardID, App.GlobalBasket.SalonID);
 
 
 			return _RENSANORDeleteStripeCardResponse;

@@ -14,6 +14,7 @@ namespace Salon.ViewModels
 
 		public RENSANORFinalBooking FinalBooking { get; set; }
 		public string _PromoCode;
+		public double SubTotal;
 
 		public RENSANORFinalBookingPageViewModel(RENSANORDateBooking SelectedAppointment, string DateTimeFormat)
 		{
@@ -43,7 +44,7 @@ namespace Salon.ViewModels
                 Double.TryParse(DateBookingOption.Price.Replace(App.AppSettings.Currency, ""), out _val);
 				TotalAmount += _val;
 			}
-			FinalBooking.Total = TotalAmount;
+			FinalBooking.Total = SubTotal = TotalAmount;
 
 			FinalBooking.Amount = App.AppSettings.Currency + FinalBooking.Total.ToString("F");
             FinalBooking.PayInFull = FinalBooking.PayInFullCaption + " (" + FinalBooking.Amount + ")";

@@ -37,7 +37,7 @@ namespace Salon.Views {
         public ContactPage(bool notRegistered = false) {
             this.InitializeComponent();
             this.MainBG.BackgroundColor = global::Xamarin.Forms.Color.FromHex(Salon.App.AppSettings.BackgroundColour);
-            this.MainBG.Source = global::Xamarin.Forms.ImageSource.FromUri(new global::System.Uri(Salon.App.AppSettings.BackgroundImage));
+            this.MainBG.Source = Salon.Services.RENSANORFunctions.BackgroundImageSource();
             this.Header.LogoURL = Salon.App.AppSettings.LogoImage;
             this._notRegistered = notRegistered;
             this.BindingContext = this._viewModel = new Salon.ViewModels.RENSANORContactPageViewModel();
@@ -135,7 +135,7 @@ namespace Salon.Views {
                     Salon.Services.RENSANORFunctions.SetResourceColor();
                     this.Header.BackgroundColor = global::Xamarin.Forms.Color.FromHex(Salon.App.AppSettings.HeaderColor);
                     this.Header.LogoURL = Salon.App.AppSettings.LogoImage;
-                    this.MainBG.Source = global::Xamarin.Forms.ImageSource.FromUri(new global::System.Uri(Salon.App.AppSettings.BackgroundImage));
+                    this.MainBG.Source = Salon.Services.RENSANORFunctions.BackgroundImageSource();
                     this.RegisterFrame.BackgroundColor = global::Xamarin.Forms.Color.FromHex(Salon.App.AppSettings.ButtonColor);
                     this.RegisterButton.TextColor = global::Xamarin.Forms.Color.FromHex(Salon.App.AppSettings.HighlightTextColorReverse);
                 }
@@ -144,7 +144,7 @@ namespace Salon.Views {
                     Salon.Services.RENSANORFunctions.SetResourceColor();
                     this.Header.BackgroundColor = global::Xamarin.Forms.Color.FromHex(Salon.App.AppSettings.HeaderColor);
                     this.Header.LogoURL = Salon.App.AppSettings.LogoImage;
-                    this.MainBG.Source = global::Xamarin.Forms.ImageSource.FromUri(new global::System.Uri(Salon.App.AppSettings.BackgroundImage));
+                    this.MainBG.Source = Salon.Services.RENSANORFunctions.BackgroundImageSource();
                     this.RegisterFrame.BackgroundColor = global::Xamarin.Forms.Color.FromHex(Salon.App.AppSettings.ButtonColor);
                     this.RegisterButton.TextColor = global::Xamarin.Forms.Color.FromHex(Salon.App.AppSettings.HighlightTextColorReverse);
                 }
@@ -178,25 +178,25 @@ namespace Salon.Views {
                 System.Collections.Generic.List<Salon.SocialMedia> socialList = new System.Collections.Generic.List<Salon.SocialMedia> {
                     rensanorWebsite,
                 };
-                if(!Salon.App.AppSettings.FacebookLink.ToLower().EndsWith(".com", System.StringComparison.CurrentCulture) && !string.IsNullOrEmpty(Salon.App.AppSettings.FacebookLink)) {
+                if(!string.IsNullOrEmpty(Salon.App.AppSettings.FacebookLink) && !Salon.App.AppSettings.FacebookLink.ToLower().EndsWith(".com", System.StringComparison.CurrentCulture)) {
                     socialList.Add(new Salon.SocialMedia {
                         Icon = "leo_facebook.png",
                         Target = Salon.App.AppSettings.FacebookLink,
                     });
                 }
-                if(!Salon.App.AppSettings.InstaLink.ToLower().EndsWith(".com", System.StringComparison.CurrentCulture) && !string.IsNullOrEmpty(Salon.App.AppSettings.InstaLink)) {
+                if(!string.IsNullOrEmpty(Salon.App.AppSettings.InstaLink) && !Salon.App.AppSettings.InstaLink.ToLower().EndsWith(".com", System.StringComparison.CurrentCulture)) {
                     socialList.Add(new Salon.SocialMedia {
                         Icon = "leo_instagram.png",
                         Target = Salon.App.AppSettings.InstaLink,
                     });
                 }
-                if(!Salon.App.AppSettings.TwitterLink.ToLower().EndsWith(".com", System.StringComparison.CurrentCulture) && !string.IsNullOrEmpty(Salon.App.AppSettings.TwitterLink)) {
+                if(!string.IsNullOrEmpty(Salon.App.AppSettings.TwitterLink) && !Salon.App.AppSettings.TwitterLink.ToLower().EndsWith(".com", System.StringComparison.CurrentCulture)) {
                     socialList.Add(new Salon.SocialMedia {
                         Icon = "leo_twitter.png",
                         Target = Salon.App.AppSettings.TwitterLink,
                     });
                 }
-                if(!Salon.App.AppSettings.PrintestLink.ToLower().EndsWith(".com", System.StringComparison.CurrentCulture) && !string.IsNullOrEmpty(Salon.App.AppSettings.PrintestLink)) {
+                if(!string.IsNullOrEmpty(Salon.App.AppSettings.PrintestLink) && !Salon.App.AppSettings.PrintestLink.ToLower().EndsWith(".com", System.StringComparison.CurrentCulture)) {
                     socialList.Add(new Salon.SocialMedia {
                         Icon = "leo_pinterest.png",
                         Target = Salon.App.AppSettings.PrintestLink,
@@ -860,7 +860,8 @@ namespace Salon.Views {
                         };
                         btn_email.Clicked += (object sender, System.EventArgs eArgs) => {
                             if (string.IsNullOrEmpty(salon.EmailAddress)) {
-                                throw new System.Exception("No valid email address is available.");
+                                Salon.Services.RENSANORDialogs.ShowErrorAlert("No valid email address is available.");
+                                return;
                             }
                             Xamarin.Forms.Device.OpenUri(new System.Uri("mailto:" + salon.EmailAddress));
                         }
@@ -876,7 +877,8 @@ namespace Salon.Views {
                         ;
                         btn_call.Clicked += (object sender, System.EventArgs eArgs) => {
                             if (string.IsNullOrEmpty(salon.PhoneNumber)) {
-                                throw new System.Exception("No phone number is available.");
+                                Salon.Services.RENSANORDialogs.ShowErrorAlert("No phone number is available.");
+                                return;
                             }
                             Xamarin.Forms.Device.OpenUri(new System.Uri(string.Format("tel:{0}", salon.PhoneNumber.Replace(" ", ""))));
                         }

@@ -34,7 +34,7 @@ namespace Salon.Views
 		{
 			this.InitializeComponent();
 			MainBG.BackgroundColor = Xamarin.Forms.Color.FromHex(App.AppSettings.BackgroundColour);
-			MainBG.Source =Xamarin.Forms.ImageSource.FromUri(new System.Uri(App.AppSettings.BackgroundImage));
+			MainBG.Source =Services.RENSANORFunctions.BackgroundImageSource();
 			Header.LogoURL = App.AppSettings.LogoImage;
 			_notRegistered = notRegistered;
 			this.BindingContext = _viewModel = new ViewModels.RENSANORContactPageViewModel();
@@ -136,7 +136,7 @@ namespace Salon.Views
 					Services.RENSANORFunctions.SetResourceColor();
 					Header.BackgroundColor = Color.FromHex(App.AppSettings.HeaderColor);
 					Header.LogoURL = App.AppSettings.LogoImage;
-					MainBG.Source =Xamarin.Forms.ImageSource.FromUri(new System.Uri(App.AppSettings.BackgroundImage));
+					MainBG.Source =Services.RENSANORFunctions.BackgroundImageSource();
 					RegisterFrame.BackgroundColor = Color.FromHex(App.AppSettings.ButtonColor);
 					RegisterButton.TextColor = Color.FromHex(App.AppSettings.HighlightTextColorReverse);
 				}
@@ -146,7 +146,7 @@ namespace Salon.Views
 					Services.RENSANORFunctions.SetResourceColor();
 					Header.BackgroundColor = Color.FromHex(App.AppSettings.HeaderColor);
 					Header.LogoURL = App.AppSettings.LogoImage;
-					MainBG.Source =Xamarin.Forms.ImageSource.FromUri(new System.Uri(App.AppSettings.BackgroundImage));
+					MainBG.Source =Services.RENSANORFunctions.BackgroundImageSource();
 					RegisterFrame.BackgroundColor = Color.FromHex(App.AppSettings.ButtonColor);
 					RegisterButton.TextColor = Color.FromHex(App.AppSettings.HighlightTextColorReverse);
 				}
@@ -239,19 +239,19 @@ namespace Salon.Views
 					grid21.Margin =new Thickness(20,10,20,0);
 					Grid grid2 = grid21;
 					List<SocialMedia> Links = new List<SocialMedia>{ web };
-					if (!App.AppSettings.FacebookLink.ToLower().EndsWith(".com", StringComparison.CurrentCulture)&&!string.IsNullOrEmpty(App.AppSettings.FacebookLink))
+					if (!string.IsNullOrEmpty(App.AppSettings.FacebookLink)&&!App.AppSettings.FacebookLink.ToLower().EndsWith(".com", StringComparison.CurrentCulture))
 					{
 						Links.Add(new SocialMedia { Icon="facebook.png", Target=App.AppSettings.FacebookLink });
 					}
-					if (!App.AppSettings.InstaLink.ToLower().EndsWith(".com", StringComparison.CurrentCulture)&&!string.IsNullOrEmpty(App.AppSettings.InstaLink))
+					if (!string.IsNullOrEmpty(App.AppSettings.InstaLink)&&!App.AppSettings.InstaLink.ToLower().EndsWith(".com", StringComparison.CurrentCulture))
 					{
 						Links.Add(new SocialMedia { Icon="instagram.png", Target=App.AppSettings.InstaLink });
 					}
-					if (!App.AppSettings.TwitterLink.ToLower().EndsWith(".com", StringComparison.CurrentCulture)&&!string.IsNullOrEmpty(App.AppSettings.TwitterLink))
+					if (!string.IsNullOrEmpty(App.AppSettings.TwitterLink)&&!App.AppSettings.TwitterLink.ToLower().EndsWith(".com", StringComparison.CurrentCulture))
 					{
 						Links.Add(new SocialMedia { Icon="twitter.png", Target=App.AppSettings.TwitterLink });
 					}
-					if (!App.AppSettings.PrintestLink.ToLower().EndsWith(".com", StringComparison.CurrentCulture)&&!string.IsNullOrEmpty(App.AppSettings.PrintestLink))
+					if (!string.IsNullOrEmpty(App.AppSettings.PrintestLink)&&!App.AppSettings.PrintestLink.ToLower().EndsWith(".com", StringComparison.CurrentCulture))
 					{
 						Links.Add(new SocialMedia { Icon="pinterest.png", Target=App.AppSettings.PrintestLink });
 					}

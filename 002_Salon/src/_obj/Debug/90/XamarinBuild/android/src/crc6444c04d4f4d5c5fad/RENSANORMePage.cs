@@ -28,7 +28,7 @@ namespace Salon.Views
                 InitializeComponent();
 				RefreshColorInHeaderFooter();
 				MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
-				MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+				MainBG.Source = RENSANORFunctions.BackgroundImageSource();
 				Header.LogoURL = App.AppSettings.LogoImage;
 				ButtonMyBookings.Clicked += Handle_MyBookingsClicked;
 				ButtonMakeBooking.Clicked += Handle_MakeBookingClicked;
@@ -54,6 +54,7 @@ namespace Salon.Views
             }
             catch (Exception ex)
             {
+                RENSANORDialogs.ShowErrorAlert(ex.Message);
             }
         }
 
@@ -481,7 +482,7 @@ namespace Salon.Views
 				HasBooking.BackgroundColor = Color.FromHex(App.AppSettings.BadgeBackgroundColor);
 				BookingCount.TextColor = Color.FromHex(App.AppSettings.BadgeTextColor);
 				MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
-				MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+				MainBG.Source = RENSANORFunctions.BackgroundImageSource();
 				ProfileBG.BorderColor = Color.FromHex(App.AppSettings.ContactTeamMember1Color);
 				Footer.SourceMe = Color.FromHex(App.AppSettings.SelectedInBottomTabColor);
 				lblPointsLabel.TextColor = Color.FromHex(App.AppSettings.TextColor);

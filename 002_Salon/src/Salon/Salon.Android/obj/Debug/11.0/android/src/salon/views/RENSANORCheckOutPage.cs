@@ -26,7 +26,7 @@ namespace Salon.Views
 				InitializeComponent();
 
 				MainBG.BackgroundColor = Color.FromHex(App.AppSettings.BackgroundColour);
-				MainBG.Source = ImageSource.FromUri(new Uri(App.AppSettings.BackgroundImage));
+				MainBG.Source = RENSANORFunctions.BackgroundImageSource();
 				Header.LogoURL = App.AppSettings.LogoImage;
 				SubmitText.Clicked += (async (sender, e) => await Handle_SubmitClicked(sender, e));
 				BindingContext = viewModel = new RENSANORCheckOutPageViewModel(SelectedAppointment, Amount, PromoCode, Message, DateTimeFormat);
@@ -733,8 +733,7 @@ namespace Salon.Views
 				{
 					ReturnUrl = "payments-example://stripe-redirect"
 				};
-				StripeConfiguration.ApiKey = App.BackendUrl.Contains("demo") ? "sk_test_YOUR_SECRET_KEY" : "sk_live_YOUR_SECRET_KEY";
-				stripeRequestOptions.ApiKey = StripeConfiguration.ApiKey;
+				confirmOptions.AddExtraParam("client_secret", stripeResponse);
 				var response = paymentIntentService.Confirm(pi_id, confirmOptions, stripeRequestOptions);
 				if (response.NextAction.Type.Contains("url")) {
 					WebView webview = new WebView
