@@ -172,6 +172,19 @@ namespace FrontEnd.Tests
         }
 
         [Fact]
+        public void WithoutABackgroundImageAClientWhoForgotTheirPasswordIsEmailedALinkAndLogsIn()
+        {
+            AppStart.Launch();
+            App.AppSettings.BackgroundImage = "";
+            Tap("ButtonForgot");
+            Named<RENSANORLineEntry>("LblUsername").Text = "jane@example.com";
+            Tap("ButtonSubmit");
+            Assert.Equal("alert: Success | We have emailed jane@example.com a link to reset your password. -> OK", Alert);
+            LogIn("jane@example.com", "salon123");
+            Assert.IsType<RENSANORMePage>(Host.CurrentPage);
+        }
+
+        [Fact]
         public void ANewFacebookUserSignsInAndCompletesTheMissingDetails()
         {
             AppStart.Launch();

@@ -403,6 +403,32 @@ namespace FrontEnd.Tests
             Assert.IsType<RENSANORSelectTeamMemberPage>(Host.CurrentPage);
         }
 
+        [Fact]
+        public void ServicesTheDeviceKeepsOnlyForAnotherSalonAreFetchedForThisOne()
+        {
+            var day = FreeDay("101", "13");
+            ToCalendar(Jane);
+            var saved = DependencyService.Get<Salon.Interfaces.IUserInfo>();
+            saved.SaveServiceList(Newtonsoft.Json.JsonConvert.SerializeObject(new[] { new RENSANORServiceListData { SalonID = "2", Services = new List<RENSANORService>() } }));
+            Host.Run(() => Named<RadCalendar>("calendar").SendCellTapped(day));
+            Book("Ladies Cut & Finish");
+            Assert.IsType<RENSANORSelectTeamMemberPage>(Host.CurrentPage);
+        }
+
+        [Fact]
+        public void ANewCardsExpiryWithoutItsYearIsAskedForAgain()
+        {
+            ToFinalBookingOfAColour();
+            Tap("ButtonPayDeposit");
+            Tap(Named<View>("NewCardEntry"));
+            Named<Entry>("CardNumber").Text = "4000 0566 5566 5556";
+            Named<Entry>("MMYY").Text = "12";
+            Named<Entry>("CVC").Text = "123";
+            Tap("SubmitText");
+            Assert.Contains("alert: Alert | " + RENSANORConstants.kMsgEmptyCradMMYY + " -> OK", Host.Lines);
+            Assert.IsType<RENSANORCheckOutPage>(Host.CurrentPage);
+        }
+
         // ---- helpers: the user's way through the pages
 
         // the first day from two days on with a free time for the service with the team member, as "find next available" answers

@@ -166,6 +166,16 @@ namespace FrontEnd.Tests
         }
 
         [Fact]
+        public void WithoutABackgroundImageAGiftCardOnSaleStillShowsTheSavedCard()
+        {
+            AppStart.Launch("1001");
+            App.AppSettings.BackgroundImage = "";
+            Tab("ImgGiftCard");
+            Tap(Labelled("Worth £25.00"));
+            Assert.Contains("Visa **** **** **** 4242  12/2030", Texts());
+        }
+
+        [Fact]
         public void TheOneTenantsGiftCardPageOpensItsVoucherShop()
         {
             AppStart.Launch("1001");
@@ -253,19 +263,35 @@ namespace FrontEnd.Tests
             Assert.IsType<RENSANORLoginPage>(Host.CurrentPage);
         }
 
-        [Fact]
-        public void TheContactTabShowsTheSalonsWhenTheSalonHasNoTwitterLink()
+        // the contact tab once the salon's settings on the device have changed (the first visit keeps the salons there)
+        static void ToContactTabWith(Action<RENSANORAppSettings> change)
         {
             AppStart.Launch("1001");
-            Tab("ImgContact"); // keeps the salons on the device
+            Tab("ImgContact");
             Tab("ImgMe");
             var saved = DependencyService.Get<IUserInfo>();
             App.AppSettings = JsonConvert.DeserializeObject<RENSANORAppSettings>(saved.GetSettingsData());
-            App.AppSettings.TwitterLink = null;
+            change(App.AppSettings);
             saved.SaveSettingsData(JsonConvert.SerializeObject(App.AppSettings));
             Tab("ImgContact");
+        }
+
+        [Fact]
+        public void TheContactTabShowsTheSalonsWhenTheSalonHasNoTwitterLink()
+        {
+            ToContactTabWith(settings => settings.TwitterLink = null);
             Assert.Equal(2, All(Host.CurrentPage).OfType<Button>().Count(b => b.Text == "Make a booking"));
             Assert.DoesNotContain(Host.Lines, l => l.StartsWith("alert:"));
+        }
+
+        [Fact]
+        public void ACardColourInRgbaFormTintsTheSalonCardsOfBothContactPages()
+        {
+            ToContactTabWith(settings => settings.ContactCardBgColor = "rgba(255,204,102,0.5)");
+            var card = Color.FromRgba(255 / 255.0, 204 / 255.0, 102 / 255.0, 0.5);
+            Assert.Equal(2, All(Host.CurrentPage).OfType<Frame>().Count(f => f.BackgroundColor.Equals(card)));
+            Push(() => new ContactPage(false));
+            Assert.Equal(2, All(Host.CurrentPage).OfType<Frame>().Count(f => f.BackgroundColor.Equals(card)));
         }
 
         [Fact]

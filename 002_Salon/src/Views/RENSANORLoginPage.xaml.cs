@@ -63,9 +63,9 @@ namespace Salon.Views
 					Xamarin.Forms.Application.Current.On<Xamarin.Forms.PlatformConfiguration.Android>().UseWindowSoftInputModeAdjust(Xamarin.Forms.PlatformConfiguration.AndroidSpecific.WindowSoftInputModeAdjust.Resize);
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-
+				RENSANORDialogs.ShowErrorAlert(ex.Message);
 			}
 			#endregion
 		}

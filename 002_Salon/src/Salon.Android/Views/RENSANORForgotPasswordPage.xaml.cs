@@ -37,9 +37,9 @@ namespace Salon.Views
 
                 Xamarin.Forms.Application.Current.On<Xamarin.Forms.PlatformConfiguration.Android>().UseWindowSoftInputModeAdjust(WindowSoftInputModeAdjust.Resize);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                
+                RENSANORDialogs.ShowErrorAlert(ex.Message);
             }
         }
 

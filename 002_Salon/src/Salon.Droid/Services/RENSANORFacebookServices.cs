@@ -18,7 +18,6 @@ namespace Salon.Services
         public static string RedirectUrl => FacebookUrl + "connect/login_success.html";
         public static string LoginUrl => FacebookUrl + "dialog/oauth?client_id=" + App.AppSettings.FacebookAppId + "&response_type=token&scope=email&redirect_uri=" + Uri.EscapeDataString(RedirectUrl);
 
-        // accessToken may carry the rest of the redirect's fragment (&expires_in=...): Graph ignores those parameters
         public async Task<RENSANORFacebookProfile> GetFacebookProfileAsync(string accessToken)
         {
             var httpClient = new HttpClient();

@@ -30,8 +30,9 @@ namespace Salon.Views
                 ButtonBuy.Clicked += Handle_BuyClicked;
                 NavigationPage.SetHasNavigationBar(this, false);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                RENSANORDialogs.ShowErrorAlert(ex.Message);
             }
         }
 

@@ -31,7 +31,7 @@ namespace Salon.Views
                 LoginFailed?.Invoke(this, EventArgs.Empty);
                 return;
             }
-            string accessToken = e.Url.Substring(index + "access_token=".Length);
+            string accessToken = e.Url.Substring(index + "access_token=".Length).Split('&')[0];
             RENSANORFacebookProfile profile;
             try
             {

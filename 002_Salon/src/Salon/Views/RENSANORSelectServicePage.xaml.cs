@@ -182,6 +182,8 @@ namespace Salon.Views
 
         private void ListServices_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
+            if (e.SelectedItem == null)
+                return;
             viewModel.SelctedService = (RENSANORService)e.SelectedItem;
 
             if (viewModel.SelctedService.SkinTestRequired && viewModel.SelectService.Questions.Count > 0)
@@ -271,7 +273,7 @@ namespace Salon.Views
                 TeamMemberID = "0",
                 TeamMemberName = RENSANORConstants.kMsgNextTeamMember,
                 Price = viewModel.SelctedService.DefaultPrice,
-                ServiceInfo = viewModel.SelectService.ServiceInfo,
+                ServiceInfo = viewModel.SelctedService.ServiceInfo,
                 TeamMemberImage = "",
                 Upsell = upsellService
             };

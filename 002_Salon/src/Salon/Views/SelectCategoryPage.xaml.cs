@@ -76,7 +76,7 @@ namespace Salon.Views
                 var json = DependencyService.Get<IUserInfo>().GetServiceList();
                 List<RENSANORService> serviceCount;
 
-                if (!String.IsNullOrEmpty(json))
+                if (!String.IsNullOrEmpty(json) && JsonConvert.DeserializeObject<List<RENSANORServiceListData>>(json).Any(x => x.SalonID == SalonID))
                 {
                     RENSANORServiceListData cachedData = JsonConvert.DeserializeObject<List<RENSANORServiceListData>>(json).FirstOrDefault(x => x.SalonID == SalonID);
                     serviceCount = cachedData.Services;

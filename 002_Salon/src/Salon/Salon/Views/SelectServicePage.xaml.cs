@@ -171,7 +171,7 @@ namespace Salon.Views
 
                 List<RENSANORService> lstParser = null;
 
-                if (!string.IsNullOrEmpty(serviceList))
+                if (!string.IsNullOrEmpty(serviceList) && JsonConvert.DeserializeObject<List<RENSANORServiceListData>>(serviceList).Any(x => x.SalonID == App.GlobalBasket.SalonID))
                 {
                     var serviceListParsed = JsonConvert.DeserializeObject<List<RENSANORServiceListData>>(serviceList);
 
@@ -373,11 +373,11 @@ namespace Salon.Views
                                     string[] BgColorRGBA = bgColorparse.Split(',');
                                     foreach (var bg in BgColorRGBA)
                                     {
-                                        var bgCheck = double.Parse(bg);
+                                        var bgCheck = double.Parse(bg, System.Globalization.CultureInfo.InvariantCulture);
                                         BgRgba.Add(bgCheck);
                                     }
                                 }
-                                gridLayout.BackgroundColor = bgColorCheck == true ? Color.FromRgba(BgRgba[0], BgRgba[1], BgRgba[2], BgRgba[3]) : Color.FromHex(App.AppSettings.ContactCardBgColor);
+                                gridLayout.BackgroundColor = bgColorCheck == true ? Color.FromRgba(BgRgba[0] / 255, BgRgba[1] / 255, BgRgba[2] / 255, BgRgba[3]) : Color.FromHex(App.AppSettings.ContactCardBgColor);
                                 gridLayout.Padding = new Thickness(2);
                             }
                             var serviceNameLbl = new Label

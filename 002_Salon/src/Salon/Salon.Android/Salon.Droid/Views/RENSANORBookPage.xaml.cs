@@ -24,7 +24,7 @@ namespace Salon.Views
             {
                 InitializePreRequisites();
             }
-            catch (Exception) { }
+            catch (Exception ex) { RENSANORDialogs.ShowErrorAlert(ex.Message); }
         }
 
         public RENSANORBookPage(string SalonId, bool FromMyBookings=true)
@@ -34,7 +34,7 @@ namespace Salon.Views
                 InitializePreRequisites(FromMyBookings);
                 viewModel.Book.SalonIDForRepeatBook = SalonId;
             }
-            catch (Exception) { }
+            catch (Exception ex) { RENSANORDialogs.ShowErrorAlert(ex.Message); }
             
         }
 
@@ -87,7 +87,7 @@ namespace Salon.Views
             {
                 var items = App.GlobalBasket.BasketItems.Select(b => {
                     RENSANORService s =
-                    null; b.Upsell = s; return s; }).ToList();
+                    b.Upsell; return s; }).ToList();
             }
             
             if (!SalonListLoaded)

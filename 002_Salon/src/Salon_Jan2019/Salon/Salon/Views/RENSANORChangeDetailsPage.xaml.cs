@@ -331,12 +331,12 @@ namespace Salon.Views
                 RENSANORDialogs.ShowValidationAlert(RENSANORConstants.kMsgValidMobileNumber);
                 return;
             }
-            if (viewModel.ChangeDetails.HomePhone.Text.Trim().Length > 0 && viewModel.ChangeDetails.HomePhone.Text.Length < 9)
+            if (viewModel.ChangeDetails.HomePhone.Text?.Trim().Length > 0 && viewModel.ChangeDetails.HomePhone.Text.Length < 9)
             {
                 RENSANORDialogs.ShowValidationAlert(RENSANORConstants.kMsgValidHomeNumber);
                 return;
             }
-            if (viewModel.ChangeDetails.WorkPhone.Text.Trim().Length > 0 && viewModel.ChangeDetails.WorkPhone.Text.Length < 9)
+            if (viewModel.ChangeDetails.WorkPhone.Text?.Trim().Length > 0 && viewModel.ChangeDetails.WorkPhone.Text.Length < 9)
             {
                 RENSANORDialogs.ShowValidationAlert(RENSANORConstants.kMsgValidWorkNumber);
                 return;

@@ -797,7 +797,6 @@ namespace Salon.Views {
                             stk_social.Children.Add(frm_teamInfo);
                             stk_details.Children.Add(stk_social);
                         }
-                        salon_Info.Children.Add(salon_AddressInfo);
                         salon_Info.Children.Add(stk_details);
                         global::Xamarin.Forms.Grid button_groups = new global::Xamarin.Forms.Grid {
                             VerticalOptions = Xamarin.Forms.LayoutOptions.StartAndExpand,
@@ -942,14 +941,14 @@ namespace Salon.Views {
                             cleanColorString = cleanColorString.Replace(")", string.Empty);
                             string[] rgba = cleanColorString.Split(',');
                             foreach (string rgbaValue in rgba) {
-                                double val = Convert.ToDouble(rgbaValue);
+                                double val = Convert.ToDouble(rgbaValue, System.Globalization.CultureInfo.InvariantCulture);
                                 colorGradient.Add(val);
                             }
                         }
                         global::Xamarin.Forms.Frame bg_box = new global::Xamarin.Forms.Frame {
                             Margin = new Xamarin.Forms.Thickness(20D, 0D, 20D, 0D),
                             HasShadow = false,
-                            BackgroundColor = (isColor) ? global::Xamarin.Forms.Color.FromRgba(colorGradient[0], colorGradient[1], colorGradient[2], colorGradient[3]) : global::Xamarin.Forms.Color.FromHex(App.AppSettings.ContactCardBgColor),
+                            BackgroundColor = (isColor) ? global::Xamarin.Forms.Color.FromRgba(colorGradient[0] / 255, colorGradient[1] / 255, colorGradient[2] / 255, colorGradient[3]) : global::Xamarin.Forms.Color.FromHex(App.AppSettings.ContactCardBgColor),
                             HorizontalOptions = Xamarin.Forms.LayoutOptions.Fill,
                             VerticalOptions = Xamarin.Forms.LayoutOptions.Start,
                             CornerRadius = ((float)(3)),

@@ -983,7 +983,6 @@ namespace Salon.Views
 							stk_team.Children.Add(frm_teamInfo);
 							stk_details.Children.Add(stk_team);
 						}
-						BASE.Children.Add(stk_summary);
 						BASE.Children.Add(stk_details);
 						Position salonLocation = new Position(salon.GeocodeLatitude,salon.GeocodeLongitude);
 						Xamarin.Forms.GoogleMaps.Map oneMap = new Xamarin.Forms.GoogleMaps.Map
@@ -1088,7 +1087,7 @@ namespace Salon.Views
 							var ARGB = colourString.Split(',');
 							foreach (var item in ARGB)
 							{
-								var val = double.Parse(item);
+								var val = double.Parse(item, System.Globalization.CultureInfo.InvariantCulture);
 								outlineARGB.Add(val);
 							}
 						}
@@ -1096,7 +1095,7 @@ namespace Salon.Views
 						{
 							Margin = new Thickness(20, 0),
 							HasShadow = false,
-							BackgroundColor = (isRGB == true) ? Color.FromRgba(outlineARGB[0], outlineARGB[1], outlineARGB[2], outlineARGB[3]) : Color.FromHex(App.AppSettings.ContactCardBgColor),
+							BackgroundColor = (isRGB == true) ? Color.FromRgba(outlineARGB[0] / 255, outlineARGB[1] / 255, outlineARGB[2] / 255, outlineARGB[3]) : Color.FromHex(App.AppSettings.ContactCardBgColor),
 							HorizontalOptions = LayoutOptions.Fill,
 							VerticalOptions = LayoutOptions.Start,
 							CornerRadius = 3.0f,

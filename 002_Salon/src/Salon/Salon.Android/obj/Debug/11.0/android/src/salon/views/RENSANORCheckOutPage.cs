@@ -524,9 +524,13 @@ namespace Salon.Views
 			var cardNumber = viewModel.CheckOut.CardNumber.Text.Replace(" ", "");
 			var cardCVC = viewModel.CheckOut.CVC.Text;
 			var cardExpiry = viewModel.CheckOut.MMYY.Text.Split('/');
+			if (cardExpiry.Length != 2 || !Int16.TryParse(cardExpiry[0], out short expMonth) || !Int16.TryParse(cardExpiry[1], out short expYear)) {
+				RENSANORDialogs.ShowValidationAlert(RENSANORConstants.kMsgEmptyCradMMYY);
+				return;
+			}
 			RENSANORDialogs.ShowLoading();
 
-			var response = await CreateStripeToken(cardNumber, Convert.ToInt16(cardExpiry[0]), Convert.ToInt16(cardExpiry[1]), cardCVC);
+			var response = await CreateStripeToken(cardNumber, expMonth, expYear, cardCVC);
 			string Result = response;
 
 			RENSANORDialogs.HideLoading();
