@@ -1,7 +1,8 @@
 // Stand-in for the JVM's method dispatch: a Java call on a Java object runs its Java side (JObject.Invoke), unless
 // the object's managed peer overrides or implements the method in managed code. Then Java calls back into managed
-// code through the binding's own n_* callback, found by the connector in the method's [Register]; an interface
-// member registered without a connector is called directly.
+// code through the binding's own n_* callback, found by the connector in the method's [Register]. As on a device,
+// a binding's interface member registered without a connector has no native method for Java to call; the
+// stand-in's own interfaces (whose invokers belong to bindings that are not here) are called directly.
 using System;
 using System.Collections.Concurrent;
 using System.Reflection;
@@ -46,7 +47,11 @@ namespace JavaSide
                     {
                         var map = type.GetInterfaceMap(iface);
                         var implementation = map.TargetMethods[Array.IndexOf(map.InterfaceMethods, method)];
-                        return IsBound(implementation.DeclaringType) ? null : new ManagedMethod(register.Connector, iface, implementation);
+                        if (IsBound(implementation.DeclaringType))
+                            return null;
+                        if (string.IsNullOrEmpty(register.Connector) && iface.Assembly != typeof(Jvm).Assembly)
+                            throw new Java.Lang.Throwable("java.lang.UnsatisfiedLinkError: no native method for " + iface.FullName + "." + encodedMember);
+                        return new ManagedMethod(register.Connector, iface, implementation);
                     }
             return null;
         }

@@ -103,6 +103,34 @@ namespace FrontEnd.Tests
             }
         }
 
+        class ClusterTaps : Java.Lang.Object, ClusterManager.IOnClusterClickListener
+        {
+            public readonly List<int> Sizes = new List<int>();
+
+            public bool OnClusterClick(ICluster cluster)
+            {
+                Sizes.Add(cluster.Size);
+                return true;
+            }
+        }
+
+        [Fact]
+        public void ATapOnAClusterMarkerGoesToTheRenderersClusterClickListener()
+        {
+            var map = new GoogleMap();
+            var manager = new ClusterManager(null, map);
+            var renderer = new DefaultClusterRenderer(null, map, manager) { MinClusterSize = 2 };
+            var taps = new ClusterTaps();
+            renderer.SetOnClusterClickListener(taps);
+            renderer.OnAdd();
+            var grid = new GridBasedAlgorithm();
+            grid.AddItems(Places());
+            renderer.OnClustersChanged(grid.GetClusters(10));
+
+            Assert.True(map.SendMarkerClick(manager.ClusterMarkerCollection.Markers.Single()));
+            Assert.Equal(new[] { 3 }, taps.Sizes);
+        }
+
         [Fact]
         public void TheRendererShowsOneMarkerPerClusterAndOnePerItemOfASmallCluster()
         {
