@@ -42,7 +42,7 @@ namespace Salon.Views
                 }
             }
             catch (Exception e)
-            { }
+            { RENSANORDialogs.ShowErrorAlert(e.Message); }
         }
 
         protected override void OnAppearing()
@@ -124,7 +124,7 @@ namespace Salon.Views
                 }
             }
             catch (Exception ex)
-            { }
+            { RENSANORDialogs.HideLoading(); RENSANORDialogs.ShowErrorAlert(ex.Message); }
         }
 
         public Grid GetGiftCardTemplate(RENSANORDenomination model)

@@ -43,8 +43,9 @@ namespace Salon.Views
 
                 ListContainer.Children.Add(SetBasketListItem());
             }
-            catch (Exception _)
+            catch (Exception ex)
             {
+                RENSANORDialogs.ShowErrorAlert(ex.Message);
             }
         }
 
@@ -269,7 +270,7 @@ namespace Salon.Views
             var accept = await DisplayAlert("Remove", "Are you sure you want to delete this from basket?", "Yes", "No");
             if (accept)
             {
-                App.GlobalBasket.BasketItems.RemoveAt(index);
+                App.GlobalBasket.BasketItems.Remove(model);
 
                 ListContainer.Children.Clear();
                 ListContainer.Children.Add(SetBasketListItem());

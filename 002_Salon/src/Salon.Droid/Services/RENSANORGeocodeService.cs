@@ -20,7 +20,7 @@ namespace Salon.Services {
 
                     Address = await Task.Run(() => JsonConvert.DeserializeObject<RENSANORAddress>(addressJson)); ;
 
-                    if (Address.Status.ToUpper() == "OK" && Address.results.Count > 0 && Address.results[0].address_components.Count > 0) {
+                    if (Address.Status.ToUpper() == "OK" && Address.results.Count > 0 && Address.results[0].address_components.Count > 2) {
                         Address.Town = Address.results[0].address_components[1].long_name;
                         Address.County = Address.results[0].address_components[2].long_name;
 

@@ -71,6 +71,7 @@ namespace Salon.Views
                         addresses.AddressInfoList[i].TraditionalCounty = addresses.TraditionalCounty;
                         addresses.AddressInfoList[i].FullAddress = addresses.AddressInfoList[i].ShortAddress + ", " + addresses.Town + ", " + addresses.TraditionalCounty;
                     }
+                    ListAddresses.Children.Clear();
                     ListAddresses.Children.Add(SetAddressListItem(addresses.AddressInfoList));
                 }
                 else

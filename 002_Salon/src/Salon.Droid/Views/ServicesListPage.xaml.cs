@@ -37,7 +37,7 @@ namespace Salon.Views
             }
             catch (Exception ex)
             {
-
+                RENSANORDialogs.ShowErrorAlert(ex.Message);
             }
         }
 

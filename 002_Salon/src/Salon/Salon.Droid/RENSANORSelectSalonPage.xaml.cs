@@ -53,7 +53,7 @@ namespace Salon.Views
                     List<RENSANORSalon> _SalonData = Newtonsoft.Json.JsonConvert.DeserializeObject<List<RENSANORSalon>>(salonList);
                     List<RENSANORSalon> _SalonData1 = _SalonData;
                     ListSalons.ItemsSource = _SalonData1;
-                    if (_SalonData.Count == 1)
+                    if (_SalonData?.Count == 1)
                     {
                         App.GlobalBasket.SalonID = _SalonData[0].SalonID;
                         App.GlobalBasket.SalonName = _SalonData[0].Name;
@@ -77,8 +77,9 @@ namespace Salon.Views
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+				RENSANORDialogs.ShowErrorAlert(ex.Message);
 			}
 		}
 

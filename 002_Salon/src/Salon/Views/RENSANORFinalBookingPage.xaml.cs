@@ -64,8 +64,9 @@ namespace Salon.Views
                 //Retrieving Deosit Amount
                 GetDepositAmountAsync();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                RENSANORDialogs.ShowErrorAlert(ex.Message);
             }
         }
 

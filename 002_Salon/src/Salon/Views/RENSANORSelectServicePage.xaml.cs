@@ -46,8 +46,9 @@ namespace Salon.Views
                     PickerStack.IsVisible = false;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                RENSANORDialogs.ShowErrorAlert(ex.Message);
             }
         }
 

@@ -38,6 +38,7 @@ namespace Salon.ViewModels
                 TeamMemberID = "0",
                 SelectedDate = Question.SelectedDate
             };
+            Question.QuestionOptionItemList.Clear();
             Question.QuestionOptionItemList.Add(item);
             var SelectOption = new SelectedOptions
             {

@@ -17,9 +17,9 @@ namespace Salon.Controls
 
 		public static readonly BindableProperty SourceContactProperty = BindableProperty.Create("SourceContact", typeof(Color), typeof(RENSANORBottomTabsStackLayout), Color.Transparent, BindingMode.OneWay);
 
-		public static readonly BindableProperty HasFutureBookingsProperty = BindableProperty.Create("HasFutureBookings", typeof(bool), typeof(RENSANORHeaderStackLayout), false, BindingMode.OneWay);
+		public static readonly BindableProperty HasFutureBookingsProperty = BindableProperty.Create("HasFutureBookings", typeof(bool), typeof(RENSANORBottomTabsStackLayout), false, BindingMode.OneWay);
 
-		public static readonly BindableProperty FutureBookingsCountProperty = BindableProperty.Create("FutureBookingsCount", typeof(string), typeof(RENSANORHeaderStackLayout), string.Empty, BindingMode.OneWay);
+		public static readonly BindableProperty FutureBookingsCountProperty = BindableProperty.Create("FutureBookingsCount", typeof(string), typeof(RENSANORBottomTabsStackLayout), string.Empty, BindingMode.OneWay);
 
 		public RENSANORBottomTabsStackLayout()
 		{

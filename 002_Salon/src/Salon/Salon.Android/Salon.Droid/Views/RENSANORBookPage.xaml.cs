@@ -130,6 +130,7 @@ namespace Salon.Views
 
                 if (viewModel.Book.SalonList.Count == 1)
                 {
+                    bool salonChanged = viewModel.Book.SalonID != viewModel.Book.SalonList[0].SalonID;
                     viewModel.Book.SalonName = viewModel.Book.SalonList[0].Name;
                     LblSalon.Text = viewModel.Book.SalonName;
                     viewModel.Book.SalonID = viewModel.Book.SalonList[0].SalonID;
@@ -140,7 +141,7 @@ namespace Salon.Views
                     App.GlobalBasket.SpecialDays = viewModel.Book.SalonList[0].SpecialDays;
                     App.GlobalBasket.SpecialDayMessage = viewModel.Book.SalonList[0].SpecialDayMessage;
 
-                    ClearBelowFields(viewModel.Book.SalonID != viewModel.Book.SalonList[0].SalonID);
+                    ClearBelowFields(salonChanged);
                     OnDateTappedHandler(null, null);
                 }
                 else if (viewModel.Book.SalonList.Count > 1)

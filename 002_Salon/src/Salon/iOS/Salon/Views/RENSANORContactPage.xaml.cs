@@ -305,9 +305,9 @@ namespace Salon.Views
                 add2 = contact.Address3;
             }
 
-            if (add2 != null && contact.Address4 != "")
+            if (contact.Address4 != "")
             {
-                add2 = add2 + ", " + contact.Address4;
+                add2 = add2 == null ? contact.Address4 : add2 + ", " + contact.Address4;
             }
 
             if (add2 != null && contact.PostCode != "")
@@ -380,9 +380,9 @@ namespace Salon.Views
             shareGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
 
             StackLayout details = GetOptionsStk(otherDetailsStack[0].Title, otherDetailsStack[0].Icon, otherDetailsStack[0].Color, otherDetailsStack[0].TintColor);
-            StackLayout directions = GetOptionsStk(otherDetailsStack[1].Title, otherDetailsStack[1].Icon, otherDetailsStack[1].Color, otherDetailsStack[0].TintColor);
-            StackLayout call = GetOptionsStk(otherDetailsStack[2].Title, otherDetailsStack[2].Icon, otherDetailsStack[2].Color, otherDetailsStack[0].TintColor);
-            StackLayout share = GetOptionsStk(otherDetailsStack[3].Title, otherDetailsStack[3].Icon, otherDetailsStack[3].Color, otherDetailsStack[0].TintColor);
+            StackLayout directions = GetOptionsStk(otherDetailsStack[1].Title, otherDetailsStack[1].Icon, otherDetailsStack[1].Color, otherDetailsStack[1].TintColor);
+            StackLayout call = GetOptionsStk(otherDetailsStack[2].Title, otherDetailsStack[2].Icon, otherDetailsStack[2].Color, otherDetailsStack[2].TintColor);
+            StackLayout share = GetOptionsStk(otherDetailsStack[3].Title, otherDetailsStack[3].Icon, otherDetailsStack[3].Color, otherDetailsStack[3].TintColor);
 
             shareGrid.Children.Add(details);
             shareGrid.Children.Add(directions);
