@@ -540,10 +540,10 @@ namespace Salon.Views
                     WidthRequest = 100,
                 };
 
-                buttonSend.Clicked += (sender, ea) =>
+                buttonSend.Clicked += async (sender, ea) =>
                 {
                     buttonSend.IsEnabled = false;
-                    OnButtonSendClicked(EntryEmail, EntryEmail.Text, listItemGiftCard);
+                    await OnButtonSendClicked(EntryEmail, EntryEmail.Text, listItemGiftCard);
                     buttonSend.IsEnabled = true;
                 };
 
@@ -730,7 +730,7 @@ namespace Salon.Views
             FrameGiftCardInfo.IsVisible = false;
         }
 
-        async void OnButtonSendClicked(Entry entry, string email, RENSANORGiftCardInfo listItemGiftCard)
+        async System.Threading.Tasks.Task OnButtonSendClicked(Entry entry, string email, RENSANORGiftCardInfo listItemGiftCard)
         {
             if (string.IsNullOrEmpty(email))
             {
@@ -824,7 +824,7 @@ namespace Salon.Views
                 }
             }
             catch (Exception ex)
-            { }
+            { RENSANORDialogs.ShowErrorAlert(ex.Message); }
         }
 
         public void UpdateDenomination()

@@ -508,7 +508,7 @@ namespace Salon
                         var result = response.Content.ReadAsStringAsync().Result;
                         ServiceList = await Task.Run(() => JsonConvert.DeserializeObject<RENSANORServiceList>(result));
                         ServiceList.IsSuccess = ServiceList.Status.ToLower() == "success";
-                        ServiceList.Data.SalonID = SalonID;
+                        if (ServiceList.Data != null) ServiceList.Data.SalonID = SalonID;
                     }
                 }
                 else

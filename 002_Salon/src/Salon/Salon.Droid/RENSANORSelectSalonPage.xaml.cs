@@ -156,8 +156,9 @@ namespace Salon.Views
 				}
 
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				RENSANORDialogs.ShowErrorAlert(ex.Message);
 			}
       
         }

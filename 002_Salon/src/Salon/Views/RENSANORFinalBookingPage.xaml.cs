@@ -84,6 +84,7 @@ namespace Salon.Views
         public async void GetDepositAmountAsync(string PromoCode = "")
         {
             StackAppliedPromo.IsVisible = false;
+            LabelAppliedPromoCode.Text = "";
             FrameDepositRequired.IsVisible = false;
             StackMakeBooking.IsVisible = false;
             StackPayDeposit.IsVisible = false;

@@ -59,7 +59,7 @@ namespace Salon.ViewModels
                     };
                     return data;
                 }
-                else throw new Exception("fail");
+                else return new RENSANORTeamMemberList { IsSuccess = false, Message = response.Message, Status = response.Status, NoInternet = response.NoInternet };
             }
             catch (Exception e)
             {

@@ -65,9 +65,9 @@ namespace Salon.Views
 
                 FindAppointmentsAsync(viewModel.TimeSlots.SelectedDate.AddDays(3));
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                RENSANORDialogs.ShowErrorAlert(ex.Message);
             }
         }
 

@@ -232,7 +232,7 @@ namespace Salon.Views
                 TapGestureRecognizer mapTap = new TapGestureRecognizer();
                 mapTap.Tapped += (object s, EventArgs e) =>
                 {
-                    Device.OpenUri(new Uri("https://www.google.co.uk/maps/search/?api=1&query=" + contact.GeocodeLatitude.ToString() + "," + contact.GeocodeLongitude.ToString()));
+                    Device.OpenUri(new Uri("https://www.google.co.uk/maps/search/?api=1&query=" + contact.GeocodeLatitude.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + contact.GeocodeLongitude.ToString(System.Globalization.CultureInfo.InvariantCulture)));
                 };
                 boxMap.GestureRecognizers.Add(mapTap);
 
@@ -412,7 +412,7 @@ namespace Salon.Views
             TapGestureRecognizer directionTapped = new TapGestureRecognizer();
             directionTapped.Tapped += (object s, EventArgs e) =>
             {
-                Device.OpenUri(new Uri("https://maps.google.co.uk/maps?t=m&f=d&saddr=Current+Location&daddr=" + contact.GeocodeLatitude.ToString() + "," + contact.GeocodeLongitude.ToString()));
+                Device.OpenUri(new Uri("https://maps.google.co.uk/maps?t=m&f=d&saddr=Current+Location&daddr=" + contact.GeocodeLatitude.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + contact.GeocodeLongitude.ToString(System.Globalization.CultureInfo.InvariantCulture)));
             };
             directions.GestureRecognizers.Add(directionTapped);
 

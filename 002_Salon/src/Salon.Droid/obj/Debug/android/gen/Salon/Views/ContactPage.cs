@@ -121,7 +121,6 @@ namespace Salon.Views {
                             Xamarin.Forms.DependencyService.Get<Salon.Interfaces.IUserInfo>().SaveServiceList(Newtonsoft.Json.JsonConvert.SerializeObject(serviceListData));
                         }
                     }
-                    Xamarin.Forms.DependencyService.Get<Salon.Interfaces.IUserInfo>().SaveSalonLastUpdatedDate(apiDate.Data.RefreshedOn);
                     Salon.Models.RENSANORBaseAppSettings appSettingsResponse = await this._viewModel.GetSettingsAsync();
                     Salon.Models.RENSANORBaseAppSettings settingsResponse = appSettingsResponse;
                     if (settingsResponse.NoInternet) {
@@ -132,6 +131,7 @@ namespace Salon.Views {
                     }
                     Salon.App.AppSettings = settingsResponse.AppSettings;
                     Xamarin.Forms.DependencyService.Get<Salon.Interfaces.IUserInfo>().SaveSettingsData(Newtonsoft.Json.JsonConvert.SerializeObject(settingsResponse.AppSettings));
+                    Xamarin.Forms.DependencyService.Get<Salon.Interfaces.IUserInfo>().SaveSalonLastUpdatedDate(apiDate.Data.RefreshedOn);
                     Salon.Services.RENSANORFunctions.SetResourceColor();
                     this.Header.BackgroundColor = global::Xamarin.Forms.Color.FromHex(Salon.App.AppSettings.HeaderColor);
                     this.Header.LogoURL = Salon.App.AppSettings.LogoImage;

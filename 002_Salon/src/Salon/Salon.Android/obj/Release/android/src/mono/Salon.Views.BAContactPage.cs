@@ -121,7 +121,6 @@ namespace Salon.Views
 							DependencyService.Get<Interfaces.IUserInfo>().SaveServiceList(Newtonsoft.Json.JsonConvert.SerializeObject(serviceList));
 						}
 					}
-					DependencyService.Get<Interfaces.IUserInfo>().SaveSalonLastUpdatedDate(APIdate.Data.RefreshedOn);
 					var resultSettings = await _viewModel.GetSettingsAsync();
 					if (resultSettings.NoInternet)
 					{
@@ -133,6 +132,7 @@ namespace Salon.Views
 					}
 					Salon.App.AppSettings = resultSettings.AppSettings;
 					DependencyService.Get<Interfaces.IUserInfo>().SaveSettingsData(Newtonsoft.Json.JsonConvert.SerializeObject(resultSettings.AppSettings));
+					DependencyService.Get<Interfaces.IUserInfo>().SaveSalonLastUpdatedDate(APIdate.Data.RefreshedOn);
 					Services.RENSANORFunctions.SetResourceColor();
 					Header.BackgroundColor = Color.FromHex(App.AppSettings.HeaderColor);
 					Header.LogoURL = App.AppSettings.LogoImage;

@@ -146,6 +146,7 @@ namespace Salon.Views
             }
             catch (Exception ex)
             {
+                RENSANORDialogs.ShowErrorAlert(ex.Message);
             }
         }
 

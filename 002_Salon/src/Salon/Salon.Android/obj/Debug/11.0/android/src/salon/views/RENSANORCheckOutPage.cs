@@ -55,7 +55,8 @@ namespace Salon.Views
 				FullPaymentTextLabel.Text = viewModel.CheckOut.fullPayementText;
 
 			}
-			catch (Exception) {
+			catch (Exception ex) {
+				RENSANORDialogs.ShowErrorAlert(ex.Message);
 			}
 		}
 		private void KeyboardService_KeyboardIsShown(object sender, EventArgs e)
