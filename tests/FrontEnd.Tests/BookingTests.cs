@@ -314,7 +314,7 @@ namespace FrontEnd.Tests
         public void OnADeviceInGermanTheTotalAndTheTimesOfABookingAreRight()
         {
             var culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("de-DE"); // 38,00 and 14.12.2026
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE"); // a decimal comma, and dates as 14.12.2026
             try
             {
                 ToBasket(FreeDay("101", "13"), "Ladies Cut & Finish", "Cara Diaz");
