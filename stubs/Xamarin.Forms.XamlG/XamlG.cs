@@ -2,7 +2,7 @@
 // <page>.xaml.g.cs partial class for each XAML file: the x:Name fields and InitializeComponent(), which loads the
 // XAML (LoadFromXaml) and looks the named elements up (FindByName). Here a Roslyn source generator over the
 // project's AdditionalFiles ending in .xaml; its output has the form of
-// 002_Salon/src/Salon.Droid/obj/Debug/android/gen/Salon/Views/ContactPage.cs.
+// 002_Salon/src/Salon/Views/ContactPage.xaml.cs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
