@@ -50,25 +50,25 @@ namespace Salon.Controls
 
 		public bool IsChild
 		{
-			set { SetValue(IsChildProperty, (bool)value); }
+			set { SetValue(IsChildProperty, value); }
 			get { return (bool)GetValue(IsChildProperty); }
 		}
 
 		public bool HasCart
 		{
-			set { SetValue(HasCartProperty, (bool)value); }
+			set { SetValue(HasCartProperty, value); }
 			get { return (bool)GetValue(HasCartProperty); }
 		}
 
 		public string CartCount
 		{
-			set { SetValue(CartCountProperty, (string)value); }
+			set { SetValue(CartCountProperty, value); }
 			get { return (string)GetValue(CartCountProperty); }
 		}
 
 		public string LogoURL
 		{
-			set { SetValue(LogoURLProperty, (string)value); }
+			set { SetValue(LogoURLProperty, value); }
 			get
 			{
 				return App.AppSettings.LogoImage;
@@ -77,7 +77,7 @@ namespace Salon.Controls
 
 		public string HeaderLineColor
 		{
-			set { SetValue(HeaderLineColorProperty, (string)value); }
+			set { SetValue(HeaderLineColorProperty, value); }
 			get { return (string)GetValue(HeaderLineColorProperty); }
 		}
 
