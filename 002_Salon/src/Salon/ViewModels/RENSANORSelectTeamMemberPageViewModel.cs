@@ -35,7 +35,7 @@ namespace Salon.ViewModels
         }
         public async Task<RENSANORTeamMemberList> GetGGTeamMembers()
         {
-            RENSANORTeamMemberList data = new RENSANORTeamMemberList();
+            RENSANORTeamMemberList data;
             try
             {
                 RENSANORCloudDataStore dataStore = new RENSANORCloudDataStore();
