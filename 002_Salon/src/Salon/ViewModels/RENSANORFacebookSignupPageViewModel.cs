@@ -44,7 +44,7 @@ namespace Salon.ViewModels
             RENSANORCloudDataStore RENSANORCloudDataStore = new RENSANORCloudDataStore();
 
 
-            var Request = new RENSANORLogmeInRequestPlatform();
+            RENSANORLogmeInRequestPlatform Request;
             var Register = new RENSANORLogmeInRequest();
             try
             {
