@@ -5,7 +5,7 @@ using Salon.Interfaces;
 [assembly: Xamarin.Forms.Dependency(typeof(RENSANORKeyboardService))]
 namespace Salon.Droid
 {
-    // The soft keyboard coming and going. No keyboard shows on the stand-in device, so nothing raises these.
+    // The soft keyboard coming and going. Nothing raises these.
     public class RENSANORKeyboardService : IKeyboardService
     {
 #pragma warning disable CS0067
