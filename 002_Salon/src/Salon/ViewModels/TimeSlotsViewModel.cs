@@ -33,7 +33,7 @@ namespace Salon.ViewModels
 			get { return selectedDate; }
 			set
 			{
-				// as the old time-slots page: no going back before today
+				// no going back before today
 				if (value.Date < DateTime.Today)
 					return;
 				selectedDate = value;
