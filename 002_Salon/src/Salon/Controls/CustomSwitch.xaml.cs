@@ -14,13 +14,13 @@ namespace Salon.Controls
 			XChkBox_Yes.Source = IsToggled ? "check" :  "uncheck";
 			XChkBox_No.Source = IsToggled ? "uncheck" : "check";
 
-			var Tapped = new TapGestureRecognizer();
-			Tapped.Tapped += (s, e) => YesTapped(s, e);
-			XChkBox_Yes.GestureRecognizers.Add(Tapped);
+			var yesTap = new TapGestureRecognizer();
+			yesTap.Tapped += (s, e) => YesTapped(s, e);
+			XChkBox_Yes.GestureRecognizers.Add(yesTap);
 
-			var Tapped2 = new TapGestureRecognizer();
-			Tapped2.Tapped += (s, e) => NoTapped(s, e);
-			XChkBox_No.GestureRecognizers.Add(Tapped2);
+			var noTap = new TapGestureRecognizer();
+			noTap.Tapped += (s, e) => NoTapped(s, e);
+			XChkBox_No.GestureRecognizers.Add(noTap);
 
 		}
 		public void NoTapped(object sender, EventArgs e)
