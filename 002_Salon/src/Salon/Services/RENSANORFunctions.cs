@@ -28,14 +28,14 @@ namespace Salon.Services {
             return "th";
         }
 
-        public static DateTime DateTimeFromMilliseconds(int ms) {
+        public static DateTime DateTimeFromMilliseconds(int seconds) {
             try {
                 #region Trying to Convert Date for Android
 
                 // Timestamp is seconds past epoch
                 System.DateTime dtDateTime = new DateTime(1970, 1, 1, 0, 0, 0, 0);
                 // seconds past epoch
-                dtDateTime = dtDateTime.AddSeconds( ms );
+                dtDateTime = dtDateTime.AddSeconds( seconds );
                 // local time zone
                 dtDateTime = dtDateTime.ToLocalTime();
 
@@ -47,14 +47,14 @@ namespace Salon.Services {
             }
         }
 
-        public static DateTime DateTimeFromMillisecondsGlobal(int ms) {
+        public static DateTime DateTimeFromMillisecondsGlobal(int seconds) {
             try {
                 #region Trying to Convert Date for Android
 
                 // Timestamp is seconds past epoch
                 System.DateTime dtDateTime = new DateTime(1970, 1, 1, 0, 0, 0, 0);
                 // seconds past epoch
-                dtDateTime = dtDateTime.AddSeconds(ms);
+                dtDateTime = dtDateTime.AddSeconds(seconds);
 
                 return dtDateTime;
 
