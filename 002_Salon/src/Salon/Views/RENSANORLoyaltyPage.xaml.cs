@@ -154,7 +154,7 @@ namespace Salon.Views
 
         public List<Grid> GetAssets(int total, int collected,List<int> ints, List<string> strings)
         {
-            bool ddd = Salon.App.API_KEY == "YOUR_API_KEY";
+            bool isSelvara = Salon.App.API_KEY == "YOUR_API_KEY";
             List<Grid> asetList = new List<Grid>(); int ix = 0; int lastRow = 0;
 
             StampEffect se = new StampEffect();
@@ -210,7 +210,7 @@ namespace Salon.Views
                         VerticalOptions = LayoutOptions.FillAndExpand,
                         HorizontalOptions = LayoutOptions.CenterAndExpand,
                         Aspect = Aspect.Fill,
-                        Source = ddd ? ImageSource.FromFile("token_selvara.png") : ImageSource.FromFile("token_stamp.png"),
+                        Source = isSelvara ? ImageSource.FromFile("token_selvara.png") : ImageSource.FromFile("token_stamp.png"),
                         Scale = 1,
                         Margin = se.Get_Thickness(ix),
                         Rotation = se.Get_Degree(ix),
@@ -409,7 +409,7 @@ namespace Salon.Views
         public async System.Threading.Tasks.Task<SIQQRResponse> GetQRResponse(string QRCode)
         {
             SIQQRResponse result = new SIQQRResponse();
-            RENSANORLoyaltyResponse cardResult = new RENSANORLoyaltyResponse();
+            RENSANORLoyaltyResponse cardResult;
             var service = new RENSANORCloudDataStore();
 
             var UserID = DependencyService.Get<IUserInfo>().GetUserID();
