@@ -106,21 +106,21 @@ namespace Salon.Views
                 anyMember.Duration = "";
                 ListTeamMembers.Insert(0, anyMember);
 
-                int odd = ListTeamMembers.Count % 3;
-                int even = ListTeamMembers.Count / 3;
+                int leftOver = ListTeamMembers.Count % 3;
+                int fullRows = ListTeamMembers.Count / 3;
 
-                for (int i = 0; i < even; i++)
+                for (int i = 0; i < fullRows; i++)
                 {
                     stkMembers.Children.Add(GetRowTemplate(i * 3, 3));
-                    if (i == (even - 1) && odd > 0)
+                    if (i == (fullRows - 1) && leftOver > 0)
                     {
-                        stkMembers.Children.Add(GetRowTemplate((i + 1) * 3, odd));
+                        stkMembers.Children.Add(GetRowTemplate((i + 1) * 3, leftOver));
                     }
                 }
 
-                if (even == 0)
+                if (fullRows == 0)
                 {
-                    stkMembers.Children.Add(GetRowTemplate(0, odd));
+                    stkMembers.Children.Add(GetRowTemplate(0, leftOver));
                 }
             }
             else if (objResult.Data != null && objResult.Data.TeamMembers != null && objResult.Data.TeamMembers.Count == 0)
@@ -164,7 +164,7 @@ namespace Salon.Views
                     Padding = 0
                 };
                 model.ImageLink = string.IsNullOrEmpty(model.ImageLink) || model.ImageLink.ToLower().Contains("noimage") || model.ImageLink.ToLower().Contains("placeholder") || model.ImageLink == $"icon_tm.png" ? $"icon_tm.png" : model.ImageLink;
-                var imageImage = new FFImageLoading.Forms.CachedImage
+                var memberImage = new FFImageLoading.Forms.CachedImage
                 {
                     Source = model.ImageLink,
 
@@ -196,7 +196,7 @@ namespace Salon.Views
                     FontSize = 12
                 };
 
-                var RENSANORTintedImage = new RENSANORTintedImage
+                var priceIcon = new RENSANORTintedImage
                 {
                     TintColor = textColor,
                     Source = ImageSource.FromFile("icon_price"),
@@ -204,7 +204,7 @@ namespace Salon.Views
                     WidthRequest = 12,
                     VerticalOptions = LayoutOptions.Center,
                 };
-                var RENSANORTintedImage1 = new RENSANORTintedImage
+                var timeIcon = new RENSANORTintedImage
                 {
                     TintColor = textColor,
                     Source = ImageSource.FromFile("icon_time"),
@@ -233,10 +233,10 @@ namespace Salon.Views
 
                  title.FontSize = 15;
 
-                 RENSANORTintedImage.HeightRequest = 13;
-                 RENSANORTintedImage.WidthRequest = 13;
-                 RENSANORTintedImage1.HeightRequest = 13;
-                 RENSANORTintedImage1.WidthRequest = 13;
+                 priceIcon.HeightRequest = 13;
+                 priceIcon.WidthRequest = 13;
+                 timeIcon.HeightRequest = 13;
+                 timeIcon.WidthRequest = 13;
 
                  priceContent.FontSize = 12;
                  timeContent.FontSize = 12;
@@ -257,18 +257,18 @@ namespace Salon.Views
                     new RowDefinition{ Height = GridLength.Auto}
                     }
                 };
-                boxPrice.Children.Add(RENSANORTintedImage, 0, 0);
+                boxPrice.Children.Add(priceIcon, 0, 0);
                 boxPrice.Children.Add(priceContent, 1, 0);
-                boxPrice.Children.Add(RENSANORTintedImage1, 0, 1);
+                boxPrice.Children.Add(timeIcon, 0, 1);
                 boxPrice.Children.Add(timeContent, 1, 1);
                 boxPrice.IsVisible = !model.TeamMemberId.Equals("NA");
 
                 gridTeamMembers.Children.Add(button);
-                gridTeamMembers.Children.Add(imageImage);
+                gridTeamMembers.Children.Add(memberImage);
                 gridTeamMembers.Children.Add(title);
                 gridTeamMembers.Children.Add(boxPrice);
 
-                Grid.SetRow(imageImage, 0);
+                Grid.SetRow(memberImage, 0);
                 Grid.SetRow(title, 1);
                 Grid.SetRow(boxPrice, 2);
 
@@ -370,7 +370,7 @@ namespace Salon.Views
 
             ListTeamMembers[startIndex].BackImage = $"circle_pink";
             ListTeamMembers[startIndex].NameColor = App.AppSettings.ContactTeamMember1Color;
-            var width = (double)(App.ScreenWidth - 4) / 3;
+            var width = (App.ScreenWidth - 4) / 3;
             var single = GetSingleImageTemplate(ListTeamMembers[startIndex], width);
             gridRow.Children.Add(single);
             Grid.SetColumn(single, 0);
