@@ -128,7 +128,7 @@ namespace Salon.Views {
                 }
 
 
-                var realList = System.Linq.Enumerable.ToList(NewlyList.OrderBy(x => !x.IsGGFavourite).ThenBy(x => !x.IsGGAvailable).ThenBy(x => x.IsGGDayOff).ThenBy(x => x.FirstName));
+                var realList = NewlyList.OrderBy(x => !x.IsGGFavourite).ThenBy(x => !x.IsGGAvailable).ThenBy(x => x.IsGGDayOff).ThenBy(x => x.FirstName).ToList();
 
                 Color mainColor = Color.FromHex(App.AppSettings.ButtonColor);
                 Color textColor = Color.FromHex(App.AppSettings.TextColor);
@@ -277,9 +277,9 @@ namespace Salon.Views {
                             }
                     };
 
-                    bool defaultImg = !item.Imageurl.ToLower().Contains("noimage.png");
+                    bool hasImage = !item.Imageurl.ToLower().Contains("noimage.png");
                     CachedImage img = new CachedImage {
-                        Source = defaultImg ? ImageSource.FromUri(new System.Uri(item.Imageurl)) : "icon_tm",
+                        Source = hasImage ? ImageSource.FromUri(new System.Uri(item.Imageurl)) : "icon_tm",
                         DownsampleToViewSize = true,
                         ErrorPlaceholder = "icon_tm",
                         LoadingPlaceholder = "icon_tm",
@@ -391,9 +391,8 @@ namespace Salon.Views {
                 if (theCell.IsEnabled) {
                     App.GlobalBasket.SelectedDate = theCell.Date;
                     if (IsGG) {
-                        var tappedCell = e as CalendarDateCell;
-                        if (tappedCell.IsEnabled) {
-                            FetchTMs(tappedCell.Date);
+                        if (theCell.IsEnabled) {
+                            FetchTMs(theCell.Date);
                         }
                         else {
                             Services.RENSANORDialogs.ShowErrorAlert("The selected date is in the past.");
