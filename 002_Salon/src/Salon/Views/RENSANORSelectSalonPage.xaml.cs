@@ -51,8 +51,7 @@ namespace Salon.Views
                     }
                     var salonList = DependencyService.Get<IUserInfo>().GetSalonList();
                     List<RENSANORSalon> _SalonData = Newtonsoft.Json.JsonConvert.DeserializeObject<List<RENSANORSalon>>(salonList);
-                    List<RENSANORSalon> _SalonData1 = _SalonData;
-                    ListSalons.ItemsSource = _SalonData1;
+                    ListSalons.ItemsSource = _SalonData;
                     if (_SalonData?.Count == 1)
                     {
                         App.GlobalBasket.SalonID = _SalonData[0].SalonID;
@@ -133,10 +132,10 @@ namespace Salon.Views
 						var SavedRefreshDate = DependencyService.Get<IUserInfo>().GetSalonLastUpdatedDate();
 						if (!String.IsNullOrEmpty(SavedRefreshDate))
 						{
-							DateTime _SavedRefreshedOn = new DateTime();
+							DateTime _SavedRefreshedOn;
 							DateTime.TryParseExact(SavedRefreshDate, "yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out _SavedRefreshedOn);
 
-							DateTime _RefreshedOn = new DateTime();
+							DateTime _RefreshedOn;
 							DateTime.TryParseExact(apiResult.Data.RefreshedOn, "yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out _RefreshedOn);
 
 							if (_SavedRefreshedOn == _RefreshedOn)
@@ -194,15 +193,14 @@ namespace Salon.Views
                 else
                 {
                     List<RENSANORSalon> _SalonData = Newtonsoft.Json.JsonConvert.DeserializeObject<List<RENSANORSalon>>(DependencyService.Get<IUserInfo>().GetSalonList());
-                    List<RENSANORSalon> _SalonData1 = _SalonData;
-                    foreach (var item in _SalonData1)
+                    foreach (var item in _SalonData)
                     {
                         if (String.IsNullOrEmpty(item.ImageLink) || item.ImageLink.ToLower().Contains("noimage"))
                         {
                             item.ImageLink = "icon";
                         }
                     }
-                    ListSalons.ItemsSource = _SalonData1;
+                    ListSalons.ItemsSource = _SalonData;
                 }
 			}
 			catch (Exception)
