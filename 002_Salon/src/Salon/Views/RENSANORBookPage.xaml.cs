@@ -85,9 +85,7 @@ namespace Salon.Views
 
             if (HeaderStack.HasCart)
             {
-                var items = App.GlobalBasket.BasketItems.Select(b => {
-                    RENSANORService s =
-                    b.Upsell; return s; }).ToList();
+                var items = App.GlobalBasket.BasketItems.Select(b => b.Upsell).ToList();
             }
             
             if (!SalonListLoaded)
@@ -109,7 +107,6 @@ namespace Salon.Views
             else if (response.IsSuccess && response.Data != null && response.Data.Salons != null && response.Data.Salons.Count > 0)
             {
                 SalonListLoaded = true;
-                viewModel.Book.SalonList = new System.Collections.Generic.List<RENSANORSalon>();
                 viewModel.Book.SalonList = response.Data.Salons;
                 if (viewModel.Book.SalonIDForRepeatBook != null)
                 {
