@@ -89,9 +89,9 @@ namespace Salon.Views
 				switch (Device.RuntimePlatform)
 					{
 						case Device.Android:
-						var ShowKeyboard = DependencyService.Get<IKeyboardService>();
-						ShowKeyboard.KeyboardIsShown += KeyboardService_KeyboardIsShown;
-						ShowKeyboard.KeyboardIsHidden += KeyboardService_KeyboardIsHidden;
+						var keyboardService = DependencyService.Get<IKeyboardService>();
+						keyboardService.KeyboardIsShown += KeyboardService_KeyboardIsShown;
+						keyboardService.KeyboardIsHidden += KeyboardService_KeyboardIsHidden;
 						break;
 				}
 
@@ -131,7 +131,7 @@ namespace Salon.Views
 			Frame FrameMainList = new Frame
 			{
 				HasShadow =false,
-				CornerRadius = (float)6,
+				CornerRadius = 6,
 				HorizontalOptions = LayoutOptions.FillAndExpand,
 				BackgroundColor = WhiteColor,
 				Margin = new Thickness(15, 5),
@@ -180,7 +180,7 @@ namespace Salon.Views
 				Frame FrameTime = new Frame
 				{
 					HasShadow =false,
-					CornerRadius = (float)6,
+					CornerRadius = 6,
 					HorizontalOptions = LayoutOptions.FillAndExpand,
 					BackgroundColor = WhiteColor,
 					VerticalOptions = LayoutOptions.FillAndExpand,
@@ -220,7 +220,7 @@ namespace Salon.Views
 					VerticalOptions = LayoutOptions.Start,
 				};
 
-				Label LabelBookingTime = new Label
+				Label LabelServiceName = new Label
 				{ 
 					Text = BookingData.ServiceName,
 					TextColor = BlackColor,
@@ -230,7 +230,7 @@ namespace Salon.Views
 					FontSize = 12
 				};
 
-				StackFrameTitleAndTime.Children.Add(LabelBookingTime);
+				StackFrameTitleAndTime.Children.Add(LabelServiceName);
 
 				Label LabelBookingTimeSelected = new Label
                 {
@@ -242,7 +242,7 @@ namespace Salon.Views
 					FontSize = 10
 				};
 
-				Label LabelBookingDuration = new Label
+				Label LabelTeamMemberName = new Label
 				{                    
 					Text = BookingData.TeamMemberName,
 					TextColor = BlackColor,
@@ -254,7 +254,7 @@ namespace Salon.Views
 
 				StackFrameConent.Children.Add(StackFrameTitleAndTime);
 				StackFrameConent.Children.Add(LabelBookingTimeSelected);
-				StackFrameConent.Children.Add(LabelBookingDuration);
+				StackFrameConent.Children.Add(LabelTeamMemberName);
 
 				StackFrameMain.Children.Add(StackFrameConent);
 				FrameTime.Content = StackFrameMain;
