@@ -73,7 +73,7 @@ namespace Salon.Views
             SView.ScrollToAsync(0, 0, false);
             ContentSView.Children.Clear();
             double smaller = 14;
-            double largest2 = 13;
+            double smallest = 13;
 
             if (!string.IsNullOrEmpty(e.Message))
             {
@@ -113,20 +113,20 @@ namespace Salon.Views
             foreach (var option in e.DayPieces[pieceCounter].Appointments)
             {
                 Color mainColor = Color.FromHex(App.AppSettings.PrimaryAppColor);
-                var star = new StackLayout { Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.FillAndExpand };
-                star.Children.Add(new Label
+                var titleRow = new StackLayout { Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.FillAndExpand };
+                titleRow.Children.Add(new Label
                 {
                     Text = isValet ? "Harbour Studio" : App.GlobalBasket.SalonName,
                     TextColor = isBrarevel ? Color.FromHex(App.AppSettings.TextColor) : Color.FromHex(App.AppSettings.HighlightTextColorReverse),
                     HorizontalTextAlignment = TextAlignment.Start,
                     VerticalTextAlignment = TextAlignment.Center,
-                    FontSize = App.GlobalBasket.SalonName.Length > 30 && !isValet ? largest2 : smaller,
+                    FontSize = App.GlobalBasket.SalonName.Length > 30 && !isValet ? smallest : smaller,
                     LineBreakMode = LineBreakMode.WordWrap,
                     HorizontalOptions = LayoutOptions.Start,
                     Margin = new Thickness(10, 0, 0, 0)
                 });
 
-                star.Children.Add(new ShapeView
+                titleRow.Children.Add(new ShapeView
                 {
                     VerticalOptions = LayoutOptions.StartAndExpand,
                     HorizontalOptions = LayoutOptions.EndAndExpand,
@@ -285,7 +285,7 @@ namespace Salon.Views
                     new RowDefinition{ Height = GridLength.Auto },
                     new RowDefinition{ Height = GridLength.Auto }
                 };
-                innerGrid.Children.Add(star, 0, 0);
+                innerGrid.Children.Add(titleRow, 0, 0);
                 innerGrid.Children.Add(innerFrame, 0, 1);
                 innerGrid.Children.Add(bookNow, 0, 2);
                 var shape = new ShapeView
