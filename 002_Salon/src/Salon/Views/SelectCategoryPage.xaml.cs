@@ -64,8 +64,8 @@ namespace Salon.Views
                     c.Name = fav;
                 }
 
-                var test = new SelectServicePage(c.Name);
-                Navigation.PushAsync(test);
+                var servicePage = new SelectServicePage(c.Name);
+                Navigation.PushAsync(servicePage);
             }
         }
         async void UpdateServices()
@@ -74,12 +74,12 @@ namespace Salon.Views
             try
             {
                 var json = DependencyService.Get<IUserInfo>().GetServiceList();
-                List<RENSANORService> serviceCount;
+                List<RENSANORService> serviceList;
 
                 if (!String.IsNullOrEmpty(json) && JsonConvert.DeserializeObject<List<RENSANORServiceListData>>(json).Any(x => x.SalonID == SalonID))
                 {
                     RENSANORServiceListData cachedData = JsonConvert.DeserializeObject<List<RENSANORServiceListData>>(json).FirstOrDefault(x => x.SalonID == SalonID);
-                    serviceCount = cachedData.Services;
+                    serviceList = cachedData.Services;
                 }
                 else
                 {
@@ -89,7 +89,7 @@ namespace Salon.Views
                     RENSANORDialogs.HideLoading();
                     if (result.IsSuccess && result.Data != null)
                     {
-                        serviceCount = result.Data.Services;
+                        serviceList = result.Data.Services;
                     }
                     else
                     {
@@ -101,7 +101,7 @@ namespace Salon.Views
                 var services = new List<Category>();
 
                 string current = "";
-                foreach (var item in serviceCount)
+                foreach (var item in serviceList)
                 {
                     if (current != item.SubCategory)
                     {
