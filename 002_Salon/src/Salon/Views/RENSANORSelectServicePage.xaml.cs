@@ -60,7 +60,7 @@ namespace Salon.Views
 
         public async void GetServiceListAsync()
         {
-            bool data = true;
+            bool fetchFromServer = true;
             string categoryItem = "";
             if (SalonFlawless)
             {
@@ -85,7 +85,7 @@ namespace Salon.Views
                     viewModel.SelectService.Questions = mySalon.Questions;
                     viewModel.SelectService.Services.Where(s => s.ServiceImage == "https://media-storage.example/useruploads/images/noimage.png").Select(s => s.ServiceImage = "icon.png").ToList();
                     ListServices.ItemsSource = viewModel.SelectService.Services;
-                    data = false;
+                    fetchFromServer = false;
                     if (SalonFlawless)
                     {
                         for (int i = 0; i < viewModel.SelectService.Services.Count; i++)
@@ -100,7 +100,7 @@ namespace Salon.Views
                 }
             }
 
-            if (data)
+            if (fetchFromServer)
             {
                 RENSANORDialogs.ShowLoading();
                 RENSANORServiceList response = await viewModel.GetSalonServiceListAsync();
