@@ -33,7 +33,7 @@ namespace Salon.Views
 
                 ButtonSubmit.Clicked += Handle_SubmitClicked;
 
-                BindingContext = (viewModel = new RENSANORCreateAccountPageViewModel());
+                BindingContext = viewModel = new RENSANORCreateAccountPageViewModel();
 
                 Xamarin.Forms.NavigationPage.SetHasNavigationBar(this, false);
 

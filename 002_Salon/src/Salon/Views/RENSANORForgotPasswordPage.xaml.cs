@@ -29,7 +29,7 @@ namespace Salon.Views
 
                 ButtonSubmit.Clicked += Handle_ForgotPasswordClicked;
 
-                BindingContext = (viewModel = new RENSANORForgotPasswordPageViewModel());
+                BindingContext = viewModel = new RENSANORForgotPasswordPageViewModel();
 
                 Xamarin.Forms.NavigationPage.SetHasNavigationBar(this, false);
 
