@@ -177,8 +177,8 @@ namespace Salon.Views
 
                 switch1.Toggled += (sender, e) =>
                 {
-                    CustomSwitch IsChecked = (CustomSwitch)sender;
-                    ServiceQuestion.CheckYesOrNO = IsChecked.IsToggled;
+                    CustomSwitch toggledSwitch = (CustomSwitch)sender;
+                    ServiceQuestion.CheckYesOrNO = toggledSwitch.IsToggled;
                 };
 
                 item.Children.Add(labelContraindication2);
