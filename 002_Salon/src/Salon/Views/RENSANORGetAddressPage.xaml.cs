@@ -127,7 +127,7 @@ namespace Salon.Views
                     FontSize = 20,
                     Text = listItemAddressInfo.FullAddress
                 };
-                BoxView hiddenBoxView = new BoxView
+                BoxView lineBoxView = new BoxView
                 {
                     HeightRequest = 1,
                     HorizontalOptions = LayoutOptions.FillAndExpand,
@@ -145,7 +145,7 @@ namespace Salon.Views
                 lbl.GestureRecognizers.Add(lblTapGestureRecognizer);
 
                 innerLayout.Children.Add(lbl);
-                innerLayout.Children.Add(hiddenBoxView);
+                innerLayout.Children.Add(lineBoxView);
 
                 frame.Content = innerLayout;
                 stackLayout.Children.Add(frame);
