@@ -89,8 +89,7 @@ namespace Salon.Views {
                 System.DateTime.TryParseExact(apiDate.Data.RefreshedOn, "yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out datedDate);
                 bool isDateChanged = lastUpdatedOn != datedDate;
                 if (isDateChanged) {
-                    Salon.Models.RENSANORSalonContactList responseApi = await this._viewModel.GetSalonListAsync();
-                    Salon.Models.RENSANORSalonContactList salonListResponse = responseApi as Salon.Models.RENSANORSalonContactList;
+                    Salon.Models.RENSANORSalonContactList salonListResponse = await this._viewModel.GetSalonListAsync();
                     if (salonListResponse.NoInternet) {
                         throw new System.Exception("Internet isn\'t available. Please check your network connections and try again.");
                     }
@@ -100,10 +99,8 @@ namespace Salon.Views {
                     Xamarin.Forms.DependencyService.Get<Salon.Interfaces.IUserInfo>().SaveSalonList(Newtonsoft.Json.JsonConvert.SerializeObject(salonListResponse.Data.Salons));
                     Xamarin.Forms.DependencyService.Get<Salon.Interfaces.IUserInfo>().SaveServiceList("");
                     
-                    Salon.Models.RENSANORServiceList serviceList;
                     foreach (Salon.Models.RENSANORSalon salon in salonListResponse.Data.Salons) {
-                        Salon.Models.RENSANORServiceList serviceResponse = await this._viewModel.GetSalonServiceListAsync(salon.SalonID);
-                        serviceList = serviceResponse as Salon.Models.RENSANORServiceList;
+                        Salon.Models.RENSANORServiceList serviceList = await this._viewModel.GetSalonServiceListAsync(salon.SalonID);
                         if (serviceList.NoInternet) {
                             throw new System.Exception("Internet isn\'t available. Please check your network connections and try again.");
                         }
@@ -121,8 +118,7 @@ namespace Salon.Views {
                             Xamarin.Forms.DependencyService.Get<Salon.Interfaces.IUserInfo>().SaveServiceList(Newtonsoft.Json.JsonConvert.SerializeObject(serviceListData));
                         }
                     }
-                    Salon.Models.RENSANORBaseAppSettings appSettingsResponse = await this._viewModel.GetSettingsAsync();
-                    Salon.Models.RENSANORBaseAppSettings settingsResponse = appSettingsResponse;
+                    Salon.Models.RENSANORBaseAppSettings settingsResponse = await this._viewModel.GetSettingsAsync();
                     if (settingsResponse.NoInternet) {
                         throw new System.Exception("Internet isn\'t available. Please check your network connections and try again.");
                     }
@@ -232,10 +228,8 @@ namespace Salon.Views {
                     await this.GetLastUpdatedDate(true);
                 }
                 System.Collections.Generic.List<Salon.Models.RENSANORSalon> rensanorSalonList = Newtonsoft.Json.JsonConvert.DeserializeObject<System.Collections.Generic.List<Salon.Models.RENSANORSalon>>(Xamarin.Forms.DependencyService.Get<Salon.Interfaces.IUserInfo>().GetSalonList());
-                System.Collections.Generic.List<Salon.Models.RENSANORSalon> tempList = new System.Collections.Generic.List<Salon.Models.RENSANORSalon>();
-                tempList = rensanorSalonList;
-                bool isMultilist = (tempList.Count > 1);
-                for (int index = 0; (index < tempList.Count); index++) {
+                bool isMultilist = (rensanorSalonList.Count > 1);
+                for (int index = 0; (index < rensanorSalonList.Count); index++) {
                     global::Xamarin.Forms.StackLayout salon_Info = new global::Xamarin.Forms.StackLayout {
                         HorizontalOptions = Xamarin.Forms.LayoutOptions.FillAndExpand,
                         VerticalOptions = Xamarin.Forms.LayoutOptions.StartAndExpand,
@@ -244,7 +238,7 @@ namespace Salon.Views {
                         Spacing = 20,
                     };
                     try {
-                        Salon.Models.RENSANORSalon salon = tempList[index];
+                        Salon.Models.RENSANORSalon salon = rensanorSalonList[index];
                         (this.Contact_Base.RowDefinitions).Add(new RowDefinition {
                             Height = GridLength.Auto,
                         });
