@@ -542,7 +542,7 @@ namespace Salon.Views {
                                 BackgroundColor = ButtonColor,
                                 HeightRequest = 36,
                                 WidthRequest = 36,
-                                CornerRadius = ((float)(18)),
+                                CornerRadius = 18,
                                 HasShadow = false,
                                 Content = leftArrow,
                             };
@@ -569,7 +569,7 @@ namespace Salon.Views {
                                 BackgroundColor = ButtonColor,
                                 HeightRequest = 36,
                                 WidthRequest = 36,
-                                CornerRadius = ((float)(18)),
+                                CornerRadius = 18,
                                 HasShadow = false,
                                 Content = rightArrow,
                             };
@@ -672,7 +672,7 @@ namespace Salon.Views {
                                     Transformations = new System.Collections.Generic.List<FFImageLoading.Work.ITransformation> {
                                                 new FFImageLoading.Transformations.RoundedTransformation {
                                                         BorderHexColor = member.NameColorString,
-                                                        BorderSize = ((double)(((global::Xamarin.Forms.Device.RuntimePlatform == "iOS") ? 50 : 30))),
+                                                        BorderSize = ((global::Xamarin.Forms.Device.RuntimePlatform == "iOS") ? 50 : 30),
                                                         Radius = 300,
                                                 },
                                         },
@@ -682,7 +682,7 @@ namespace Salon.Views {
                                     VerticalOptions = Xamarin.Forms.LayoutOptions.Center,
                                     HeightRequest = 80,
                                     WidthRequest = 80,
-                                    CornerRadius = ((float)(40)),
+                                    CornerRadius = 40,
                                     HasShadow = false,
                                     Padding = 0,
                                     BorderColor = member.NameColor,
@@ -709,7 +709,7 @@ namespace Salon.Views {
                                         WidthRequest = 28,
                                         HasShadow = false,
                                         BackgroundColor = ButtonColor,
-                                        CornerRadius = ((float)(14)),
+                                        CornerRadius = 14,
                                         IsClippedToBounds = true,
                                         HorizontalOptions = Xamarin.Forms.LayoutOptions.EndAndExpand,
                                         VerticalOptions = Xamarin.Forms.LayoutOptions.StartAndExpand,
@@ -945,7 +945,7 @@ namespace Salon.Views {
                             BackgroundColor = (isColor) ? global::Xamarin.Forms.Color.FromRgba(colorGradient[0] / 255, colorGradient[1] / 255, colorGradient[2] / 255, colorGradient[3]) : global::Xamarin.Forms.Color.FromHex(App.AppSettings.ContactCardBgColor),
                             HorizontalOptions = Xamarin.Forms.LayoutOptions.Fill,
                             VerticalOptions = Xamarin.Forms.LayoutOptions.Start,
-                            CornerRadius = ((float)(3)),
+                            CornerRadius = 3,
                             Padding = 0,
                             Content = salon_Info,
                             IsClippedToBounds = true,
