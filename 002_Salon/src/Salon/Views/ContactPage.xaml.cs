@@ -85,9 +85,9 @@ namespace Salon.Views {
                 }
                 System.DateTime lastUpdatedOn;
                 System.DateTime.TryParseExact(dbLastUpdatedDate, "yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out lastUpdatedOn);
-                System.DateTime datedDate;
-                System.DateTime.TryParseExact(apiDate.Data.RefreshedOn, "yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out datedDate);
-                bool isDateChanged = lastUpdatedOn != datedDate;
+                System.DateTime refreshedOn;
+                System.DateTime.TryParseExact(apiDate.Data.RefreshedOn, "yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out refreshedOn);
+                bool isDateChanged = lastUpdatedOn != refreshedOn;
                 if (isDateChanged) {
                     Salon.Models.RENSANORSalonContactList salonListResponse = await this._viewModel.GetSalonListAsync();
                     if (salonListResponse.NoInternet) {
@@ -402,8 +402,8 @@ namespace Salon.Views {
                         };
                         System.Collections.Generic.List<string> dayList = new System.Collections.Generic.List<string>();
                         System.Collections.Generic.List<string> timeList = new System.Collections.Generic.List<string>();
-                        foreach (Salon.Models.RENSANORSalonWeek week2 in salon.WeekOptions) {
-                            string[] data = week2.Day.Split(':');
+                        foreach (Salon.Models.RENSANORSalonWeek weekOption in salon.WeekOptions) {
+                            string[] data = weekOption.Day.Split(':');
                             dayList.Add(data[0]);
                             if (!string.IsNullOrEmpty(data[1])) {
                                 data[1] = data[1].Trim();
@@ -425,8 +425,8 @@ namespace Salon.Views {
                                         "AM",
                                         "PM",
                                     };
-                                foreach (string text2 in formatText) {
-                                    time = time.Replace(text2, string.Empty);
+                                foreach (string amPm in formatText) {
+                                    time = time.Replace(amPm, string.Empty);
                                 }
                             }
                             else {
@@ -434,9 +434,9 @@ namespace Salon.Views {
                             }
                             timeList.Add(time);
                         }
-                        for (int i2 = 0; (i2 < 7); i2++) {
-                            int j = ((i2 != 6)
-                                        ? (i2 + 1)
+                        for (int row = 0; (row < 7); row++) {
+                            int j = ((row != 6)
+                                        ? (row + 1)
                                         : 0);
                             global::Xamarin.Forms.Label label_dayOfWeek = new global::Xamarin.Forms.Label {
                                 TextColor = TextColor,
@@ -454,17 +454,17 @@ namespace Salon.Views {
                             label_weekDay.VerticalTextAlignment = global::Xamarin.Forms.TextAlignment.Center;
                             label_weekDay.FontSize = 12;
                             label_weekDay.Margin = new Xamarin.Forms.Thickness(0D, 0D, 5D, 0D);
-                            if ((i2 % 2) == 0) {
+                            if ((row % 2) == 0) {
                                 global::Xamarin.Forms.BoxView bgBox = new global::Xamarin.Forms.BoxView {
                                     HorizontalOptions = Xamarin.Forms.LayoutOptions.Fill,
                                     VerticalOptions = Xamarin.Forms.LayoutOptions.Start,
                                     BackgroundColor = ButtonColor.MultiplyAlpha(0.4),
                                 };
-                                grd.Children.Add(bgBox, 0, i2);
+                                grd.Children.Add(bgBox, 0, row);
                                 global::Xamarin.Forms.Grid.SetColumnSpan(bgBox, 2);
                             }
-                            grd.Children.Add(label_dayOfWeek, 0, i2);
-                            grd.Children.Add(label_weekDay, 1, i2);
+                            grd.Children.Add(label_dayOfWeek, 0, row);
+                            grd.Children.Add(label_weekDay, 1, row);
                         }
                         time_container.Children.Add(grd);
                         stk_details.Children.Add(time_container);
