@@ -44,8 +44,8 @@ namespace Salon.Views
 			{
 				DisplayAlert("Alert", Services.RENSANORConstants.kMsgUpdatedVersion, "OK");
 			}
-			RegisterFrame.IsVisible = (_notRegistered)?true:false;
-			BottomBar.IsVisible = (_notRegistered)?false:true;
+			RegisterFrame.IsVisible = _notRegistered;
+			BottomBar.IsVisible = !_notRegistered;
 			if (_notRegistered)
 			{
 				RegisterButton.TextColor = (App.AppSettings != null) ? Color.FromHex(App.AppSettings.HighlightTextColorReverse) : Color.White;
@@ -816,7 +816,7 @@ namespace Salon.Views
 							grd_scrlImg.Children.Add(scr_teamImgs,0,0);
 							grd_scrlImg.Children.Add(frm_leftArrow,0,0);
 							grd_scrlImg.Children.Add(frm_rightArrow,0,0);
-							frm_rightArrow.IsVisible=salon.Team.Count>3?true:false;
+							frm_rightArrow.IsVisible=salon.Team.Count>3;
 							scr_teamImgs.Scrolled += (s, e) => {
 								Xamarin.Forms.ScrollView scrollView = (Xamarin.Forms.ScrollView)s;
 								if(e.ScrollX<=0){
@@ -976,7 +976,7 @@ namespace Salon.Views
 							}
 							//-- End foreach loop
 
-							Xamarin.Forms.Label lbl_ourTeam = new Xamarin.Forms.Label{IsVisible=salon.Team.Count>0 ? true:false, TextColor=TextColor, Text = "The team", HorizontalTextAlignment = TextAlignment.Center };
+							Xamarin.Forms.Label lbl_ourTeam = new Xamarin.Forms.Label{IsVisible=salon.Team.Count>0, TextColor=TextColor, Text = "The team", HorizontalTextAlignment = TextAlignment.Center };
 							
 							stk_team.Children.Add(lbl_ourTeam);
 							stk_team.Children.Add(grd_scrlImg);
