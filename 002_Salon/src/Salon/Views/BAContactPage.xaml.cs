@@ -233,11 +233,10 @@ namespace Salon.Views
 					Contact_Base.Children.Add(grd3, 0, Contact_Base.Children.Count+0);
 				}else{
 					SocialMedia web = new SocialMedia{Icon="icon_web",Target=App.AppSettings.WebsiteLink };
-					Grid grid21 = new Grid{ ColumnSpacing=0 };
-					grid21.HorizontalOptions = LayoutOptions.FillAndExpand;
-					grid21.ColumnDefinitions = new ColumnDefinitionCollection{};
-					grid21.Margin =new Thickness(20,10,20,0);
-					Grid grid2 = grid21;
+					Grid linksGrid = new Grid{ ColumnSpacing=0 };
+					linksGrid.HorizontalOptions = LayoutOptions.FillAndExpand;
+					linksGrid.ColumnDefinitions = new ColumnDefinitionCollection{};
+					linksGrid.Margin =new Thickness(20,10,20,0);
 					List<SocialMedia> Links = new List<SocialMedia>{ web };
 					if (!string.IsNullOrEmpty(App.AppSettings.FacebookLink)&&!App.AppSettings.FacebookLink.ToLower().EndsWith(".com", StringComparison.CurrentCulture))
 					{
@@ -257,7 +256,7 @@ namespace Salon.Views
 					}
 					for (int i = 0; i < Links.Count-1; i++)
 					{
-						grid2.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
+						linksGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
 					}
 					for (int i = 0; i < Links.Count; i++)
 					{
@@ -292,10 +291,10 @@ namespace Salon.Views
 							Device.OpenUri(new Uri(item.Target));
 						};
 						img.GestureRecognizers.Add(tapGestureRecognizer);
-						grid2.Children.Add(link, i, 0);
-						grid2.Children.Add(img, i, 0);
+						linksGrid.Children.Add(link, i, 0);
+						linksGrid.Children.Add(img, i, 0);
 					}
-					Contact_Base.Children.Add(grid2, 0, Contact_Base.Children.Count+0);
+					Contact_Base.Children.Add(linksGrid, 0, Contact_Base.Children.Count+0);
 				}
 				var savedSalon = DependencyService.Get<Interfaces.IUserInfo>().GetSalonList();
 				if(string.IsNullOrEmpty(savedSalon)){
@@ -641,13 +640,13 @@ namespace Salon.Views
 							TextColor = TextColor
 						};
 						slOpeningHours.Children.Add(lblOpeningTime);
-						Grid grid91 = new Grid { RowSpacing=0 };
-						grid91.ColumnDefinitions = new ColumnDefinitionCollection
+						Grid btnopenHoursLayout = new Grid { RowSpacing=0 };
+						btnopenHoursLayout.ColumnDefinitions = new ColumnDefinitionCollection
 						{
 							new ColumnDefinition { Width = GridLength.Star},
 							new ColumnDefinition { Width = GridLength.Auto},
 						};
-						grid91.RowDefinitions = new RowDefinitionCollection
+						btnopenHoursLayout.RowDefinitions = new RowDefinitionCollection
 						{
 							new RowDefinition { Height = 22 },
 							new RowDefinition { Height = 22 },
@@ -657,7 +656,6 @@ namespace Salon.Views
 							new RowDefinition { Height = 22 },
 							new RowDefinition { Height = 22 }
 						};
-						Grid btnopenHoursLayout = grid91;
 						System.Collections.Generic.List<string> days = new System.Collections.Generic.List<string>();
 						System.Collections.Generic.List<string> openingTimes = new System.Collections.Generic.List<string>();
 						//Create lists of Dates and opening times.
