@@ -357,7 +357,7 @@ namespace Salon.Views
 
                     StackContainerList.Children.Add(FrameContainerBookingLine);
 
-                    StackReBookLine.IsVisible = MyBookingInfoObject.BookingLines.Count > 1 ? true : false;
+                    StackReBookLine.IsVisible = MyBookingInfoObject.BookingLines.Count > 1;
 
                     //Booking Lines Email Cancel Rebook
 
@@ -669,7 +669,7 @@ namespace Salon.Views
 
                     StackContainerList.Children.Add(FrameContainerBookingLine);
 
-                    StackReBookLine.IsVisible = MyBookingInfoObjectPast.BookingLines.Count > 1 ? true : false;
+                    StackReBookLine.IsVisible = MyBookingInfoObjectPast.BookingLines.Count > 1;
 
                     //Booking Lines Email Rebook
 
