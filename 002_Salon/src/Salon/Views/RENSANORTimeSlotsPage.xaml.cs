@@ -111,7 +111,7 @@ namespace Salon.Views
                 RENSANORTimeSlotDate temp = new RENSANORTimeSlotDate
                 {
                     SelectedDate = TempDatetimeValue,
-                    IsSelected = i == SelectedTab ? true : false
+                    IsSelected = i == SelectedTab
                 };
                 ListDates.Add(temp);
                 StackDates.Children.Add(SetDatesAsScrollviewChild(temp));
