@@ -452,7 +452,7 @@ namespace Salon.Views
                     Padding = 10
                 };
 
-                RENSANORTintedImage PrintImage = new RENSANORTintedImage
+                RENSANORTintedImage BarcodeImage = new RENSANORTintedImage
                 {
                     Source = "view_barcode",
                     HorizontalOptions = LayoutOptions.Center,
@@ -470,7 +470,7 @@ namespace Salon.Views
                     Aspect = Aspect.AspectFill
                 };
 
-                Image BarcodeImage = new Image
+                Image PrintImage = new Image
                 {
                     Source = "print",
                     HorizontalOptions = LayoutOptions.Center,
@@ -478,9 +478,9 @@ namespace Salon.Views
                     Aspect = Aspect.AspectFill
                 };
 
-                PrintStack.Children.Add(BarcodeImage);
+                PrintStack.Children.Add(PrintImage);
                 EmailStack.Children.Add(EmailImage);
-                BarcodeStack.Children.Add(PrintImage);
+                BarcodeStack.Children.Add(BarcodeImage);
 
                 PrintStack.IsVisible = false;
 
@@ -642,8 +642,8 @@ namespace Salon.Views
 
 
                 //================================================Email Button Event
-                var PrintVisiblity = new TapGestureRecognizer();
-                PrintVisiblity.Tapped += (s, e) =>
+                var EmailVisiblity = new TapGestureRecognizer();
+                EmailVisiblity.Tapped += (s, e) =>
                 {
                     PrintStack.BackgroundColor = LineColor;
                     EmailStack.BackgroundColor = PinkColor;
@@ -652,12 +652,12 @@ namespace Salon.Views
                     BarcodeStack.BackgroundColor = LineColor;
                 };
 
-                EmailStack.GestureRecognizers.Add(PrintVisiblity);
+                EmailStack.GestureRecognizers.Add(EmailVisiblity);
 
 
                 //================================================ Print Button Event
-                var EmailVisiblity = new TapGestureRecognizer();
-                EmailVisiblity.Tapped += (s, e) =>
+                var PrintVisiblity = new TapGestureRecognizer();
+                PrintVisiblity.Tapped += (s, e) =>
                 {
                     listItemGiftCard.EmailVisiblity = false;
                     InnerStackSendMail.IsVisible = false;
@@ -668,7 +668,7 @@ namespace Salon.Views
                     RENSANORDialogs.ShowValidationAlert("Waiting API from API end!");
                 };
 
-                PrintStack.GestureRecognizers.Add(EmailVisiblity);
+                PrintStack.GestureRecognizers.Add(PrintVisiblity);
 
                 //================================================BarCode Button Event
                 var BarCodeVisiblity = new TapGestureRecognizer();
