@@ -58,7 +58,7 @@ namespace Salon.Views
                 RENSANORServiceListData servicesData = json.FirstOrDefault(s => s.SalonID == _salonID);
                 if (servicesData != null)
                 {
-                    var foo = servicesData.Services.Select(s => s.SubCategory = s.SubCategory.Trim()).ToList();
+                    var trimmedSubCategories = servicesData.Services.Select(s => s.SubCategory = s.SubCategory.Trim()).ToList();
                     var serviceItems = servicesData.Services;
                     var Qestions = servicesData.Questions;
                     serviceItems.Where(s => s.ServiceImage == "https://images.example/useruploads/images/noimage.png").Select(s => s.ServiceImage = "icon.png").ToList();
@@ -207,7 +207,7 @@ namespace Salon.Views
                 {
                     if (serviceList.Data != null && serviceList.Data.Services != null && serviceList.Data.Services.Count > 0)
                     {
-                        var foo = serviceList.Data.Services.Select(s => s.SubCategory = s.SubCategory.Trim()).ToList();
+                        var trimmedSubCategories = serviceList.Data.Services.Select(s => s.SubCategory = s.SubCategory.Trim()).ToList();
                         viewModel.SelectService.Services = serviceList.Data.Services;
                         viewModel.SelectService.Questions = serviceList.Data.Questions;
                         var serviceItems = viewModel.SelectService.Services;
@@ -391,13 +391,12 @@ namespace Salon.Views
             }
         }
 
-        private void Handle_ServiceBooked(RENSANORService rensaNorService, List<RENSANORQuestionsServiceList> questions)
+        private void Handle_ServiceBooked(RENSANORService service, List<RENSANORQuestionsServiceList> questions)
         {
             var command = new Command(() =>
             {
                 if (App.GlobalBasket != null)
                 {
-                    var service = rensaNorService;
                     if (service.SkinTestRequired && questions.Count > 0)
                     {
                         if (!App.GlobalBasket.VisitedSkinTestPage)
