@@ -265,12 +265,12 @@ namespace Salon.Views
             
             if (Device.RuntimePlatform == "Android")
             {
-                (dp as Xamarin.Forms.DatePicker).TextColor = Color.FromHex(App.AppSettings.BackgroundColour);
+                dp.TextColor = Color.FromHex(App.AppSettings.BackgroundColour);
                 return;
             }
             if (Device.RuntimePlatform == "iOS")
             {
-                (dp as Xamarin.Forms.DatePicker).TextColor = Color.White;
+                dp.TextColor = Color.White;
             }
         }
 
