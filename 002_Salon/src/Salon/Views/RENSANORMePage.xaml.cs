@@ -408,8 +408,8 @@ namespace Salon.Views
 
         public async void GetLastUpdateDate()
         {
-            var appointmentsResponse = await viewModel.GetLoyaltyCards();
-            ButtonLoyalty.IsVisible = appointmentsResponse ? true : false;
+            var hasLoyaltyCards = await viewModel.GetLoyaltyCards();
+            ButtonLoyalty.IsVisible = hasLoyaltyCards;
             var response = await viewModel.GetLastUpdatedDate();
             if (response.NoInternet)
             {
