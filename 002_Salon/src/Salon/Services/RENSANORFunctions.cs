@@ -28,7 +28,7 @@ namespace Salon.Services {
             return "th";
         }
 
-        public static DateTime DateTimeFromMilliseconds(int seconds) {
+        public static DateTime DateTimeFromSeconds(int seconds) {
             try {
                 #region Trying to Convert Date for Android
 
@@ -47,7 +47,7 @@ namespace Salon.Services {
             }
         }
 
-        public static DateTime DateTimeFromMillisecondsGlobal(int seconds) {
+        public static DateTime DateTimeFromSecondsGlobal(int seconds) {
             try {
                 #region Trying to Convert Date for Android
 

@@ -114,9 +114,9 @@ namespace Salon.Views
                     {
                         giftCard.FormattedValue = App.AppSettings.Currency + giftCard.Value.ToString("F");                        
                         giftCard.FromattedBalance = App.AppSettings.Currency + giftCard.Balance.ToString("F");
-                        var Valid_From = RENSANORFunctions.DateTimeFromMilliseconds(giftCard.ValidFromDate);
+                        var Valid_From = RENSANORFunctions.DateTimeFromSeconds(giftCard.ValidFromDate);
                         giftCard.FormattedValidFromDate = Valid_From.ToString("dddd dd") + RENSANORFunctions.DisplayWithSuffix(Valid_From.Day.ToString()) + " " + Valid_From.ToString("MMM yyyy");
-                        var expiryDate = RENSANORFunctions.DateTimeFromMilliseconds(giftCard.ExpiryDate);
+                        var expiryDate = RENSANORFunctions.DateTimeFromSeconds(giftCard.ExpiryDate);
                         giftCard.FormattedExpiryDate = expiryDate.ToString("dddd dd") + RENSANORFunctions.DisplayWithSuffix(expiryDate.Day.ToString()) + " " + expiryDate.ToString("MMM yyyy");
                         viewModel.BuyGiftCard.BoughtGiftCards.Add(giftCard);
                     }
@@ -132,7 +132,7 @@ namespace Salon.Views
             Color White = (Color)Application.Current.Resources["WhiteColor"];
             Color Black = (Color)Application.Current.Resources["BlackColor"];
 
-            var validFrom = RENSANORFunctions.DateTimeFromMilliseconds(model.ValidFromDate);
+            var validFrom = RENSANORFunctions.DateTimeFromSeconds(model.ValidFromDate);
             
             Grid mainGrid = new Grid()
             {
@@ -708,9 +708,9 @@ namespace Salon.Views
                 {
                     GCValue.Text = resp.Data.FormattedValue = App.AppSettings.Currency + resp.Data.Value.ToString("F");
                     GCBalance.Text = resp.Data.FromattedBalance = App.AppSettings.Currency + resp.Data.Balance.ToString("F");
-                    var Valid_from = RENSANORFunctions.DateTimeFromMilliseconds(resp.Data.ValidFromDate);
+                    var Valid_from = RENSANORFunctions.DateTimeFromSeconds(resp.Data.ValidFromDate);
                     GCValidFrom.Text = resp.Data.FormattedValidFromDate = Valid_from.ToString("dddd dd") + RENSANORFunctions.DisplayWithSuffix(Valid_from.Day.ToString()) + " " + Valid_from.ToString("MMM yyyy");
-                    var expiryDate = RENSANORFunctions.DateTimeFromMilliseconds(resp.Data.ExpiryDate);
+                    var expiryDate = RENSANORFunctions.DateTimeFromSeconds(resp.Data.ExpiryDate);
                     GCValidTo.Text = resp.Data.FormattedExpiryDate = expiryDate.ToString("dddd dd") + RENSANORFunctions.DisplayWithSuffix(expiryDate.Day.ToString()) + " " + expiryDate.ToString("MMM yyyy");
                     GCNotes.Text = resp.Data.Notes;
                     LabelRefernce.Text = viewModel.BuyGiftCard.ReferenceNumber.Text = "";

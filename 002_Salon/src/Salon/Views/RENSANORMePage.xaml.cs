@@ -187,9 +187,9 @@ namespace Salon.Views
                             viewModel.Me.MyBookingLines = new List<RENSANORBookingLine>();
                             foreach (var lines in bookingInfo.BookingLines)
                             {
-                                DateTime StartDateTime = RENSANORFunctions.DateTimeFromMillisecondsGlobal(lines.StartTimeStamp);
+                                DateTime StartDateTime = RENSANORFunctions.DateTimeFromSecondsGlobal(lines.StartTimeStamp);
                                 lines.StartTime = StartDateTime.ToString("HH:mm");
-                                DateTime EndDateTime = RENSANORFunctions.DateTimeFromMillisecondsGlobal(lines.EndTimeStamp);
+                                DateTime EndDateTime = RENSANORFunctions.DateTimeFromSecondsGlobal(lines.EndTimeStamp);
                                 lines.EndTime = EndDateTime.ToString("HH:mm");
                                 viewModel.Me.MyBookingLines.Add(lines);
                             }

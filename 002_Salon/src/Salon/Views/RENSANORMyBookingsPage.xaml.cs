@@ -70,7 +70,7 @@ namespace Salon.Views
                 appDates.Add(dateValue);
 
                 // Date format
-                DateTime result1 = RENSANORFunctions.DateTimeFromMilliseconds(booking.BookingDateTimeStamp);
+                DateTime result1 = RENSANORFunctions.DateTimeFromSeconds(booking.BookingDateTimeStamp);
                 booking.BookingDate = result1.ToString("dddd dd") + RENSANORFunctions.DisplayWithSuffix(result1.Day.ToString()) + " " + result1.ToString("MMM yyyy");
 
                 //Booking Lines
@@ -83,10 +83,10 @@ namespace Salon.Views
                 viewModel.MyBooking.MyBookingLines = new List<RENSANORBookingLine>();
                 foreach (RENSANORBookingLine item in booking.BookingLines)
                 {
-                    DateTime resultBooking = RENSANORFunctions.DateTimeFromMillisecondsGlobal(item.StartTimeStamp);
+                    DateTime resultBooking = RENSANORFunctions.DateTimeFromSecondsGlobal(item.StartTimeStamp);
                     item.StartTime = resultBooking.ToString("HH:mm");
 
-                    DateTime resultBooking2 = RENSANORFunctions.DateTimeFromMillisecondsGlobal(item.EndTimeStamp);
+                    DateTime resultBooking2 = RENSANORFunctions.DateTimeFromSecondsGlobal(item.EndTimeStamp);
                     item.EndTime = resultBooking2.ToString("HH:mm");
 
                     viewModel.MyBooking.MyBookingLines.Add(item);
